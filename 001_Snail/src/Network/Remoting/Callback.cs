@@ -1,0 +1,51 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Threading;
+
+namespace Snail.Remoting
+{
+	public class BroadCastCallback : MarshalByRefObject, IBroadCastCallback
+	{
+		private BroadCastCallbackHandler cl;
+
+		public event BroadCastCallbackHandler CallbackBroad
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add{this.cl += value;}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove{this.cl -= value;}
+		}
+
+		public BroadCastCallback()
+		{
+			ThreadStart ts = delegate
+			{
+				try
+				{
+					while(true)
+					{
+						Thread.Sleep(1000);
+						this.OnCallbackBroad(this, new BroadCastCallbackEventArgs()
+						{
+							Data = System.DateTime.Now.ToString()
+						});
+					}
+				}
+				catch (Exception e)
+				{
+					Console.WriteLine(e.Message);
+				}
+			};
+			Thread thread = new Thread(ts);
+			thread.Start();
+		}
+
+		public void OnCallbackBroad(object sender, BroadCastCallbackEventArgs e)
+		{
+			if (this.cl != null)
+			{
+				this.cl(sender, e);
+			}
+		}
+	}
+}

@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Generic;
+
+namespace Snail
+{
+	public class SegmentationStream : List<byte>
+	{
+		private byte[] _headBits;
+		private byte[] _finishBits;
+		private bool _incomplete;
+		private List<byte> SCB = new List<byte>();
+
+		/// <summary>
+		/// 清空缓存的数据。
+		/// </summary>
+		public virtual void FlushCache() {
+			SCB.Clear();
+		}
+
+		/// <summary>
+		/// 将数据进行分割。
+		/// </summary>
+		/// <returns>返回一组完整的字节流。</returns>
+		public virtual IList<byte[]> Splitter() {
+			if ( HeadBits == null || HeadBits.Length == 0 ) {
+				if ( FinishBits == null || FinishBits.Length == 0 ) {
+					throw new Exception( "HeadBits 与 FinishBits 不能同时为 null，且长度不能为 0。" );
+				}
+			}
+			var headIndex = 0;
+			var finishIndex = 0;
+			var isFirst = false;
+			var results = new List<byte[]>();
+			var tempBuffer = new List<byte>();
+			var newBuffer = ToArray();
+
+			Clear();
+			if ( HeadBits != null && HeadBits.Length > 0 && FinishBits != null && FinishBits.Length > 0 ) {
+				if ( SCB.Count > 0 ) {
+					isFirst = true;
+				}
+				tempBuffer.AddRange( SCB );
+				FlushCache();
+				foreach ( var b in newBuffer ) {
+					if ( isFirst ) {
+						tempBuffer.Add( b );
+					}
+					if ( !isFirst ) {
+						while ( true ) {
+							if ( HeadBits[ headIndex ] == b ) {
+								headIndex++;
+								if ( headIndex == HeadBits.Length ) {
+									headIndex = 0;
+									isFirst = true;
+									break;
+								}
+							}
+							else {
+								if ( headIndex > 0 ) {
+									headIndex = 0;
+									continue;
+								}
+							}
+							break;
+						}
+					}
+					if ( isFirst ) {
+						while ( true ) {
+							if ( FinishBits[ finishIndex ] == b ) {
+								finishIndex++;
+								if ( finishIndex == FinishBits.Length ) {
+									finishIndex = 0;
+									if ( tempBuffer.Count > 0 ) {
+										tempBuffer.InsertRange( 0, HeadBits );
+										results.Add( tempBuffer.ToArray() );
+										tempBuffer.Clear();
+									}
+									isFirst = false;
+									break;
+								}
+							}
+							else {
+								if ( finishIndex > 0 ) {
+									finishIndex = 0;
+									continue;
+								}
+							}
+							break;
+						}
+					}
+				}
+				SetCache( tempBuffer );
+				return results;
+			}
+			if ( HeadBits != null && HeadBits.Length > 0 ) {
+				foreach ( var b in newBuffer ) {
+					if ( isFirst ) {
+						tempBuffer.Add( b );
+					}
+					while ( true ) {
+						if ( HeadBits[ headIndex ] == b ) {
+							headIndex++;
+							if ( headIndex == HeadBits.Length ) {
+								headIndex = 0;
+								isFirst = true;
+								if ( tempBuffer.Count > 0 ) {
+									tempBuffer.InsertRange( 0, HeadBits );
+									tempBuffer.RemoveRange( tempBuffer.Count - HeadBits.Length, HeadBits.Length );
+									results.Add( tempBuffer.ToArray() );
+									tempBuffer.Clear();
+								}
+								break;
+							}
+						}
+						else {
+							if ( headIndex > 0 ) {
+								headIndex = 0;
+								continue;
+							}
+						}
+						break;
+					}
+				}
+				if ( tempBuffer.Count > 0 ) {
+					if ( !Incomplete ) {
+						SetCache( tempBuffer );
+					}
+					else {
+						tempBuffer.InsertRange( 0, HeadBits );
+						results.Add( tempBuffer.ToArray() );
+						tempBuffer.Clear();
+					}
+				}
+				return results;
+			}
+			if ( FinishBits != null && FinishBits.Length > 0 ) {
+				isFirst = true;
+				tempBuffer.AddRange( SCB );
+				FlushCache();
+				foreach ( var b in newBuffer ) {
+					tempBuffer.Add( b );
+					while ( true ) {
+						if ( FinishBits[ finishIndex ] == b ) {
+							finishIndex++;
+							if ( finishIndex == FinishBits.Length ) {
+								finishIndex = 0;
+								if ( tempBuffer.Count > 0 ) {
+									results.Add( tempBuffer.ToArray() );
+									tempBuffer.Clear();
+								}
+								break;
+							}
+						}
+						else {
+							if ( finishIndex > 0 ) {
+								finishIndex = 0;
+								continue;
+							}
+						}
+						break;
+					}
+				}
+				SetCache( tempBuffer );
+				return results;
+			}
+			return new List<byte[]>();
+		}
+
+		private void SetCache( List<byte> buffer ) {
+			if ( buffer.Count > 0 ) {
+				FlushCache();
+				SCB.AddRange( buffer );
+				buffer.Clear();
+			}
+		}
+
+		/// <summary>
+		/// 将数据添加到缓冲区进行分割。
+		/// </summary>
+		/// <param name="data">字节流数据。</param>
+		public virtual IList<byte[]> Splitter( byte[] data ) {
+			AddRange( data );
+			return Splitter();
+		}
+
+		/// <summary>
+		/// 指示分割字节流时的头部字节流。
+		/// </summary>
+		public virtual byte[] HeadBits
+		{
+			get
+			{
+				return _headBits;
+			}
+			set
+			{
+				_headBits = value;
+			}
+		}
+
+		/// <summary>
+		/// 指示分割字节流时的结尾字节流。
+		/// </summary>
+		public virtual byte[] FinishBits
+		{
+			get
+			{
+				return _finishBits;
+			}
+			set
+			{
+				_finishBits = value;
+			}
+		}
+
+		/// <summary>
+		/// 指示仅指定头部字节流时，是否将剩余的数据作为不完整的数据包返回；否则将其缓存。
+		/// </summary>
+		public bool Incomplete
+		{
+			get
+			{
+				return _incomplete;
+			}
+			set
+			{
+				_incomplete = value;
+			}
+		}
+	}
+}
