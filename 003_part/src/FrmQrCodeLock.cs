@@ -40,7 +40,7 @@ namespace TrafficConsole
                 + txtFloorID.Text.Trim() + txtRoomNo.Text.Trim() + txtPassword1.Text.Trim() + txtPassword2.Text.Trim();
             txtCardData.Text = cardData;
 
-            string url = "http://203.0.113.139:9088/Handler/QrCodeServerHandler.ashx";
+            string url = System.Configuration.ConfigurationManager.AppSettings["QrCodeServerUrl"];
             string html = url + "?cardType=0&cardData=" + cardData;
             //创建一个WebRequest对象
             WebRequest webRequest = WebRequest.Create(html);

@@ -13,7 +13,7 @@ namespace TrafficConsole
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            Application.Run(new FormT());
+            Application.Run(new FrmQrCodeLock());
 
             //获取本机IP
             string hostName = String.Empty;

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Snail.Utility;
 using System.Diagnostics;
 
 namespace Snail.EvalGuy

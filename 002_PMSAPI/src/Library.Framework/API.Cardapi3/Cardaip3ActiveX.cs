@@ -1,4 +1,3 @@
-using PMSAPI.Cardapi3KernelActiveX;
 using Snail;
 using Snail.Generic;
 using System;

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Runtime.InteropServices;
 using PMSAPI.ActiveX;
-using PMSAPI.COM;
 using Snail;
-using Snail.DLL;
 using Snail.Generic;
 using System.IO.Ports;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
-using QRCodeProvider;
 
 namespace PMSAPI.Cardapi
 {

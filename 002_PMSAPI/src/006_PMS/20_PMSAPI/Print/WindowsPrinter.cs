@@ -227,13 +227,7 @@ namespace PMSAPI.Print
                 {
                     try
                     {
-                        float[][] xx = new float[5][];
-                        xx[0] = new float[5] { 0.4f, 0.4f, 0.4f, 0f, 0f };
-                        xx[1] = new float[5] { 0.3f, 0.3f, 0.3f, 0f, 0f };
-                        xx[2] = new float[5] { 0.3f, 0.3f, 0.3f, 0f, 0f };
-                        xx[3] = new float[5] { 0f, 0f, 0f, 1f, 0f };
-                        xx[4] = new float[5] { 0f, 0f, 0f, 0f, 1f };
-                        float[][] nMcArray = xx;
+                        float[][] nMcArray = ImageSDK.MonochromeM;
                         Image logo;
                         if (!string.IsNullOrEmpty(LogoFileName))
                         {

@@ -1,0 +1,102 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using TrafficConsole;
+using Xunit;
+
+namespace Program.Tests.TrafficConsole
+{
+    public class FrmQrCodeLockTests
+    {
+        static FrmQrCodeLockTests()
+        {
+            // 二维码服务替身，地址与测试的 App.config 一致
+            new Thread(() => QrCodeServer.Program.Main(new[] { "http://127.0.0.1:9089/" })) { IsBackground = true }.Start();
+            Thread.Sleep(500);
+        }
+
+        private static string Text(Form form, string name)
+        {
+            return form.Controls.Find(name, true).Single().Text;
+        }
+
+        [Fact]
+        public void StartShowsTheCardDataFields()
+        {
+            using (var form = new FrmQrCodeLock())
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal("C01|", Text(form, "txtCardNo"));
+                Assert.Equal("M65500|", Text(form, "txtAuthorizationCode"));
+                Assert.StartsWith("S" + DateTime.Now.ToString("yyyy-MM-dd"), Text(form, "txtCreateTime"));
+                Assert.Equal("R318|", Text(form, "txtRoomNo"));
+                Assert.Equal("D02109899|", Text(form, "txtPassword2"));
+                Assert.StartsWith("HotelName:", Text(form, "txtTitle"));
+            }
+        }
+
+        [Fact]
+        public void GenerateJoinsTheFieldsAndPrintsTheTicket()
+        {
+            string outDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            DateTime before = DateTime.Now.AddSeconds(-1);
+            using (var form = new FrmQrCodeLock())
+            {
+                form.Show();
+                Application.DoEvents();
+                form.Controls.Find("txtRoomNo", true).Single().Text = "R707|";
+                form.Controls.Find("txtTitle", true).Single().Text = "HotelName:测试酒店|RoomNo:707|PrintDate:x";
+                ((Button)form.Controls.Find("btnGenerate", true).Single()).PerformClick();
+                string cardData = Text(form, "txtCardData");
+                Assert.StartsWith("C01|M65500|S", cardData);
+                Assert.EndsWith("|R707|N02109888|D02109899|", cardData);
+
+                string pdf = WaitForPdf(outDir, before);
+                Assert.Contains("测试酒店", Run("pdftotext", "\"" + pdf + "\" -"));
+                Assert.Contains("707", Run("pdftotext", "\"" + pdf + "\" -"));
+                string png = Path.Combine(Path.GetTempPath(), "qrlock-" + Guid.NewGuid().ToString("N"));
+                Run("pdftoppm", "-png -r 150 -singlefile \"" + pdf + "\" " + png);
+                using (var page = new Bitmap(png + ".png"))
+                {
+                    var decoded = new ZXing.BarcodeReader().Decode(page);
+                    Assert.NotNull(decoded);
+                    Assert.Equal(cardData, decoded.Text);
+                }
+            }
+        }
+
+        private static string WaitForPdf(string dir, DateTime after)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                if (Directory.Exists(dir))
+                {
+                    var file = new DirectoryInfo(dir).GetFiles("*.pdf").Where(f => f.LastWriteTime >= after && f.Length > 0).OrderByDescending(f => f.LastWriteTime).FirstOrDefault();
+                    if (file != null)
+                    {
+                        Thread.Sleep(300);
+                        return file.FullName;
+                    }
+                }
+                Thread.Sleep(200);
+            }
+            throw new TimeoutException("打印队列没有输出 PDF：" + dir);
+        }
+
+        private static string Run(string file, string args)
+        {
+            var psi = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (var p = Process.Start(psi))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return output;
+            }
+        }
+    }
+}
