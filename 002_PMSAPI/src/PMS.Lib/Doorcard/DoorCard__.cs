@@ -1,4 +1,5 @@
 using PMSAPI.ActiveX;
+using ICDLL = PMSAPI.IC.ICDLL_RF;
 using Snail;
 using Snail.Generic;
 using Snail.Winapi;
@@ -946,7 +947,7 @@ namespace PMSAPI.IC
         {
             Open();
             Int32 r = 0;
-            r = ICDLL.beep();
+            r = ICDLL.BeepNow();
             CheckLastDateTimeForWait200Milliseconds();
             return r;
         }

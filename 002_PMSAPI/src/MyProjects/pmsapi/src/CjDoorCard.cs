@@ -1,4 +1,5 @@
 using Microsoft.Win32;
+using ICDLL = PMSAPI.IC.ICDLL_RF;
 using Snail;
 using Snail.Generic;
 using System;
@@ -280,6 +281,13 @@ namespace PMSAPI.IC
             else throw new Exception(GetMessageContext(i));
         }
         /// <summary>
+        /// 获取卡类型
+        /// </summary>
+        public ResultCard GetCardTpye()
+        {
+            return new ResultCard { CardType = ReadCard().CardType };
+        }
+        /// <summary>
         /// 读取卡编号
         /// </summary>
         public string ReadCardNo()
@@ -493,7 +501,7 @@ namespace PMSAPI.IC
         public int BeepSound()
         {
             Open();
-            int i = ICDLL.beep();
+            int i = ICDLL.BeepNow();
             CheckLastDateTimeForWait200Milliseconds();
             return i;
         }
