@@ -457,7 +457,7 @@ namespace PMSAPI.IC
         /// <returns></returns>
         public ResultCard MakeAuthorizeCard(DateTime start, DateTime end, bool loss)
         {
-            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddhhmmss"), End = end.ToString("yyMMddhhmmss"), CardNO = "0", CardType = DoorCardType.Authorize, StatusCode = 255 };
+            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddHHmm"), End = end.ToString("yyMMddHHmm"), CardNO = "0", CardType = DoorCardType.Authorize, StatusCode = 255 };
             //  获åēå¡115进制
             StringBuilder cardSnrInfo = new StringBuilder(8);
 
@@ -486,7 +486,7 @@ namespace PMSAPI.IC
         /// <returns></returns>
         public ResultCard MakeMasterControlCard(DateTime start, DateTime end, bool loss)
         {
-            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddhhmmss"), End = end.ToString("yyMMddhhmmss"), CardNO = "0", CardType = DoorCardType.MasterControl, StatusCode = 255 };
+            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddHHmm"), End = end.ToString("yyMMddHHmm"), CardNO = "0", CardType = DoorCardType.MasterControl, StatusCode = 255 };
             //  获åēå¡115进制
             StringBuilder cardSnrInfo = new StringBuilder(8);
             //  ʱޕæ¬æ°ŖäО宷卡
@@ -529,7 +529,7 @@ namespace PMSAPI.IC
         /// <returns></returns>
         public ResultCard MakeFloorNumberCard(Int32 houseNo, Int32 floorNo, DateTime start, DateTime end, bool loss)
         {
-            ResultCard Result = new ResultCard { HouseNumber = houseNo, FloorNumber = floorNo, Start = start.ToString("yyMMddhhmmss"), End = end.ToString("yyMMddhhmmss"), CardNO = "0", CardType = DoorCardType.FloorNumber, StatusCode = 255 };
+            ResultCard Result = new ResultCard { HouseNumber = houseNo, FloorNumber = floorNo, Start = start.ToString("yyMMddHHmm"), End = end.ToString("yyMMddHHmm"), CardNO = "0", CardType = DoorCardType.FloorNumber, StatusCode = 255 };
             //  获åēå¡115进制
             StringBuilder cardSnrInfo = new StringBuilder(8);
             //  Ʊ著åŗ財
@@ -562,7 +562,7 @@ namespace PMSAPI.IC
         /// <returns></returns>
         public ResultCard MakeCleanAreaCard(Int32 startNo, Int32 endNo, DateTime start, DateTime end, bool loss)
         {
-            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddhhmmss"), End = end.ToString("yyMMddhhmmss"), CardNO = "0", CardType = DoorCardType.CleanArea, StatusCode = 255 };
+            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddHHmm"), End = end.ToString("yyMMddHHmm"), CardNO = "0", CardType = DoorCardType.CleanArea, StatusCode = 255 };
             //  获åēå¡115进制
             StringBuilder cardSnrInfo = new StringBuilder(8);
             //  Ʊ著åŗ財
@@ -595,7 +595,7 @@ namespace PMSAPI.IC
         /// <returns></returns>
         public ResultCard MakeEmergencyCard(DateTime start, DateTime end, bool loss)
         {
-            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddhhmmss"), End = end.ToString("yyMMddhhmmss"), CardNO = "0", CardType = DoorCardType.Emergency, StatusCode = 255 };
+            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddHHmm"), End = end.ToString("yyMMddHHmm"), CardNO = "0", CardType = DoorCardType.Emergency, StatusCode = 255 };
             //  获åēå¡115进制
             StringBuilder cardSnrInfo = new StringBuilder(8);
             //  ʱޕæ¬æ°ŖäО宷卡
@@ -660,7 +660,7 @@ namespace PMSAPI.IC
         /// <returns></returns>
         public ResultCard MakeTerminationCard(DateTime start, DateTime end, bool loss)
         {
-            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddhhmmss"), End = end.ToString("yyMMddhhmmss"), CardNO = "0", CardType = DoorCardType.Termination, StatusCode = 255 };
+            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddHHmm"), End = end.ToString("yyMMddHHmm"), CardNO = "0", CardType = DoorCardType.Termination, StatusCode = 255 };
             //  获åēå¡115进制
             StringBuilder cardSnrInfo = new StringBuilder(8);
 
@@ -690,7 +690,7 @@ namespace PMSAPI.IC
         /// <returns></returns>
         public ResultCard MakeSealCard(DateTime start, DateTime end, bool loss)
         {
-            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddhhmmss"), End = end.ToString("yyMMddhhmmss"), CardNO = "0", CardType = DoorCardType.Seal, StatusCode = 255 };
+            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddHHmm"), End = end.ToString("yyMMddHHmm"), CardNO = "0", CardType = DoorCardType.Seal, StatusCode = 255 };
             //  获åēå¡115进制
             StringBuilder cardSnrInfo = new StringBuilder(8);
 
@@ -722,7 +722,7 @@ namespace PMSAPI.IC
         /// <returns></returns>
         public ResultCard MakeRoomNoSetCard(int houseNo, int floorNo, int lockNo, DateTime start, DateTime end, bool loss)
         {
-            ResultCard Result = new ResultCard { HouseNumber = houseNo, FloorNumber = floorNo, RoomNumber = lockNo, Start = start.ToString("yyMMddhhmmss"), End = end.ToString("yyMMddhhmmss"), CardNO = "0", CardType = DoorCardType.RoomNoSet, StatusCode = 255 };
+            ResultCard Result = new ResultCard { HouseNumber = houseNo, FloorNumber = floorNo, RoomNumber = lockNo, Start = start.ToString("yyMMddHHmm"), End = end.ToString("yyMMddHHmm"), CardNO = "0", CardType = DoorCardType.RoomNoSet, StatusCode = 255 };
             //  获åēå¡115进制
             StringBuilder cardSnrInfo = new StringBuilder(8);
             //  ʱޕæ¬æ°ŖäО宷卡
@@ -760,7 +760,7 @@ namespace PMSAPI.IC
         /// <returns></returns>
         public ResultCard MakeForemanCard(Int32 houseNo, Int32 beginFloorNo, Int32 endFloorNo, DateTime start, DateTime end, bool loss)
         {
-            ResultCard Result = new ResultCard { HouseNumber = houseNo, FloorNumber = Convert.ToInt32(beginFloorNo.ToString() + endFloorNo.ToString()), Start = start.ToString("yyMMddhhmmss"), End = end.ToString("yyMMddhhmmss"), CardNO = "0", CardType = DoorCardType.Foreman, StatusCode = 255 };
+            ResultCard Result = new ResultCard { HouseNumber = houseNo, FloorNumber = Convert.ToInt32(beginFloorNo.ToString() + endFloorNo.ToString()), Start = start.ToString("yyMMddHHmm"), End = end.ToString("yyMMddHHmm"), CardNO = "0", CardType = DoorCardType.Foreman, StatusCode = 255 };
             //  获åēå¡115进制
             StringBuilder cardSnrInfo = new StringBuilder(8);
             //  Ʊ著åŗ財
@@ -803,7 +803,7 @@ namespace PMSAPI.IC
         /// <returns></returns>
         public ResultCard MakeClockCard(DateTime nowTime, bool loss)
         {
-            ResultCard Result = new ResultCard { End = nowTime.ToString("yyMMddhhmmss"), CardNO = "0", CardType = DoorCardType.Clock, StatusCode = 255 };
+            ResultCard Result = new ResultCard { End = nowTime.ToString("yyMMddHHmm"), CardNO = "0", CardType = DoorCardType.Clock, StatusCode = 255 };
             //  获åēå¡115进制
             StringBuilder cardSnrInfo = new StringBuilder(8);
             //  Ʊ著åŗ財
@@ -834,7 +834,7 @@ namespace PMSAPI.IC
         /// <returns></returns>
         public ResultCard MakeAlarmCard(DateTime start, DateTime end, bool loss)
         {
-            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddhhmmss"), End = end.ToString("yyMMddhhmmss"), CardNO = "0", CardType = DoorCardType.Alarm, StatusCode = 255 };
+            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddHHmm"), End = end.ToString("yyMMddHHmm"), CardNO = "0", CardType = DoorCardType.Alarm, StatusCode = 255 };
             //  获åēå¡115进制
             StringBuilder cardSnrInfo = new StringBuilder(8);
 
@@ -876,7 +876,7 @@ namespace PMSAPI.IC
         /// <returns></returns>
         public ResultCard MakeOpenSetCard(DateTime start, DateTime end, bool loss)
         {
-            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddhhmmss"), End = end.ToString("yyMMddhhmmss"), CardNO = "0", CardType = DoorCardType.NormallyOpenSet, StatusCode = 255 };
+            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddHHmm"), End = end.ToString("yyMMddHHmm"), CardNO = "0", CardType = DoorCardType.NormallyOpenSet, StatusCode = 255 };
             //  获åēå¡115进制
             StringBuilder cardSnrInfo = new StringBuilder(8);
 
@@ -906,7 +906,7 @@ namespace PMSAPI.IC
         /// <returns></returns>
         public ResultCard MakeCheckOutCard(DateTime start, DateTime end, bool loss)
         {
-            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddhhmmss"), End = end.ToString("yyMMddhhmmss"), CardNO = "0", CardType = DoorCardType.CheckOut, StatusCode = 255 };
+            ResultCard Result = new ResultCard { Start = start.ToString("yyMMddHHmm"), End = end.ToString("yyMMddHHmm"), CardNO = "0", CardType = DoorCardType.CheckOut, StatusCode = 255 };
             //  获åēå¡115进制
             StringBuilder cardSnrInfo = new StringBuilder(8);
 

@@ -34,7 +34,7 @@ namespace PMSAPI.IC
                 {
                     _cmdText = "T" + (int)this.CardType +
                         "|C" + this.CardNO +
-                        "|R" + this.HouseNumber + '-' + this.FloorNumber + '-' + this.DoorNumber +
+                        "|R" + this.HouseNumber + '-' + this.FloorNumber + '-' + this.RoomNumber +
                         "|S" + this.InnerDoorNumber +
                         "|D" + (string.IsNullOrEmpty(this.Start) ? "" : this.Start.Replace("/", string.Empty).Replace("-", string.Empty).Replace(":", string.Empty).Replace(" ", string.Empty)) +
                         "|O" + (string.IsNullOrEmpty(this.End) ? "" : this.End.Replace("/", string.Empty).Replace("-", string.Empty).Replace(":", string.Empty).Replace(" ", string.Empty)) +
@@ -115,8 +115,8 @@ namespace PMSAPI.IC
                                     case 'R':
                                         string[] RS = s.Substring(1).Split('-');
                                         this.HouseNumber = Convert.ToInt32(RS[0]);
-                                        this.RoomNumber = Convert.ToInt32(RS[2]);
                                         this.FloorNumber = Convert.ToInt32(RS[1]);
+                                        this.RoomNumber = Convert.ToInt32(RS[2]);
                                         break;
                                     case 'M': break;
                                     case 'N': break;
