@@ -122,15 +122,21 @@ namespace Snail.Generic
 						Position ++;
 						text += jsonText[ Position ];
 					}
-					if ( separatedChar ==  SeparatedChar.Single && jsonText[ Position + 1 ] == '\'' )
+					else if ( separatedChar ==  SeparatedChar.Single && jsonText[ Position + 1 ] == '\'' )
 					{
 						Position ++;
 						text += jsonText[ Position ];
 					}
-					if ( separatedChar ==  SeparatedChar.Double && jsonText[ Position + 1 ] == '"' )
+					else if ( separatedChar ==  SeparatedChar.Double && jsonText[ Position + 1 ] == '"' )
 					{
 						Position ++;
 						text += jsonText[ Position ];
+					}
+					else
+					{
+						char escaped;
+						Position += JSON.Unescape( jsonText, Position + 1, out escaped );
+						text += escaped;
 					}
 				}
 				//prepare
@@ -187,7 +193,8 @@ namespace Snail.Generic
 					}
 
 					value = JSON.Get( isSingleQuoted, false, value == null ? text : value );
-					Add( key, value );
+					if ( key != null )
+						Add( key, value );
 					value = text = null;
 					isSingleQuoted = false;
 					return Position;

@@ -122,16 +122,22 @@ namespace Snail.Generic
                         keyWord += jsonText[Position];
                     }
 
-                    if (markKeyWordType == SeparatedChar.Single && jsonText[Position + 1] == '\'')
+                    else if (markKeyWordType == SeparatedChar.Single && jsonText[Position + 1] == '\'')
                     {
                         Position++;
                         keyWord += jsonText[Position];
                     }
 
-                    if (markKeyWordType == SeparatedChar.Double && jsonText[Position + 1] == '"')
+                    else if (markKeyWordType == SeparatedChar.Double && jsonText[Position + 1] == '"')
                     {
                         Position++;
                         keyWord += jsonText[Position];
+                    }
+                    else
+                    {
+                        char escaped;
+                        Position += JSON.Unescape(jsonText, Position + 1, out escaped);
+                        keyWord += escaped;
                     }
                 }
                 else
