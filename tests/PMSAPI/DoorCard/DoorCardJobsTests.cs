@@ -138,7 +138,7 @@ namespace Program.Tests.PMSAPI.DoorCard
             Assert.Contains("该卡为新卡", Assert.Throws<Exception>(() => bd.ReadCard()).Message);
             bd.MakeGuestCard_BS(1, 2, 305, Start, End, false);
             Assert.Equal("2506031200", bd.ReadCard().End);
-            Assert.Contains("\"CardType\":\"Guest\"", bd.ReadCardInfo());
+            Assert.Contains("\"CardType\":0,\"CardName\":\"客人卡\"", bd.ReadCardInfo());
         }
 
         [Fact]
