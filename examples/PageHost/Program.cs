@@ -112,8 +112,13 @@ namespace PageHost
         {
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
             {
-                try { Assembly.LoadFrom(file); }
-                catch (BadImageFormatException) { }
+                try
+                {
+                    Assembly.LoadFrom(file);
+                }
+                catch (BadImageFormatException)
+                {
+                }
             }
             Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(className)).FirstOrDefault(x => x != null);
             if (type == null)
@@ -185,8 +190,14 @@ namespace PageHost
             foreach (PropertyInfo p in value.GetType().GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0))
             {
                 object v;
-                try { v = p.GetValue(value); }
-                catch (Exception ex) { v = "(" + (ex.InnerException ?? ex).Message + ")"; }
+                try
+                {
+                    v = p.GetValue(value);
+                }
+                catch (Exception ex)
+                {
+                    v = "(" + (ex.InnerException ?? ex).Message + ")";
+                }
                 Console.WriteLine(indent + p.Name + " = " + (v ?? "null"));
             }
         }

@@ -118,20 +118,75 @@ namespace Snail.Windows
             return (byte)(card["type"] == "22" ? 0 : 12);
         }
 
-        public static byte Clear_Secret_Card() { return Write(0, null); }
-        public static byte Disabled_Card() { return Write(0, null); }
-        public static byte Write_Secret_Card() { return Write(22, null); }
-        public static byte Write_Clear_Card() { return Write(30, null); }
-        public static byte Write_Locking_Card() { return Write(26, null); }
-        public static byte Write_Alarm_Card() { return Write(39, null); }
-        public static byte Write_Passage_Card() { return Write(36, null); }
-        public static byte Write_Checkout_Card() { return Write(40, null); }
-        public static byte Write_GeneralControl_Card(int loss) { return Write(42, null, "loss", loss); }
-        public static byte Write_Emergency_Card(int loss) { return Write(25, null, "loss", loss); }
-        public static byte Write_Time_Card(StringBuilder dateTime) { return Write(24, dateTime); }
-        public static byte Write_Security_Card(int loss, StringBuilder dateTime) { return Write(34, dateTime, "loss", loss); }
-        public static byte Write_Employee_Card(int loss, StringBuilder dateTime) { return Write(34, dateTime, "loss", loss); }
-        public static byte Write_Guest_Card(int loss, int lockNo, StringBuilder dateTime) { return Write(27, dateTime, "loss", loss, "lock", lockNo); }
+        public static byte Clear_Secret_Card()
+        {
+            return Write(0, null);
+        }
+
+        public static byte Disabled_Card()
+        {
+            return Write(0, null);
+        }
+
+        public static byte Write_Secret_Card()
+        {
+            return Write(22, null);
+        }
+
+        public static byte Write_Clear_Card()
+        {
+            return Write(30, null);
+        }
+
+        public static byte Write_Locking_Card()
+        {
+            return Write(26, null);
+        }
+
+        public static byte Write_Alarm_Card()
+        {
+            return Write(39, null);
+        }
+
+        public static byte Write_Passage_Card()
+        {
+            return Write(36, null);
+        }
+
+        public static byte Write_Checkout_Card()
+        {
+            return Write(40, null);
+        }
+
+        public static byte Write_GeneralControl_Card(int loss)
+        {
+            return Write(42, null, "loss", loss);
+        }
+
+        public static byte Write_Emergency_Card(int loss)
+        {
+            return Write(25, null, "loss", loss);
+        }
+
+        public static byte Write_Time_Card(StringBuilder dateTime)
+        {
+            return Write(24, dateTime);
+        }
+
+        public static byte Write_Security_Card(int loss, StringBuilder dateTime)
+        {
+            return Write(34, dateTime, "loss", loss);
+        }
+
+        public static byte Write_Employee_Card(int loss, StringBuilder dateTime)
+        {
+            return Write(34, dateTime, "loss", loss);
+        }
+
+        public static byte Write_Guest_Card(int loss, int lockNo, StringBuilder dateTime)
+        {
+            return Write(27, dateTime, "loss", loss, "lock", lockNo);
+        }
 
         public static byte Write_Floor_Card(int loss, int houseNo, int floorNo, StringBuilder dateTime)
         {
