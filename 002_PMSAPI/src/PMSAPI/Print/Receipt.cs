@@ -332,7 +332,7 @@ namespace PMSAPI.Print
 
         protected virtual string PrintOut(string s)
         {
-            if (s.Contains("<bold>") && s.Contains("</bold>"))
+            if (IsPrint && s.Contains("<bold>") && s.Contains("</bold>"))
             {
                 while (s.Contains("<bold>") && s.Contains("</bold>"))
                 {
@@ -340,9 +340,9 @@ namespace PMSAPI.Print
                     int end = s.IndexOf("</bold>");
                     string s1 = s.Substring(0, begin);
                     string s2 = s.Substring(begin + 6, end - begin - 6);
-                    this.PrintSDK.SetPrintFontE(true, true, false, false, false);
-                    this.PrintSDK.PrintString(s1);
                     this.PrintSDK.SetPrintFontE(true, false, false, false, false);
+                    this.PrintSDK.PrintString(s1);
+                    this.PrintSDK.SetPrintFontE(true, true, false, false, false);
                     this.PrintSDK.PrintString(s2);
                     s = s.Substring(end + 7);
                 }
