@@ -93,6 +93,8 @@ namespace PMSAPI.Print
             pd.PrintPage -= printQrLock_PrintPage;
             pd.PrintPage += new PrintPageEventHandler(printQrLock_PrintPage);
             pd.Print();
+            pd.PrintPage -= printQrLock_PrintPage;
+            pd.PrintPage += new PrintPageEventHandler(printDocument_PrintPage);
         }
         void printQrLock_PrintPage(object sender, PrintPageEventArgs e)
         {
