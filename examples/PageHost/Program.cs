@@ -82,7 +82,7 @@ namespace PageHost
                     {
                         object target = Target((string)t[1], out string name);
                         PropertyInfo p = target.GetType().GetProperty(name);
-                        p.SetValue(target, Convert.ChangeType(t[2], p.PropertyType));
+                        p.SetValue(target, p.PropertyType.IsEnum ? Enum.ToObject(p.PropertyType, t[2]) : Convert.ChangeType(t[2], p.PropertyType));
                         break;
                     }
                 case "get":
