@@ -10,6 +10,7 @@ using Xunit;
 
 namespace Program.Tests.TrafficConsole
 {
+    [Collection("PMS-PDF")]
     public class FrmQrCodeLockTests
     {
         static FrmQrCodeLockTests()
