@@ -101,7 +101,7 @@ namespace PMSAPI.Pos
                 {"BankName",                BankCard.Find(PutOut.BankNo).Name },
                 {"CardNo",                  PutOut.CardNo },
                 {"CardType",                PutOut.CardType },
-                {"CardTypeName",            PutOut.BankCard.Name },
+                {"CardTypeName",            Pos.CardType.GetCardTypeName(PutOut.CardType) },
                 {"CasherNo",                PutOut.CasherNo },
                 {"CashRegNo",               PutOut.CashRegNo },
                 {"CashTraceNo",             PutOut.CashTraceNo },
