@@ -131,11 +131,11 @@ namespace PMSAPI.Cardapi
         {
             get
             {
-                return _directoryName;
+                return Cardaip3.DirectoryName;
             }
             set
             {
-                _directoryName = value;
+                Cardaip3.DirectoryName = value;
             }
         }
 
@@ -159,6 +159,7 @@ namespace PMSAPI.Cardapi
             this.Stop();
             base.Dispose();
             Cardaip3.Dispose();
+            Cardaip3 = null;
         }
 
         /// <summary>
