@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Concurrent;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using PMSAPI.Cardapi;
+using Xunit;
+
+namespace Program.Tests.PMSAPI.Cardapi
+{
+    /// <summary>
+    /// 身份证阅读器控件，读 cardapi3.dll 替身上的卡（CARDAPI3_CARD 指向的卡文件与照片）
+    /// </summary>
+    [Collection("cardapi3.dll")]
+    public class Cardaip3Tests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "idcard-" + Guid.NewGuid().ToString("N"));
+        private readonly string card;
+        private readonly string oldCard = Environment.GetEnvironmentVariable("CARDAPI3_CARD");
+
+        public Cardaip3Tests()
+        {
+            Directory.CreateDirectory(dir);
+            card = Path.Combine(dir, "card.txt");
+            Environment.SetEnvironmentVariable("CARDAPI3_CARD", card);
+            using (Bitmap photo = new Bitmap(102, 126))
+            using (Graphics g = Graphics.FromImage(photo))
+            {
+                g.Clear(Color.LightBlue);
+                g.FillEllipse(Brushes.Gray, 21, 20, 60, 60);
+                photo.Save(Path.Combine(dir, "photo.bmp"), ImageFormat.Bmp);
+            }
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("CARDAPI3_CARD", oldCard);
+            Directory.Delete(dir, true);
+        }
+
+        /// <summary>
+        /// 把一张卡放到阅读器上（整个文件一次换上）
+        /// </summary>
+        private void PutCard(string name)
+        {
+            string temp = card + ".tmp";
+            File.WriteAllText(temp, "name=" + name + "\nsex=男\nnation=汉\nbirthday=19800512\naddress=上海市黄浦区南京东路100号\n"
+                + "cardId=310101198005120011\npolice=上海市公安局黄浦分局\nvalidStart=20200101\nvalidEnd=20400101\nsexCode=1\nnationCode=01\nphoto=photo.bmp\n", new UTF8Encoding(false));
+            if (File.Exists(card))
+                File.Delete(card);
+            File.Move(temp, card);
+        }
+
+        private static string Field(string json, string key)
+        {
+            Match m = Regex.Match(json, "\"" + key + "\":\"((?:[^\"\\\\]|\\\\.)*)\"");
+            Assert.True(m.Success, key + " in " + json);
+            return Regex.Unescape(m.Groups[1].Value);
+        }
+
+        [Fact]
+        public void StartPollsWithoutACardAndRaisesOnScanningIDCardOnceForACardPutOnTheReader()
+        {
+            Cardaip3ActiveX reader = new Cardaip3ActiveX { DirectoryName = dir + "/images/" };
+            BlockingCollection<Tuple<string, object>> scanned = new BlockingCollection<Tuple<string, object>>();
+            reader.OnScanningIDCard += (sender, json, info) => scanned.Add(Tuple.Create(json, info));
+            reader.Start();
+            try
+            {
+                Assert.False(scanned.TryTake(out _, 800));
+                Assert.False(reader.IsStoped);
+
+                PutCard("张三丰");
+                Assert.True(scanned.TryTake(out Tuple<string, object> read, 5000));
+                string json = read.Item1;
+                Assert.Equal("张三丰", Field(json, "name"));
+                Assert.Equal("男", Field(json, "sex"));
+                Assert.Equal("汉", Field(json, "nation"));
+                Assert.Equal("19800512", Field(json, "birthday"));
+                Assert.Equal("上海市黄浦区南京东路100号", Field(json, "address"));
+                Assert.Equal("310101198005120011", Field(json, "cardId"));
+                Assert.Equal("上海市公安局黄浦分局", Field(json, "police"));
+                Assert.Equal("20400101", Field(json, "validEnd"));
+                Assert.Equal("310101198005120011", ((Cardapi3.PERSONINFOW)read.Item2).cardId);
+                string imagePath = Field(json, "imagePath");
+                Assert.StartsWith(dir + "/images/" + DateTime.Now.ToString("yyyyMMdd"), imagePath);
+                Assert.EndsWith(".jpg", imagePath);
+                using (Image photo = Image.FromStream(new MemoryStream(Convert.FromBase64String(Field(json, "imageBuffer")))))
+                    Assert.Equal(new Size(102, 126), photo.Size);
+
+                Assert.False(scanned.TryTake(out _, 800));
+            }
+            finally
+            {
+                reader.Stop();
+            }
+            Thread.Sleep(1000);
+            PutCard("李四");
+            Assert.False(scanned.TryTake(out _, 800));
+        }
+
+        [Fact]
+        public void TheToolbarQueuesACardForThePageOnceAndKeepsWorkingAfterDispose()
+        {
+            Cardaip3ActiveXUI toolbar = new Cardaip3ActiveXUI { DirectoryName = dir + "/ui/" };
+            toolbar.Start();
+            string json = null;
+            try
+            {
+                Assert.Null(toolbar.GetCardInfo());
+                PutCard("王五");
+                for (int i = 0; i < 50 && json == null; i++)
+                {
+                    Thread.Sleep(100);
+                    json = toolbar.GetCardInfo();
+                }
+                Assert.Equal("王五", Field(json ?? string.Empty, "name"));
+                Assert.StartsWith(dir + "/ui/", Field(json, "imagePath"));
+                Assert.Null(toolbar.GetCardInfo());
+            }
+            finally
+            {
+                toolbar.Dispose();
+            }
+            Thread.Sleep(1000);
+
+            Cardaip3ActiveXUI next = new Cardaip3ActiveXUI { DirectoryName = dir + "/next/" };
+            next.Start();
+            try
+            {
+                PutCard("赵六");
+                json = null;
+                for (int i = 0; i < 50 && json == null; i++)
+                {
+                    Thread.Sleep(100);
+                    json = next.GetCardInfo();
+                }
+                Assert.Equal("赵六", Field(json ?? string.Empty, "name"));
+            }
+            finally
+            {
+                next.Stop();
+            }
+        }
+    }
+}
