@@ -28,12 +28,31 @@ namespace Snail
 
     static Evaluator()
     {
-      CodeDomProvider provider = CodeDomProvider.CreateProvider("JScript");
+      CodeDomProvider provider = CodeDomProvider.IsDefinedLanguage("JScript") ? CodeDomProvider.CreateProvider("JScript") : ConfiguredProvider("JScript");
       CompilerParameters options = new CompilerParameters {
         GenerateInMemory = true
       };
       _evaluatorType = provider.CompileAssemblyFromSource(options, new string[] { _js }).CompiledAssembly.GetType("_TEMP_CLASS_JS");
       _evaluator = Activator.CreateInstance(_evaluatorType);
+    }
+
+    /// <summary>
+    /// 按程序 .config 的 &lt;system.codedom&gt; 中登记的编译器创建提供者（Mono 的 CodeDomProvider 不读取该登记）。
+    /// </summary>
+    /// <param name="language">语言名称</param>
+    /// <returns>编译器提供者</returns>
+    private static CodeDomProvider ConfiguredProvider(string language)
+    {
+      System.Xml.XmlDocument config = new System.Xml.XmlDocument();
+      config.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
+      foreach (System.Xml.XmlElement compiler in config.SelectNodes("/configuration/system.codedom/compilers/compiler"))
+      {
+        if (Array.Exists(compiler.GetAttribute("language").Split(';'), name => string.Equals(name.Trim(), language, StringComparison.OrdinalIgnoreCase)))
+        {
+          return (CodeDomProvider)Activator.CreateInstance(Type.GetType(compiler.GetAttribute("type"), true));
+        }
+      }
+      return CodeDomProvider.CreateProvider(language);
     }
 
     public Evaluator() : this(true, false)
