@@ -166,7 +166,7 @@ namespace Snail.Registr
         {
             get
             {
-                return GetType();
+                return Obj.GetType();
             }
         }
 
