@@ -60,7 +60,8 @@ namespace Snail
                 || typeObj == typeof( decimal )
                 || typeObj == typeof( bool )
                 || typeObj == typeof( DateTime )
-                || typeObj == typeof( TimeSpan ) )
+                || typeObj == typeof( TimeSpan )
+                || typeObj.IsValueType )
                 return obj;
 
             if ( typeObj.IsArray )
@@ -113,7 +114,7 @@ namespace Snail
             var propertys = typeObj.GetProperties();
             foreach ( var info in propertys )
             {
-                info.SetValue( newObj, Clone( info.GetValue( obj, null ) ), null );
+                if ( info.CanWrite ) info.SetValue( newObj, Clone( info.GetValue( obj, null ) ), null );
             }
             return newObj;
         }

@@ -200,28 +200,28 @@ namespace Snail
 		{
 			bool flag = first;
 			double num2 = (double)((deci < new decimal(0)) ? (new decimal(0) - deci) : (new decimal(0) + deci));
-			string text = (deci < new decimal(0)) ? "负" : string.Empty;
+			string text = string.Empty;
 			if (num2 >= Math.Pow(10.0, 3.0 * 9.0 + 1.0))
 			{
-				text = text + Universal.Chinese((decimal)Math.Round(num2 / Math.Pow(10.0, 3.0 * 9.0 + 1.0), 0, MidpointRounding.ToEven), flag) + "京";
+				text = text + Universal.Chinese((decimal)Math.Floor(num2 / Math.Pow(10.0, 3.0 * 9.0 + 1.0)), flag) + "京";
 				num2 %= Math.Pow(10.0, 3.0 * 9.0 + 1.0);
 				flag = false;
 			}
 			if (num2 < Math.Pow(10.0, 3.0 * 9.0 + 1.0) && num2 >= Math.Pow(10.0, 16.0))
 			{
-				text = text + Universal.Chinese((decimal)Math.Round(num2 / Math.Pow(10.0, 16.0), 0, MidpointRounding.ToEven), flag) + "兆";
+				text = text + Universal.Chinese((decimal)Math.Floor(num2 / Math.Pow(10.0, 16.0)), flag) + "兆";
 				num2 %= Math.Pow(10.0, 16.0);
 				flag = false;
 			}
 			if (num2 < Math.Pow(10.0, 16.0) && num2 >= Math.Pow(10.0, 8.0))
 			{
-				text = text + Universal.Chinese((decimal)Math.Round(num2 / Math.Pow(10.0, 8.0), 0, MidpointRounding.ToEven), flag) + "亿";
+				text = text + Universal.Chinese((decimal)Math.Floor(num2 / Math.Pow(10.0, 8.0)), flag) + "亿";
 				num2 %= Math.Pow(10.0, 8.0);
 				flag = false;
 			}
 			if (num2 < Math.Pow(10.0, 8.0) && num2 >= Math.Pow(10.0, 4.0))
 			{
-				text = text + Universal.Chinese((decimal)Math.Round(num2 / Math.Pow(10.0, 4.0), 0, MidpointRounding.ToEven), flag) + "万";
+				text = text + Universal.Chinese((decimal)Math.Floor(num2 / Math.Pow(10.0, 4.0)), flag) + "万";
 				num2 %= Math.Pow(10.0, 4.0);
 				flag = false;
 			}
@@ -259,7 +259,7 @@ namespace Snail
 				}
 				text = text.Replace("0个", string.Empty).Replace("个", string.Empty);
 			}
-			return Universal.ToChinese(text);
+			return ((deci < new decimal(0)) ? "负" : string.Empty) + Universal.ToChinese(text);
 		}
 
 		/// <summary>克隆一个对象。</summary>
@@ -1220,11 +1220,11 @@ namespace Snail
 			}
 			if (format == BinaryFormat.Decimal)
 			{
-				return To<T>((object)Convert.ToString(value, 16));
+				return To<T>((object)Convert.ToString(value, 10));
 			}
 			if (format == BinaryFormat.HexNumber)
 			{
-				return To<T>((object)Convert.ToString(value, 2));
+				return To<T>((object)Convert.ToString(value, 16));
 			}
 			if (format == BinaryFormat.Octal)
 			{
@@ -1690,7 +1690,7 @@ namespace Snail
 				{
 					value = type;
 				}
-				return Universal.To<string>(row[field], value);
+				return Universal.To(row[field], Type.GetType(value));
 			}
 
 			/// <summary>使用提供的值加载 DataRow。</summary>
@@ -1838,7 +1838,7 @@ namespace Snail
 			/// <returns>数据表。</returns>
 			public static DataTable NewTable(DataTable table, string[] captions, string[] columnNames, Type[] dataTypes, int startIndex)
 			{
-				DataTable newTable = table.Clone();
+				DataTable newTable = new DataTable(table.TableName);
 				for (int i = 0; i < table.Columns.Count; i++)
 				{
 					DataColumn column = table.Columns[i];
@@ -1879,6 +1879,72 @@ namespace Snail
 				{
 					throw new Exception("文件 '" + fileInfo.FullName + "' 正在使用中。");
 				}
+				// 分析记录：逗号分隔，双引号内的逗号、换行照原样，两个双引号为一个双引号；第一条记录为列名。
+				string text = File.ReadAllText(fileInfo.FullName, Encoding.Default);
+				List<string> fields = new List<string>();
+				StringBuilder field = new StringBuilder();
+				string[] names = null;
+				bool quoted = false;
+				for (int i = 0; i <= text.Length; i++)
+				{
+					char c = i < text.Length ? text[i] : '\n';
+					if (quoted)
+					{
+						if (c == '"' && i + 1 < text.Length && text[i + 1] == '"')
+						{
+							field.Append(c);
+							i++;
+						}
+						else if (c == '"')
+						{
+							quoted = false;
+						}
+						else
+						{
+							field.Append(c);
+						}
+					}
+					else if (c == '"')
+					{
+						quoted = true;
+					}
+					else if (c == ',' || c == '\n')
+					{
+						fields.Add(field.ToString());
+						field.Length = 0;
+						if (c == '\n' && (fields.Count > 1 || fields[0].Length > 0))
+						{
+							if (names == null)
+							{
+								names = fields.ToArray();
+								foreach (string name in names)
+								{
+									if (!table.Columns.Contains(name))
+									{
+										table.Columns.Add(name);
+									}
+								}
+							}
+							else
+							{
+								DataRow row = table.NewRow();
+								for (int j = 0; j < names.Length && j < fields.Count; j++)
+								{
+									row[names[j]] = fields[j].Length == 0 ? (object)DBNull.Value : fields[j];
+								}
+								table.Rows.Add(row);
+							}
+						}
+						if (c == '\n')
+						{
+							fields.Clear();
+						}
+					}
+					else if (c != '\r')
+					{
+						field.Append(c);
+					}
+				}
 				return table;
 			}
 
@@ -1900,7 +1966,7 @@ namespace Snail
 							try
 							{
 								PropertyInfo propertyInfo = to.GetType().GetProperty(row.Table.Columns[i].ColumnName);
-								propertyInfo.SetValue(to, Universal.To<object>(row[row.Table.Columns[i].ColumnName], propertyInfo.PropertyType), null);
+								propertyInfo.SetValue(to, Universal.To(row[row.Table.Columns[i].ColumnName], propertyInfo.PropertyType), null);
 							}
 							catch (Exception)
 							{
@@ -1915,7 +1981,7 @@ namespace Snail
 						{
 							try
 							{
-								propertyInfo.SetValue(to, Universal.To<object>(row[propertyInfo.Name], propertyInfo.PropertyType), null);
+								propertyInfo.SetValue(to, Universal.To(row[propertyInfo.Name], propertyInfo.PropertyType), null);
 							}
 							catch (Exception)
 							{
@@ -1929,7 +1995,7 @@ namespace Snail
 						{
 							if (row.Table.Columns.Contains(propertyInfo.Name))
 							{
-								propertyInfo.SetValue(to, Universal.To<object>(row[propertyInfo.Name], propertyInfo.PropertyType), null);
+								propertyInfo.SetValue(to, Universal.To(row[propertyInfo.Name], propertyInfo.PropertyType), null);
 							}
 						}
 						break;
@@ -1955,7 +2021,7 @@ namespace Snail
 					// 避免空值传入。
 					if (table.Rows[index][i] != DBNull.Value)
 					{
-						t.GetProperty(table.Columns[i].ColumnName).SetValue(obj, Universal.To<Type>(table.Rows[index][i], t.GetProperty(table.Columns[i].ColumnName).PropertyType), null);
+						t.GetProperty(table.Columns[i].ColumnName).SetValue(obj, Universal.To(table.Rows[index][i], t.GetProperty(table.Columns[i].ColumnName).PropertyType), null);
 					}
 				}
 				return obj;
@@ -2733,7 +2799,7 @@ namespace Snail
 			/// <returns>返回所有指定行的集合。</returns>
 			public static string ReadToMarks(string fullName, string mark, string Endmark)
 			{
-				return Universal.FileExt.ReadToMark(fullName, mark, Endmark, Encoding.Default);
+				return Universal.FileExt.ReadToMarks(fullName, mark, Endmark, Encoding.Default);
 			}
 
 			/// <summary>读取文件，开始于以指定字符串开始的一行文本。</summary>
@@ -2975,7 +3041,7 @@ namespace Snail
 						}
 						if (contents.Length > 4)
 						{
-							contents.Substring(0, contents.Length - 4);
+							contents = contents.Substring(0, contents.Length - 2);
 						}
 					}
 					Universal.FileExt.WriteText(contents, fullName, false, encoding);
@@ -3026,7 +3092,7 @@ namespace Snail
 						}
 						if (contents.Length > 4)
 						{
-							contents.Substring(0, contents.Length - 4);
+							contents = contents.Substring(0, contents.Length - 2);
 						}
 						sr.Close();
 					}
@@ -4129,7 +4195,7 @@ namespace Snail
 					}
 					catch
 					{ break; }
-					if (tempLen > length)
+					if (tempLen >= length)
 						break;
 				}
 				if (Encoding.Default.GetBytes(s).Length > length)
@@ -4556,7 +4622,7 @@ namespace Snail
 				try
 				{
 					if (thread != null 
-						&& thread.ThreadState == System.Threading.ThreadState.WaitSleepJoin)
+						&& (thread.ThreadState & System.Threading.ThreadState.WaitSleepJoin) != 0)
 					{
 						thread.Interrupt();
 					}
@@ -4575,7 +4641,7 @@ namespace Snail
 				try
 				{
 					if (thread != null
-						&& thread.ThreadState == System.Threading.ThreadState.WaitSleepJoin)
+						&& (thread.ThreadState & System.Threading.ThreadState.WaitSleepJoin) != 0)
 					{
 						thread.Interrupt();
 					}

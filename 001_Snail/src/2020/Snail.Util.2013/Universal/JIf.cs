@@ -324,7 +324,7 @@ namespace Snail
         public DialogResult alert(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon )
         {
             if (_jresult)
-                return AppMessageBox.Show(text, caption, buttons ).DResult;
+                return AppMessageBox.Show(text, caption, buttons, icon ).DResult;
             else
                 return DialogResult.None;
         }
@@ -375,7 +375,7 @@ namespace Snail
         public DialogResult alert(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon )
         {
             if (_jresult)
-                return AppMessageBox.Show(owner,text, caption, buttons ).DResult;
+                return AppMessageBox.Show(owner,text, caption, buttons, icon ).DResult;
             else
                 return DialogResult.None;
         }
