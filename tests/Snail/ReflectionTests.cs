@@ -1,0 +1,56 @@
+using System;
+using Snail;
+using Snail.Registr;
+using Xunit;
+
+namespace Program.Tests.Snail
+{
+    public class ReflectionTests
+    {
+        public class Booking : Disposable
+        {
+            public string Room { get; set; }
+            public DayOfWeek Day { get; set; }
+            public string Summary { get { return Room + "/" + Day; } }
+            public string Describe(string guest, int nights) { return guest + " " + Room + " " + nights; }
+        }
+
+        [Fact]
+        public void MethodsPropertiesCObjectActivatorAndClone()
+        {
+            var booking = new Booking { Room = "8301", Day = DayOfWeek.Friday };
+            Assert.NotNull(Universal.GetMethod(typeof(Booking), "Describe", new[] { typeof(string), typeof(int) }));
+            Assert.Equal("张三 8301 2", Universal.InvokeMethod<string>(booking, "Describe", "张三", 2));
+            Universal.SetPropertyValue(booking, "Room", "8302");
+            Assert.Equal("8302/Friday", Universal.GetPropertyValue<string>(booking, "Summary"));
+
+            var entrance = new Entrance { AssemblyName = typeof(Booking).Assembly.Location };
+            CObject wrapped = entrance.Create(typeof(Booking).FullName);
+            Assert.Equal(typeof(Booking), wrapped.Type);
+            wrapped.SetP("Room", "9901");
+            Assert.Equal("9901", wrapped.GetP("Room"));
+            Assert.Equal("李四 9901 3", wrapped.Exec2("Describe", "李四", 3));
+            Assert.Equal(typeof(System.Text.StringBuilder), new Entrance { AssemblyName = "mscorlib.dll" }.Create("System.Text.StringBuilder").Type);
+
+            Assert.IsType<Booking>(SysActivator.CreateInstance(typeof(Booking)));
+            Assert.IsType<System.Text.StringBuilder>(SysActivator.CreateInstance("mscorlib", "System.Text.StringBuilder").Unwrap());
+            Assert.IsType<Booking>(SysActivator.CreateInstanceFrom(typeof(Booking).Assembly.Location, typeof(Booking).FullName).Unwrap());
+            Assert.Equal("ab", Universal.CreateInstance<System.Text.StringBuilder>(typeof(string).Assembly, "System.Text.StringBuilder", new object[] { "ab" }).ToString());
+
+            Booking copy = SysActivator.Clone(booking);
+            Assert.NotSame(booking, copy);
+            Assert.Equal(DayOfWeek.Friday, copy.Day);
+            Assert.Equal("8302", copy.Room);
+            var clone = (Booking)booking.Clone();
+            Assert.Equal("8302/Friday", clone.Summary);
+        }
+
+        [Fact]
+        public void MissingMembersAreReported()
+        {
+            var booking = new Booking();
+            Assert.Contains("Describe", Assert.ThrowsAny<Exception>(() => Universal.InvokeMethod(booking, "Describe", "张三")).Message);
+            Assert.Contains("Guest", Assert.ThrowsAny<Exception>(() => Universal.GetPropertyValue(booking, "Guest")).Message);
+        }
+    }
+}
