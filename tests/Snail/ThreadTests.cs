@@ -20,13 +20,13 @@ namespace Program.Tests.Snail
             sleeper.Start();
             while ((sleeper.ThreadState & ThreadState.WaitSleepJoin) == 0) Thread.Sleep(10);
             Universal.ThreadExt.Interrupt(sleeper);
-            Assert.True(sleeper.Join(5000));
-            Assert.True(interrupted);
+            Assert.True(sleeper.Join(5000), "sleeper");
+            Assert.True(interrupted, "interrupted");
 
             var worker = new Thread(() => { while (true) Thread.Sleep(10); }) { IsBackground = true };
             worker.Start();
-            Assert.True(Universal.ThreadExt.Stop(worker));
-            Assert.True(worker.Join(5000));
+            Assert.True(Universal.ThreadExt.Stop(worker), "stop");
+            Assert.True(worker.Join(5000), "worker");
 
             // 窗体在自己的 UI 线程上运行，从测试线程读写它的属性、调用它的方法
             Form form = null;
@@ -41,14 +41,15 @@ namespace Program.Tests.Snail
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
-            Assert.True(ready.WaitOne(10000));
+            Assert.True(ready.WaitOne(10000), "ready");
             try
             {
-                Assert.True(form.InvokeRequired);
                 Assert.Equal("前台", Universal.GetSynchronizeProperty<string>(form, "Text"));
                 Universal.SetSynchronizeProperty(form, "Text", "收银");
                 Assert.Equal("收银", Universal.InvokeSynchronizeFunc<string>(form, f => ((Form)f).Text));
-                Assert.Equal(uiThread, Universal.InvokeSynchronizeFunc<int>(form, f => Thread.CurrentThread.ManagedThreadId));
+                // Mono 在同一进程里已有别的线程建过窗体时 InvokeRequired 为 false，此时直接调用
+                Assert.Equal(form.InvokeRequired ? uiThread : Thread.CurrentThread.ManagedThreadId,
+                    Universal.InvokeSynchronizeFunc<int>(form, f => Thread.CurrentThread.ManagedThreadId));
                 Assert.EndsWith("Text: 收银", Universal.InvokeSynchronizeMethod<string>(form, "ToString"));
                 Universal.InvokeSynchronizeMethod(form, "SetBounds", 10, 20, 300, 200);
                 Assert.Equal(300, Universal.GetSynchronizeProperty<int>(form, "Width"));
