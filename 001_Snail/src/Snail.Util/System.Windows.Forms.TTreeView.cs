@@ -223,11 +223,11 @@ namespace System.Windows.Forms
         {
             foreach (TreeNode node in nodes)
             {
-                this.SetAllCheckState(node.Nodes);
                 if (node.Parent == null)
                     this.SetCheckState(node, node.Checked ? CheckState.Checked : CheckState.Unchecked);
                 else if (this.GetTNS(node.Parent).CheckState != CheckState.Indeterminate)
                     this.SetCheckState(node, node.Parent.Checked ? CheckState.Checked : CheckState.Unchecked);
+                this.SetAllCheckState(node.Nodes);
             }
         }
 
@@ -272,8 +272,6 @@ namespace System.Windows.Forms
                     return;
                 if (!IsNodeMouseClick || OnCheckNodeCheck)
                 {
-                    if (!IsNodeMouseClick)
-                        IsNodeMouseClick = true;
                     if (afterCheckHandler != null)
                         afterCheckHandler(sender, e);
                 }
@@ -379,6 +377,7 @@ namespace System.Windows.Forms
                         {
                             Index = (this.GetCheckState(e.Node) == CheckState.Checked ? 0 : 1);
                             e.Node.Checked = Index == 1;
+                            IsNodeMouseClick = true;
                             this.SetCheckState(e.Node, e.Node.Checked ? CheckState.Checked : CheckState.Unchecked);
                             this.SetSubTreeNodeState(e.Node);
                             this.SetParentTreeNodeState(e.Node);

@@ -20,6 +20,7 @@ namespace System.Windows.Forms
 		private PictureBox 消息图标;
 		private Panel 消息面板;
 		private TextBox 消息内容;
+		private Threading.Thread runThread;
 
 		public AppInputBox()
 		{
@@ -38,7 +39,9 @@ namespace System.Windows.Forms
 			//倒计时
 			if (Timeout > 0)
 			{
-				new Threading.Thread(new Threading.ThreadStart(run)).Start();
+				runThread = new Threading.Thread(new Threading.ThreadStart(run));
+				runThread.Start();
+				FormClosing += delegate { Snail.Universal.ThreadExt.Abort(runThread); };
 			}
 		}
 
@@ -180,15 +183,15 @@ namespace System.Windows.Forms
 				{
 					if (DefaultButton == MessageBoxDefaultButton.Button1)
 					{
-						Snail.Universal.InvokeSynchronizeMethod(this, "button1_Click", new object[2]);
+						Snail.Universal.InvokeSynchronizeMethod(this, "button1_Click", new object[] { null, EventArgs.Empty });
 					}
 					if (DefaultButton == MessageBoxDefaultButton.Button2)
 					{
-						Snail.Universal.InvokeSynchronizeMethod(this, "button2_Click", new object[2]);
+						Snail.Universal.InvokeSynchronizeMethod(this, "button2_Click", new object[] { null, EventArgs.Empty });
 					}
 					if (DefaultButton == MessageBoxDefaultButton.Button3)
 					{
-						Snail.Universal.InvokeSynchronizeMethod(this, "button3_Click", new object[2]);
+						Snail.Universal.InvokeSynchronizeMethod(this, "button3_Click", new object[] { null, EventArgs.Empty });
 					}
 					break;
 				}

@@ -171,7 +171,7 @@ namespace System.Windows.Forms
             }
             if (runThread != null)
             {
-                Universal.ThreadExt.Stop(runThread);
+                Universal.ThreadExt.Abort(runThread);
             }
         }
 
@@ -319,15 +319,15 @@ namespace System.Windows.Forms
             }
             if (this.DefaultButton == MessageBoxDefaultButton.Button1)
             {
-                Universal.InvokeSynchronizeMethod(this, "button1_Click", new object[2]);
+                Universal.InvokeSynchronizeMethod(this, "button1_Click", new object[] { null, EventArgs.Empty });
             }
             if (this.DefaultButton == MessageBoxDefaultButton.Button2)
             {
-                Universal.InvokeSynchronizeMethod(this, "button2_Click", new object[2]);
+                Universal.InvokeSynchronizeMethod(this, "button2_Click", new object[] { null, EventArgs.Empty });
             }
             if (this.DefaultButton == MessageBoxDefaultButton.Button3)
             {
-                Universal.InvokeSynchronizeMethod(this, "button3_Click", new object[2]);
+                Universal.InvokeSynchronizeMethod(this, "button3_Click", new object[] { null, EventArgs.Empty });
             }
         }
 
@@ -1332,10 +1332,6 @@ namespace System.Windows.Forms
             }
             this.消息文本.Top = this.消息图标.Top - 5;
             this.消息文本.Left = iconIsset ? this.消息图标.Width + (this.消息图标.Left * 2) : this.消息图标.Left;
-            if (this.Width < 250)
-            {
-                this.Width = 250;
-            }
             #region 文本框自适应
             if (this.消息文本.Width > 500)
             {
@@ -1359,6 +1355,10 @@ namespace System.Windows.Forms
             #endregion
             this.Width = this.消息文本.Width + this.消息文本.Left + this.消息图标.Left;
             this.Height = this.消息文本.Height + this.消息文本.Top * 2 + Universal.GetTitleHeight(this) + 0x30;
+            if (this.Width < 250)
+            {
+                this.Width = 250;
+            }
             #region 复选框自适应
             int maxw = this.按钮面板1.Left - 30;
             if (this.复选框.Width > maxw)
