@@ -271,6 +271,9 @@ namespace System.Windows.Forms
             // 过程结果
             this._result = new RunResult();
 
+            // 过程线程
+            this.RunThread = new Thread(this.__run);
+
             // 打开窗体触发的 KeyUp 事件
             this.EnabledEscapeKey = true;
 
@@ -396,9 +399,6 @@ namespace System.Windows.Forms
         // 开始执行过程
         protected virtual void OnRun()
         {
-            // 开始线程
-            this.RunThread = new Thread(this.__run);
-
             // 开始执行
             this.RunThread.Start();
         }
@@ -424,6 +424,9 @@ namespace System.Windows.Forms
 
             // 自动调整
             this.AutoAdjustmentPositionLocation(sender, e);
+
+            // 窗体已经创建，开始执行过程
+            this.OnRun();
         }
 
         // 当触发 FormClosing 事件后自动关闭的情况下，在此结束线程
@@ -452,7 +455,7 @@ namespace System.Windows.Forms
             if (this.EnabledEscapeKey && e.KeyCode == Keys.Escape)
             {
                 // 线程的终止操作
-                Universal.ThreadExt.InterruptAbort(this.RunThread);
+                Universal.ThreadExt.Abort(this.RunThread);
 
                 this.Close();
             }
@@ -729,9 +732,6 @@ namespace System.Windows.Forms
         {
             this.ParentControl = owner as Control;
 
-            // 开始执行过程
-            this.OnRun();
-
             base.Show(owner);
         }
 
@@ -745,9 +745,6 @@ namespace System.Windows.Forms
         public new void ShowDialog(IWin32Window owner)
         {
             this.ParentControl = owner as Control;
-
-            // 开始执行过程
-            this.OnRun();
 
             base.ShowDialog(owner);
         }
