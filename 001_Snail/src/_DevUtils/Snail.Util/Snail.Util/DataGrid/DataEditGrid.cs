@@ -180,10 +180,12 @@ namespace System.Data
                             arg.Eval = evalClass;
                             arg.Obj = obj;
                             arg.Table = table;
-                            arg.Index = i++;
-                            arg.RowIndex = RowIndex++;
+                            arg.Index = i;
+                            arg.RowIndex = RowIndex;
                             ConvertDataRow(this, arg);
                         }
+                        i++;
+                        RowIndex++;
                     }
                     if (!ObjectEntitys.ContainsKey(table.TableName))
                     {

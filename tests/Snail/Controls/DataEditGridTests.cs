@@ -1,0 +1,104 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Snail;
+using Xunit;
+
+namespace Program.Tests.Snail.Controls
+{
+    [Collection("SnailControls")]
+    public class DataEditGridTests
+    {
+        private class RoomTypeConverter : ComboboxConverter
+        {
+            public RoomTypeConverter()
+            {
+                this.ListCollection.AddRange(new[] { "标准间", "大床房", "套房" });
+            }
+        }
+
+        public class Guest
+        {
+            [TypeConverter(typeof(RoomTypeConverter))]
+            public string RoomType { get; set; }
+
+            public CheckBoxCollection Options { get; } = new CheckBoxCollection();
+        }
+
+        private static DataTable Rooms()
+        {
+            var table = new DataTable("Rooms");
+            table.Columns.Add("No", typeof(string));
+            table.Columns.Add("Price", typeof(decimal));
+            table.Rows.Add("101", 288m);
+            table.Rows.Add("102", 388m);
+            table.Rows.Add("201", 588m);
+            return table;
+        }
+
+        [Fact]
+        public void RowsBecomeObjectsThatThePropertyGridEdits()
+        {
+            using (var form = new Form())
+            {
+                var grid = new DataEditGrid { Dock = DockStyle.Fill };
+                form.Controls.Add(grid);
+                var converted = new List<string>();
+                grid.ConvertDataRow += (s, e) => converted.Add(e.Index + "/" + e.RowIndex + " " + e.Row["No"] + " " + e.Obj.GetType().Name);
+                DataTable table = Rooms();
+                grid.DataSource = table;
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal(new[] { "0/0 101 TEMPRooms", "1/1 102 TEMPRooms", "2/2 201 TEMPRooms" }, converted);
+
+                grid.DataGrid.ClearSelection();
+                grid.DataGrid.Rows[1].Selected = true;
+                object row = grid.EditGrid.SelectedObject;
+                PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(row);
+                Assert.Equal("102", properties["No"].GetValue(row));
+                Assert.Equal(388m, properties["Price"].GetValue(row));
+                Assert.Equal("Rooms", properties["Price"].Category);
+                properties["Price"].SetValue(row, 399m);
+                Assert.Equal(399m, properties["Price"].GetValue(grid.ObjectEntitys["Rooms"]["Rooms.1"]));
+
+                // 同一张表再设一次：已有的对象不重复登记
+                grid.DataSource = table;
+                Assert.Single(grid.ObjectTables);
+                Assert.Equal(3, grid.ObjectEntitys["Rooms"].Count);
+            }
+        }
+
+        [Fact]
+        public void RowsConvertWithoutAHandler()
+        {
+            var grid = new DataEditGrid();
+            grid.ConvertToArrays(Rooms());
+            Assert.Equal(new[] { "Rooms.0", "Rooms.1", "Rooms.2" }, grid.ObjectEntitys["Rooms"].Keys.ToArray());
+        }
+
+        [Fact]
+        public void ComboboxConverterAndCheckBoxCollectionShowInAPropertyGrid()
+        {
+            using (var form = new Form())
+            {
+                var guest = new Guest();
+                guest.Options.Add(new CheckBox { Text = "早餐" });
+                var propertyGrid = new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = guest };
+                form.Controls.Add(propertyGrid);
+                form.Show();
+                PropertyDescriptor roomType = TypeDescriptor.GetProperties(guest)["RoomType"];
+                TypeConverter converter = roomType.Converter;
+                Assert.True(converter.GetStandardValuesSupported());
+                Assert.True(converter.GetStandardValuesExclusive());
+                Assert.Equal(new object[] { "标准间", "大床房", "套房" }, converter.GetStandardValues().Cast<object>().ToArray());
+                roomType.SetValue(guest, converter.GetStandardValues().Cast<object>().ElementAt(2));
+                propertyGrid.Refresh();
+                GridItem item = propertyGrid.SelectedGridItem.Parent.GridItems["RoomType"];
+                Assert.Equal("套房", item.Value);
+                Assert.Same(guest.Options, propertyGrid.SelectedGridItem.Parent.GridItems["Options"].Value);
+            }
+        }
+    }
+}
