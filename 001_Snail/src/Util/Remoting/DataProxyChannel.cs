@@ -85,8 +85,8 @@ namespace Snail.Remoting
                 foreach (var rg0 in dpc.MarshalObjGraph.Values)
                     if (rg0 != null && rg0.Type.FullName == typeof (T).FullName)
                         if (rg0.RegisterMode == RegisterMode.SingleCall || rg0.RegisterMode == RegisterMode.Singleton)
-                            return CreateObject<T>(rg0.Url);
-                        else return CreateInstance<T>(args);
+                            return dpc.CreateObject<T>(rg0.Url);
+                        else return dpc.CreateInstance<T>(args);
             throw new Exception("未定义 System.Type = \"" + typeof (T).FullName + "\" 的 remotings.remoting.add 项。");
         }
 
@@ -102,8 +102,8 @@ namespace Snail.Remoting
                 foreach (var rg0 in dpc.MarshalObjGraph.Values)
                     if (rg0 != null && rg0.Url == url)
                         if (rg0.RegisterMode == RegisterMode.SingleCall || rg0.RegisterMode == RegisterMode.Singleton)
-                            return CreateObject<T>(url);
-                        else return CreateInstance<T>(args);
+                            return dpc.CreateObject<T>(url);
+                        else return dpc.CreateInstance<T>(args);
             throw new Exception("未定义 Url = \"" + url + "\" 的 remotings.remoting.add 项。");
         }
 
@@ -119,8 +119,8 @@ namespace Snail.Remoting
                 foreach (var rg0 in dpc.MarshalObjGraph.Values)
                     if (rg0 != null && rg0.Type.FullName == classType.FullName)
                         if (rg0.RegisterMode == RegisterMode.SingleCall || rg0.RegisterMode == RegisterMode.Singleton)
-                            return CreateObject(classType);
-                        else return CreateInstance(classType, args);
+                            return dpc.CreateObject(rg0.Url, classType);
+                        else return dpc.CreateInstance(classType, args);
             throw new Exception("未定义 System.Type = \"" + classType.FullName + "\" 的 remotings.remoting.add 项。");
         }
 
@@ -136,8 +136,8 @@ namespace Snail.Remoting
                 foreach (var rg0 in dpc.MarshalObjGraph.Values)
                     if (rg0 != null && rg0.Url == url)
                         if (rg0.RegisterMode == RegisterMode.SingleCall || rg0.RegisterMode == RegisterMode.Singleton)
-                            return CreateObject(url, classType);
-                        else return CreateInstance(classType, args);
+                            return dpc.CreateObject(url, classType);
+                        else return dpc.CreateInstance(classType, args);
             throw new Exception("未定义 Url = \"" + url + "\" 的 remotings.remoting.add 项。");
         }
 
