@@ -192,7 +192,7 @@ namespace Snail.DOS
             using (Process p = new System.Diagnostics.Process())
             {
                 p.StartInfo.FileName = "cmd.exe";
-                p.StartInfo.Arguments = "\\C";
+                p.StartInfo.Arguments = "/Q";
                 p.StartInfo.UseShellExecute = UseShellExecute;
                 p.StartInfo.RedirectStandardInput = RedirectStandard;
                 p.StartInfo.RedirectStandardOutput = RedirectStandard;
@@ -203,6 +203,7 @@ namespace Snail.DOS
                 {
                     p.StandardInput.WriteLine(dom);
                 }
+                p.StandardInput.Close();
                 retVal = p.StandardOutput.ReadToEnd();
                 p.Close();
             }
@@ -241,11 +242,11 @@ namespace Snail.DOS
                 {
                     if (process.Start())
                     {
+                        output = process.StandardOutput.ReadToEnd();
                         if (milliseconds == 0)
                             process.WaitForExit();
                         else
                             process.WaitForExit(milliseconds);
-                        output = process.StandardOutput.ReadToEnd();
                     }
                 }
                 catch
