@@ -93,6 +93,11 @@ namespace Snail
 				return results;
 			}
 			if ( HeadBits != null && HeadBits.Length > 0 ) {
+				if ( SCB.Count > 0 ) {
+					isFirst = true;
+				}
+				tempBuffer.AddRange( SCB );
+				FlushCache();
 				foreach ( var b in newBuffer ) {
 					if ( isFirst ) {
 						tempBuffer.Add( b );
