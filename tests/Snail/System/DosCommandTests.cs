@@ -1,0 +1,88 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Snail.DOS;
+using Xunit;
+
+namespace Program.Tests.SnailSystem
+{
+    /// <summary>
+    /// 把 stubs/cmd（cmd.exe 替身）放在 PATH 的最前面，并准备一个临时目录
+    /// </summary>
+    public class CmdOnPathFixture : IDisposable
+    {
+        private readonly string path = Environment.GetEnvironmentVariable("PATH");
+        public readonly string Directory = Path.Combine(Path.GetTempPath(), "issue5-dos-" + Guid.NewGuid().ToString("N"));
+
+        public CmdOnPathFixture()
+        {
+            var stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "cmd"));
+            Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + path);
+            System.IO.Directory.CreateDirectory(Directory);
+        }
+
+        /// <summary>
+        /// 写一个可执行的脚本
+        /// </summary>
+        public string Script(string name, string text)
+        {
+            var file = Path.Combine(Directory, name);
+            File.WriteAllText(file, "#!/bin/sh\n" + text + "\n");
+            Process.Start("chmod", "+x " + file).WaitForExit();
+            return file;
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("PATH", path);
+            System.IO.Directory.Delete(Directory, true);
+        }
+    }
+
+    public class DosCommandTests : IClassFixture<CmdOnPathFixture>
+    {
+        private readonly CmdOnPathFixture cmd;
+
+        public DosCommandTests(CmdOnPathFixture cmd)
+        {
+            this.cmd = cmd;
+        }
+
+        [Fact]
+        public void CmdRunsTheCommandsAndReturnsTheirOutput()
+        {
+            Assert.Equal("room 318" + Environment.NewLine + "room 501" + Environment.NewLine, DosCommand.Cmd("echo room 318", "echo room 501"));
+        }
+
+        [Fact]
+        public void CmdEndsAtExitAndExecuteReportsTheExitCode()
+        {
+            Assert.Equal("before" + Environment.NewLine, DosCommand.Cmd("echo before", "exit 3", "echo after"));
+            Assert.Equal("rc=1" + Environment.NewLine, DosCommand.Execute("false; echo rc=$?"));
+        }
+
+        [Fact]
+        public void ExecuteReturnsALargeOutputWhole()
+        {
+            var watch = Stopwatch.StartNew();
+            var lines = DosCommand.Execute("seq 1 40000").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.True(watch.Elapsed.TotalSeconds < 30, "等待命令结束前没有读取输出");
+            Assert.Equal(40000, lines.Length);
+            Assert.Equal("40000", lines.Last());
+        }
+
+        [Fact]
+        public void AppAndBatRunAFileAndAppCmdFeedsIt()
+        {
+            var checkin = cmd.Script("checkin.sh", "echo checkin Zhang");
+            var ask = cmd.Script("ask.sh", "read room; echo room $room clean");
+            var audit = cmd.Script("audit.bat", "echo audit done");
+            Assert.Equal("checkin Zhang\n", DosCommand.App(checkin));
+            Assert.Null(DosCommand.App(Path.Combine(cmd.Directory, "missing.sh")));
+            Assert.Equal("room 318 clean\n", DosCommand.AppCmd(ask, "318"));
+            Assert.Equal("audit done\n", DosCommand.bat(audit));
+            Assert.Equal("", DosCommand.Execute(""));
+        }
+    }
+}
