@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -44,8 +43,7 @@ namespace Program.Tests.TrafficConsole
         [Fact]
         public void GenerateJoinsTheFieldsAndPrintsTheTicket()
         {
-            string outDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
-            DateTime before = DateTime.Now.AddSeconds(-1);
+            string[] known = TestOutput.Pdfs();
             using (var form = new FrmQrCodeLock())
             {
                 form.Show();
@@ -57,46 +55,17 @@ namespace Program.Tests.TrafficConsole
                 Assert.StartsWith("C01|M65500|S", cardData);
                 Assert.EndsWith("|R707|N02109888|D02109899|", cardData);
 
-                string pdf = WaitForPdf(outDir, before);
-                Assert.Contains("测试酒店", Run("pdftotext", "\"" + pdf + "\" -"));
-                Assert.Contains("707", Run("pdftotext", "\"" + pdf + "\" -"));
+                string pdf = TestOutput.WaitForPdf(known);
+                Assert.Contains("测试酒店", TestOutput.Run("pdftotext", "\"" + pdf + "\" -"));
+                Assert.Contains("707", TestOutput.Run("pdftotext", "\"" + pdf + "\" -"));
                 string png = Path.Combine(Path.GetTempPath(), "qrlock-" + Guid.NewGuid().ToString("N"));
-                Run("pdftoppm", "-png -r 150 -singlefile \"" + pdf + "\" " + png);
+                TestOutput.Run("pdftoppm", "-png -r 150 -singlefile \"" + pdf + "\" " + png);
                 using (var page = new Bitmap(png + ".png"))
                 {
                     var decoded = new ZXing.BarcodeReader().Decode(page);
                     Assert.NotNull(decoded);
                     Assert.Equal(cardData, decoded.Text);
                 }
-            }
-        }
-
-        private static string WaitForPdf(string dir, DateTime after)
-        {
-            for (int i = 0; i < 100; i++)
-            {
-                if (Directory.Exists(dir))
-                {
-                    var file = new DirectoryInfo(dir).GetFiles("*.pdf").Where(f => f.LastWriteTime >= after && f.Length > 0).OrderByDescending(f => f.LastWriteTime).FirstOrDefault();
-                    if (file != null)
-                    {
-                        Thread.Sleep(300);
-                        return file.FullName;
-                    }
-                }
-                Thread.Sleep(200);
-            }
-            throw new TimeoutException("打印队列没有输出 PDF：" + dir);
-        }
-
-        private static string Run(string file, string args)
-        {
-            var psi = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true };
-            using (var p = Process.Start(psi))
-            {
-                string output = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                return output;
             }
         }
     }

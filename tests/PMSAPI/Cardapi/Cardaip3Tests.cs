@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading;
 using PMSAPI.Cardapi;
 using Xunit;
@@ -54,13 +53,6 @@ namespace Program.Tests.PMSAPI.Cardapi
             File.Move(temp, card);
         }
 
-        private static string Field(string json, string key)
-        {
-            Match m = Regex.Match(json, "\"" + key + "\":\"((?:[^\"\\\\]|\\\\.)*)\"");
-            Assert.True(m.Success, key + " in " + json);
-            return Regex.Unescape(m.Groups[1].Value);
-        }
-
         [Fact]
         public void StartPollsWithoutACardAndRaisesOnScanningIDCardOnceForACardPutOnTheReader()
         {
@@ -76,19 +68,19 @@ namespace Program.Tests.PMSAPI.Cardapi
                 PutCard("张三丰");
                 Assert.True(scanned.TryTake(out Tuple<string, object> read, 5000));
                 string json = read.Item1;
-                Assert.Equal("张三丰", Field(json, "name"));
-                Assert.Equal("男", Field(json, "sex"));
-                Assert.Equal("汉", Field(json, "nation"));
-                Assert.Equal("19800512", Field(json, "birthday"));
-                Assert.Equal("上海市黄浦区南京东路100号", Field(json, "address"));
-                Assert.Equal("310101198005120011", Field(json, "cardId"));
-                Assert.Equal("上海市公安局黄浦分局", Field(json, "police"));
-                Assert.Equal("20400101", Field(json, "validEnd"));
+                Assert.Equal("张三丰", TestOutput.Field(json, "name"));
+                Assert.Equal("男", TestOutput.Field(json, "sex"));
+                Assert.Equal("汉", TestOutput.Field(json, "nation"));
+                Assert.Equal("19800512", TestOutput.Field(json, "birthday"));
+                Assert.Equal("上海市黄浦区南京东路100号", TestOutput.Field(json, "address"));
+                Assert.Equal("310101198005120011", TestOutput.Field(json, "cardId"));
+                Assert.Equal("上海市公安局黄浦分局", TestOutput.Field(json, "police"));
+                Assert.Equal("20400101", TestOutput.Field(json, "validEnd"));
                 Assert.Equal("310101198005120011", ((Cardapi3.PERSONINFOW)read.Item2).cardId);
-                string imagePath = Field(json, "imagePath");
+                string imagePath = TestOutput.Field(json, "imagePath");
                 Assert.StartsWith(dir + "/images/" + DateTime.Now.ToString("yyyyMMdd"), imagePath);
                 Assert.EndsWith(".jpg", imagePath);
-                using (Image photo = Image.FromStream(new MemoryStream(Convert.FromBase64String(Field(json, "imageBuffer")))))
+                using (Image photo = Image.FromStream(new MemoryStream(Convert.FromBase64String(TestOutput.Field(json, "imageBuffer")))))
                     Assert.Equal(new Size(102, 126), photo.Size);
 
                 Assert.False(scanned.TryTake(out _, 800));
@@ -117,8 +109,8 @@ namespace Program.Tests.PMSAPI.Cardapi
                     Thread.Sleep(100);
                     json = toolbar.GetCardInfo();
                 }
-                Assert.Equal("王五", Field(json ?? string.Empty, "name"));
-                Assert.StartsWith(dir + "/ui/", Field(json, "imagePath"));
+                Assert.Equal("王五", TestOutput.Field(json ?? string.Empty, "name"));
+                Assert.StartsWith(dir + "/ui/", TestOutput.Field(json, "imagePath"));
                 Assert.Null(toolbar.GetCardInfo());
             }
             finally
@@ -138,7 +130,7 @@ namespace Program.Tests.PMSAPI.Cardapi
                     Thread.Sleep(100);
                     json = next.GetCardInfo();
                 }
-                Assert.Equal("赵六", Field(json ?? string.Empty, "name"));
+                Assert.Equal("赵六", TestOutput.Field(json ?? string.Empty, "name"));
             }
             finally
             {

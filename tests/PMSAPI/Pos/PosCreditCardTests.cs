@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text.RegularExpressions;
 using PMSAPI.Pos;
 using Xunit;
 
@@ -36,13 +35,6 @@ namespace Program.Tests.PMSAPI.Pos
                 File.WriteAllText(SandIni, oldIni);
         }
 
-        private static string Field(string json, string key)
-        {
-            Match m = Regex.Match(json, "\"" + key + "\":\"([^\"]*)\"");
-            Assert.True(m.Success, key + " in " + json);
-            return m.Groups[1].Value;
-        }
-
         private static PosCreditCard Sale(int comPort, string amount)
         {
             return new PosCreditCard
@@ -60,29 +52,29 @@ namespace Program.Tests.PMSAPI.Pos
             Assert.Equal(3, new PosCreditCard().COMPort);
 
             string sale = pos.CreditCard();
-            Assert.Equal("00", Field(sale, "ResponseCode"));
-            Assert.Equal("承兑或交易成功", Field(sale, "ResponseInfo"));
-            Assert.Equal("工商银行", Field(sale, "BankName"));
-            Assert.Equal("银行卡", Field(sale, "CardTypeName"));
-            Assert.Equal("交易", Field(sale, "OperateTypeName"));
-            Assert.Equal("6222021001112223334", Field(sale, "CardNo"));
-            Assert.Equal("000000029800", Field(sale, "Amount"));
-            Assert.Equal("000042", Field(sale, "SysTracdNo"));
-            Assert.Equal(DateTime.Now.ToString("yyyyMMdd"), Field(sale, "TransDate"));
+            Assert.Equal("00", TestOutput.Field(sale, "ResponseCode"));
+            Assert.Equal("承兑或交易成功", TestOutput.Field(sale, "ResponseInfo"));
+            Assert.Equal("工商银行", TestOutput.Field(sale, "BankName"));
+            Assert.Equal("银行卡", TestOutput.Field(sale, "CardTypeName"));
+            Assert.Equal("交易", TestOutput.Field(sale, "OperateTypeName"));
+            Assert.Equal("6222021001112223334", TestOutput.Field(sale, "CardNo"));
+            Assert.Equal("000000029800", TestOutput.Field(sale, "Amount"));
+            Assert.Equal("000042", TestOutput.Field(sale, "SysTracdNo"));
+            Assert.Equal(DateTime.Now.ToString("yyyyMMdd"), TestOutput.Field(sale, "TransDate"));
 
             pos.TransType = TransType.退货;
             pos.Amount = "9800";
             pos.CashTraceNo = "102";
             pos.OriginTraceNo = "101";
             string refund = pos.CreditCard();
-            Assert.Equal("00", Field(refund, "ResponseCode"));
-            Assert.Equal("000101", Field(refund, "OriginSysTraceNo"));
+            Assert.Equal("00", TestOutput.Field(refund, "ResponseCode"));
+            Assert.Equal("000101", TestOutput.Field(refund, "OriginSysTraceNo"));
 
             pos.OperateType = OperateType.查询;
             pos.TransType = TransType.余额查询;
             string balance = pos.CreditCard();
-            Assert.Equal("查询", Field(balance, "OperateTypeName"));
-            Assert.Equal("BALANCE 000000080000", Field(balance, "ResponseMsg"));
+            Assert.Equal("查询", TestOutput.Field(balance, "OperateTypeName"));
+            Assert.Equal("BALANCE 000000080000", TestOutput.Field(balance, "ResponseMsg"));
         }
 
         [Theory]
@@ -92,8 +84,8 @@ namespace Program.Tests.PMSAPI.Pos
         public void ARefusedTransactionCarriesTheResponseText(int comPort, string amount, string code, string info)
         {
             string answer = Sale(comPort, amount).CreditCard();
-            Assert.Equal(code, Field(answer, "ResponseCode"));
-            Assert.Equal(info, Field(answer, "ResponseInfo"));
+            Assert.Equal(code, TestOutput.Field(answer, "ResponseCode"));
+            Assert.Equal(info, TestOutput.Field(answer, "ResponseInfo"));
             Assert.Contains("balance=100000", File.ReadAllText(card));
         }
 

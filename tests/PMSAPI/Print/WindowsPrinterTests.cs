@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -18,8 +17,6 @@ namespace Program.Tests.PMSAPI.Print
     [Collection("PMS-PDF")]
     public class WindowsPrinterTests
     {
-        private static readonly string PdfDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
-
         [Fact]
         public void PrintDrawsTitlesLogoAndMarkupAndRefusesEmptyContent()
         {
@@ -32,9 +29,9 @@ namespace Program.Tests.PMSAPI.Print
 
                 printer.Maintitle = "测试酒店";
                 printer.Subtitle = "押金收据";
-                string[] known = Pdfs();
+                string[] known = TestOutput.Pdfs();
                 Assert.Equal(string.Empty, printer.Print("A001", "房号：8808|{B}押金{^B}：500|{H}合计{^H}：500"));
-                string text = Run("pdftotext", "\"" + WaitForPdf(known) + "\" -");
+                string text = TestOutput.Run("pdftotext", "\"" + TestOutput.WaitForPdf(known) + "\" -");
                 foreach (string part in new[] { "测试酒店", "押金收据", "房号：8808", "押金", "合计", "---" })
                     Assert.Contains(part, text);
                 Assert.Equal(1, requests);
@@ -53,20 +50,20 @@ namespace Program.Tests.PMSAPI.Print
                 image.Save(stream, ImageFormat.Png);
                 png = stream.ToArray();
             }
-            string[] known = Pdfs();
+            string[] known = TestOutput.Pdfs();
             printer.PrintQrLock(1, "HotelName:测试酒店|RoomNo:707|PrintDate:x", string.Concat(png.Select(b => b.ToString("X2"))));
-            WaitForPdf(known);
+            TestOutput.WaitForPdf(known);
 
             printer.Maintitle = "测试酒店";
             printer.QRString = "https://127.0.0.1/bill/A002";
-            known = Pdfs();
+            known = TestOutput.Pdfs();
             printer.Print("A002", "房号：9909");
-            string pdf = WaitForPdf(known);
-            string text = Run("pdftotext", "\"" + pdf + "\" -");
+            string pdf = TestOutput.WaitForPdf(known);
+            string text = TestOutput.Run("pdftotext", "\"" + pdf + "\" -");
             Assert.Contains("9909", text);
             Assert.DoesNotContain("房间号", text);
             string png2 = Path.Combine(Path.GetTempPath(), "receipt-qr-" + Guid.NewGuid().ToString("N"));
-            Run("pdftoppm", "-png -r 200 -x 0 -y 0 -W 400 -H 400 -singlefile \"" + pdf + "\" " + png2);
+            TestOutput.Run("pdftoppm", "-png -r 200 -x 0 -y 0 -W 400 -H 400 -singlefile \"" + pdf + "\" " + png2);
             using (Bitmap page = new Bitmap(png2 + ".png"))
                 Assert.Equal("https://127.0.0.1/bill/A002", new ZXing.BarcodeReader().Decode(page)?.Text);
             File.Delete(png2 + ".png");
@@ -117,39 +114,6 @@ namespace Program.Tests.PMSAPI.Print
                 }
             }) { IsBackground = true }.Start();
             return listener;
-        }
-
-        private static string[] Pdfs()
-        {
-            return Directory.Exists(PdfDir) ? Directory.GetFiles(PdfDir, "*.pdf") : new string[0];
-        }
-
-        /// <summary>
-        /// 等打印队列写出一个新的 PDF
-        /// </summary>
-        private static string WaitForPdf(string[] known)
-        {
-            for (int i = 0; i < 100; i++)
-            {
-                string file = Pdfs().Except(known).FirstOrDefault(f => new FileInfo(f).Length > 0);
-                if (file != null)
-                {
-                    Thread.Sleep(300);
-                    return file;
-                }
-                Thread.Sleep(200);
-            }
-            throw new TimeoutException("打印队列没有输出 PDF：" + PdfDir);
-        }
-
-        private static string Run(string file, string args)
-        {
-            using (Process p = Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true }))
-            {
-                string output = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                return output;
-            }
         }
     }
 }
