@@ -67,7 +67,7 @@ namespace Snail
             if ( typeObj.IsArray )
             {
                 int length = Convert.ToInt32( typeObj.GetProperty( "Length" ).GetValue( obj, null ) );
-                Type t = Type.GetType( typeObj.FullName.Substring( 0, typeObj.FullName.IndexOf( "[" ) ) );
+                Type t = typeObj.GetElementType();
                 Array result = Array.CreateInstance( t, length );
                 for ( int i = 0; i < length; i++ )
                     result.SetValue( Clone( ( obj as Array ).GetValue( i ) ), i );

@@ -45,7 +45,7 @@ namespace Program.Tests.Snail
             Assert.Equal(typeof(int), typed.Columns[1].DataType);
             Assert.Equal(9, typed.Rows[1]["FloorNo"]);
 
-            string csv = Path.Combine(Path.GetTempPath(), "issue3-" + Guid.NewGuid().ToString("N") + ".csv");
+            string csv = Path.Combine(Path.GetTempPath(), "rooms-" + Guid.NewGuid().ToString("N") + ".csv");
             try
             {
                 Universal.DataExt.WriteCSV(table, csv);
@@ -67,7 +67,7 @@ namespace Program.Tests.Snail
             table.Columns.Add("Guest");
             Assert.Contains("Guest", Assert.ThrowsAny<Exception>(() => Universal.DataExt.ToObject<Room>(table.Rows[0], ConvertMode.Column)).Message);
             Assert.Equal(268.5m, Universal.DataExt.ToObject<Room>(table.Rows[0], ConvertMode.Public).Price);
-            Assert.Contains("不存在", Assert.ThrowsAny<Exception>(() => Universal.DataExt.ReadCSV(new DataTable(), "/nonexistent/issue3.csv")).Message);
+            Assert.Contains("不存在", Assert.ThrowsAny<Exception>(() => Universal.DataExt.ReadCSV(new DataTable(), "/nonexistent/rooms.csv")).Message);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Program.Tests.Snail
 {
     public class FileExtTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "issue3-files-" + Guid.NewGuid().ToString("N"));
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "rooms-files-" + Guid.NewGuid().ToString("N"));
 
         public void Dispose()
         {

@@ -7,7 +7,7 @@ namespace Program.Tests.Snail
 {
     public class IniFileTests : IDisposable
     {
-        private readonly string path = Path.Combine(Path.GetTempPath(), "issue3-ini-" + Guid.NewGuid().ToString("N") + ".ini");
+        private readonly string path = Path.Combine(Path.GetTempPath(), "sys-com-" + Guid.NewGuid().ToString("N") + ".ini");
 
         public void Dispose()
         {

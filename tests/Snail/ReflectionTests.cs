@@ -13,12 +13,18 @@ namespace Program.Tests.Snail
             public DayOfWeek Day { get; set; }
             public string Summary { get { return Room + "/" + Day; } }
             public string Describe(string guest, int nights) { return guest + " " + Room + " " + nights; }
+            public Charge[] Charges { get; set; }
+        }
+
+        public class Charge
+        {
+            public decimal Amount { get; set; }
         }
 
         [Fact]
         public void MethodsPropertiesCObjectActivatorAndClone()
         {
-            var booking = new Booking { Room = "8301", Day = DayOfWeek.Friday };
+            var booking = new Booking { Room = "8301", Day = DayOfWeek.Friday, Charges = new[] { new Charge { Amount = 288m } } };
             Assert.NotNull(Universal.GetMethod(typeof(Booking), "Describe", new[] { typeof(string), typeof(int) }));
             Assert.Equal("张三 8301 2", Universal.InvokeMethod<string>(booking, "Describe", "张三", 2));
             Universal.SetPropertyValue(booking, "Room", "8302");
@@ -41,6 +47,8 @@ namespace Program.Tests.Snail
             Assert.NotSame(booking, copy);
             Assert.Equal(DayOfWeek.Friday, copy.Day);
             Assert.Equal("8302", copy.Room);
+            Assert.NotSame(booking.Charges[0], copy.Charges[0]);
+            Assert.Equal(288m, copy.Charges[0].Amount);
             var clone = (Booking)booking.Clone();
             Assert.Equal("8302/Friday", clone.Summary);
         }

@@ -19,6 +19,7 @@ namespace Program.Tests.Snail
             Assert.Equal("十二", Universal.Chinese(12m));
             Assert.Equal("负二十三", Universal.Chinese(-23m));
             Assert.Equal("一亿零五", Universal.Chinese(100000005m));
+            Assert.Equal("一千点零五", Universal.Chinese(1000.05m));
             Assert.Equal("二零二六", Universal.ToChinese(2026));
 
             string secret = Universal.StringExt.Encrypt("房间8301", "12345678");

@@ -250,7 +250,7 @@ namespace Snail
 				text += "个";
 				if (num2 > 0.0 && first)
 				{
-					string text2 = num2 + string.Empty;
+					string text2 = (Math.Abs(deci) % 1).ToString("0.############################");
 					text = text + "点" + Universal.ToChinese(text2.Substring(2, text2.Length - 2));
 				}
 				while (text.Contains("00") || text.Contains("0千") || text.Contains("0百") || text.Contains("0十"))

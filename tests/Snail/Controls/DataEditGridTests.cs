@@ -67,6 +67,12 @@ namespace Program.Tests.Snail.Controls
                 grid.DataSource = table;
                 Assert.Single(grid.ObjectTables);
                 Assert.Equal(3, grid.ObjectEntitys["Rooms"].Count);
+
+                // 绑定之后加入的行：选中时得到自己的编辑对象
+                table.Rows.Add("301", 888m);
+                grid.DataGrid.ClearSelection();
+                grid.DataGrid.Rows[3].Selected = true;
+                Assert.Equal("301", TypeDescriptor.GetProperties(grid.EditGrid.SelectedObject)["No"].GetValue(grid.EditGrid.SelectedObject));
             }
         }
 

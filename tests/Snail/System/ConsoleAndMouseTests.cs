@@ -70,7 +70,7 @@ namespace Program.Tests.SnailSystem
         [Fact]
         public void WindowIsFoundByTitleAndLosesItsCloseButton()
         {
-            const string title = "PMS 夜审控制台 issue5";
+            const string title = "PMS 夜审控制台";
             using (var form = new System.Windows.Forms.Form { Text = title, ShowInTaskbar = false })
             {
                 form.Show();

@@ -13,7 +13,7 @@ namespace Program.Tests.SnailSystem
     public class CmdOnPathFixture : IDisposable
     {
         private readonly string path = Environment.GetEnvironmentVariable("PATH");
-        public readonly string Directory = Path.Combine(Path.GetTempPath(), "issue5-dos-" + Guid.NewGuid().ToString("N"));
+        public readonly string Directory = Path.Combine(Path.GetTempPath(), "dos-scripts-" + Guid.NewGuid().ToString("N"));
 
         public CmdOnPathFixture()
         {

@@ -60,7 +60,7 @@ namespace Program.Tests.SnailSystem
     {
         public const int Port = 18520;
         public readonly AppDomain Domain;
-        public readonly string Directory = Path.Combine(Path.GetTempPath(), "issue5-remoting-" + Guid.NewGuid().ToString("N"));
+        public readonly string Directory = Path.Combine(Path.GetTempPath(), "remoting-providers-" + Guid.NewGuid().ToString("N"));
 
         public RemotingServerFixture()
         {

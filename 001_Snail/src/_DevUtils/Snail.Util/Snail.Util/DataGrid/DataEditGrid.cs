@@ -238,7 +238,7 @@ namespace System.Data
             DataTable murdata = Snail.Universal.To<DataTable>(((DataGridView)sender).DataSource);
             if (dataGrid.SelectedRows.Count > 0 && dataGrid.SelectedRows[0].Index < murdata.Rows.Count)
             {
-                if (ObjectEntitys != null)
+                if (ObjectEntitys.ContainsKey(murdata.TableName) && ObjectEntitys[murdata.TableName].ContainsKey(murdata.TableName + "." + dataGrid.SelectedRows[0].Index))
                 {
                     editGrid.SelectedObject = ObjectEntitys[murdata.TableName][murdata.TableName + "." + dataGrid.SelectedRows[0].Index];
                 }
