@@ -248,7 +248,11 @@ namespace Snail
       T local = Activator.CreateInstance<T>();
       foreach (PropertyInfo info in obj.GetType().GetProperties())
       {
-        type.GetProperty(info.Name).SetValue(local, info.GetValue(obj, null), null);
+        PropertyInfo property = type.GetProperty(info.Name);
+        if (property != null)
+        {
+          property.SetValue(local, info.GetValue(obj, null), null);
+        }
       }
       return local;
     }

@@ -172,6 +172,12 @@ namespace Snail.Generic
 				}
 				else if ( separatedChar == SeparatedChar.None && chr == ',' )
 				{
+					if ( isComment || isFunction )
+					{
+						Position ++;
+						text += chr;
+						continue;
+					}
 					value = JSON.Get( isSingleQuoted, false, value == null ? text : value );
 					Add( key, value );
 					value = text = null;

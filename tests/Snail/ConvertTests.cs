@@ -18,6 +18,9 @@ namespace Program.Tests.Snail
             Assert.False(Universal.If<int>("1"));
             Assert.Equal(DayOfWeek.Friday, Universal.ToEnum<DayOfWeek>("Friday"));
             Assert.Equal(DayOfWeek.Friday, Universal.To<DayOfWeek>("Friday"));
+            // 身份证上的民族代码（GB 3304）
+            Assert.Equal(ChineseNation.德昂族déángzú, Universal.ToEnum<ChineseNation>("46"));
+            Assert.Equal(ChineseNation.外国血统, Universal.ToEnum<ChineseNation>("98"));
 
             Assert.Equal("11111111", Universal.To<string>(255, BinaryFormat.Binary));
             Assert.Equal("377", Universal.To<string>(255, BinaryFormat.Octal));

@@ -45,6 +45,16 @@ namespace Program.Tests.Snail
             Assert.Equal(typeof(int), typed.Columns[1].DataType);
             Assert.Equal(9, typed.Rows[1]["FloorNo"]);
 
+            // 读取器中的空值和类型
+            var source = new DataTable();
+            source.Columns.Add("No", typeof(string));
+            source.Columns.Add("Floor", typeof(int));
+            source.Rows.Add("8301", 8);
+            source.Rows.Add("8302", DBNull.Value);
+            DataTable read = Universal.DataExt.ToTable(source.CreateDataReader());
+            Assert.Equal(8, read.Rows[0]["Floor"]);
+            Assert.Equal(DBNull.Value, read.Rows[1]["Floor"]);
+
             string csv = Path.Combine(Path.GetTempPath(), "rooms-" + Guid.NewGuid().ToString("N") + ".csv");
             try
             {

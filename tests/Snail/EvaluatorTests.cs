@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Text;
 using Snail;
 using Snail.EvalGuy;
@@ -21,10 +22,13 @@ namespace Program.Tests.Snail
 
             object room = Evaluator.Create("Hotel.Room",
                 new PropertyField(typeof(string), "No") { Value = "8301", Category = "房间" },
-                new PropertyField(typeof(int), "Floor") { Value = 8, DefaultValue = 1 });
+                new PropertyField(typeof(int), "Floor") { Value = 8, DefaultValue = 1 },
+                new PropertyField(typeof(string), "Name") { Value = "\"东\"楼", DefaultValue = "\"西\"楼" });
             Assert.Equal("Hotel.Room", room.GetType().FullName);
             Assert.Equal("8301", room.GetType().GetProperty("No").GetValue(room, null));
             Assert.Equal(8, room.GetType().GetProperty("Floor").GetValue(room, null));
+            Assert.Equal("\"东\"楼", room.GetType().GetProperty("Name").GetValue(room, null));
+            Assert.Equal("\"西\"楼", ((DefaultValueAttribute)room.GetType().GetProperty("Name").GetCustomAttributes(typeof(DefaultValueAttribute), false)[0]).Value);
 
             Assert.Equal(20, Evaluator.EvalMethod<int>("public class Calc { public int Twice(int x) { return x * 2; } }", "Calc", "Twice", 10));
         }

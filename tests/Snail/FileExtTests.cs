@@ -57,6 +57,7 @@ namespace Program.Tests.Snail
             File.WriteAllText(file, "a=1\n");
             Assert.Equal("文件不存在，请重新选择！", Universal.FileExt.ReadToMarks(Path.Combine(dir, "none.txt"), "a", Encoding.UTF8));
             Assert.Equal("文件不存在或文件中不曾出现'b'！", Universal.FileExt.ReadToMarks(file, "b", "="));
+            Assert.Equal("文件中不存在字符'b'！", Universal.FileExt.ReadToMark(file, "b", Encoding.UTF8));
         }
     }
 }

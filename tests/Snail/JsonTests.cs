@@ -74,6 +74,19 @@ namespace Program.Tests.Snail
         }
 
         [Fact]
+        public void FunctionValuesKeepTheirCommas()
+        {
+            JsonWord word = Parse("{ \"f\": function(a, b){ return a + b; }, \"n\": 1 }");
+            Assert.Equal(2, word.Count);
+            Assert.Equal("function(a, b){ return a + b; }", word["f"]);
+            Assert.Equal(1, word["n"]);
+
+            var list = new JsonList();
+            list.Analyze("[function(a, b){ return a; }, 2]", 1);
+            Assert.Equal(new object[] { "function(a, b){ return a; }", 2 }, list.ToArray());
+        }
+
+        [Fact]
         public void MalformedValueIsRefused()
         {
             Assert.Throws<FormatException>(() => Parse("{\"a\": tru}"));

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using Snail;
 using Xunit;
@@ -30,6 +31,11 @@ namespace Program.Tests.Snail
 
             Assert.Equal(new byte[] { 3, 4 }, Universal.Copy(new byte[] { 1, 2, 3, 4, 5 }, 2, 2));
             Assert.Equal(new[] { 3, 4, 5 }, Universal.Get(new[] { 1, 2, 3, 4, 5 }, 2));
+            Assert.Equal(new[] { 1, 2, 3 }, Universal.Unite<int>(new[] { 1 }, new List<int> { 2, 3 }));
+
+            // 头字符在开头（位置 0）时取第一对
+            int[] pair = Universal.StringExt.IndexOf("[8301]{8302}", new[] { "[", "{" }, new[] { "]", "}" }, null, false);
+            Assert.Equal("8301", "[8301]{8302}".Substring(pair[0], pair[1]));
 
             using (var image = new Bitmap(16, 8))
             {

@@ -190,8 +190,8 @@ namespace Snail.EvalGuy
                     case "float": return DefaultValue + string.Empty;
                     case "single": return DefaultValue + string.Empty;
                     case "system.single": return DefaultValue + string.Empty;
-                    case "string": return "@\"" + DefaultValue + "\"";
-                    case "system.string": return "@\"" + DefaultValue + "\"";
+                    case "string": return "@\"" + ( DefaultValue + string.Empty ).Replace( "\"", "\"\"" ) + "\"";
+                    case "system.string": return "@\"" + ( DefaultValue + string.Empty ).Replace( "\"", "\"\"" ) + "\"";
                     case "ushort": return DefaultValue + string.Empty;
                     case "uint16": return DefaultValue + string.Empty;
                     case "system.uint16": return DefaultValue + string.Empty;
@@ -239,8 +239,8 @@ namespace Snail.EvalGuy
                     case "float": return "System.Convert.ToSingle(\"" + Value + "\")";
                     case "single": return "System.Convert.ToSingle(\"" + Value + "\")";
                     case "system.single": return "System.Convert.ToSingle(\"" + Value + "\")";
-                    case "string": return "@\"" + Value + "\"";
-                    case "system.string": return "@\"" + Value + "\"";
+                    case "string": return "@\"" + ( Value + string.Empty ).Replace( "\"", "\"\"" ) + "\"";
+                    case "system.string": return "@\"" + ( Value + string.Empty ).Replace( "\"", "\"\"" ) + "\"";
                     case "ushort": return Value + string.Empty;
                     case "uint16": return Value + string.Empty;
                     case "system.uint16": return Value + string.Empty;

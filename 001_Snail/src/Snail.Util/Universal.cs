@@ -1410,8 +1410,7 @@ namespace Snail
 			List<To> arrayList = new List<To>();
 			foreach (IEnumerable<To> newArray in arrays)
 			{
-				To[] array = (To[])((object)newArray);
-				arrayList.AddRange(array);
+				arrayList.AddRange(newArray);
 			}
 			return arrayList.ToArray();
 		}
@@ -1470,8 +1469,10 @@ namespace Snail
 		{
 			byte[] buffer = Convert.FromBase64String(inputStr);
 			using (MemoryStream ms = new MemoryStream(buffer))
+			using (Image source = new Bitmap(ms))
 			{
-				Image image = new Bitmap(ms);
+				// 复制一份，使图片不再依赖已关闭的流。
+				Image image = new Bitmap(source);
 				ms.Close();
 				return image;
 			}
@@ -2061,7 +2062,7 @@ namespace Snail
 					DataRow r = tbl.NewRow();
 					for (col = 0; col < reader.FieldCount; col++)
 					{
-						r[col] = reader[col].ToString();
+						r[col] = reader[col];
 					}
 					tbl.Rows.Add(r);
 					r = null;
@@ -2088,7 +2089,7 @@ namespace Snail
 				strline = string.Join(",", a);
 				sb.Append(strline);
 				// 加入文件。
-				using (StreamWriter sw = File.AppendText(csv))
+				using (StreamWriter sw = new StreamWriter(csv, true, Encoding.Default))
 				{
 					sw.WriteLine(sb.ToString());
 					sw.Close();
@@ -2675,14 +2676,14 @@ namespace Snail
 						{
 							int number = 1;
 							contents = sr.ReadLine();
-							while (contents.IndexOf(mark) != 0)
+							while (contents != null && contents.IndexOf(mark) != 0)
 							{
 								contents = sr.ReadLine();
 								number++;
 							}
 							sr.Close();
 						}
-						return contents;
+						return contents ?? "文件中不存在字符'" + mark + "'！";
 					}
 					else
 					{
@@ -2759,7 +2760,7 @@ namespace Snail
 					{
 						markIndex = textValue.IndexOf(mark);
 					}
-					if (textValue.Contains(Endmark))
+					if (markIndex != -1 && textValue.Contains(Endmark))
 					{
 						endMarkIndex = textValue.IndexOf(Endmark, markIndex);
 					}
@@ -2860,7 +2861,7 @@ namespace Snail
 					{
 						markIndex = textValue.IndexOf(mark);
 					}
-					if (textValue.Contains(Endmark))
+					if (markIndex != -1 && textValue.Contains(Endmark))
 					{
 						endMarkIndex = textValue.IndexOf(Endmark, markIndex);
 					}
@@ -4102,13 +4103,13 @@ namespace Snail
 
 			private static int IndexOf(string s, string[] args, int start)
 			{
-				int num = 0;
+				int num = -1;
 				for (int i = 0; i < args.Length; i++)
 				{
 					int num2 = s.IndexOf(args[i], start);
 					if (num2 > -1)
 					{
-						num = num2 < num || num == 0 ? num2 : num;
+						num = num2 < num || num == -1 ? num2 : num;
 					}
 				}
 				return num;

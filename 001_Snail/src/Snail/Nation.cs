@@ -173,7 +173,7 @@ namespace Snail
         /// <summary>
         /// 德昂族。
         /// </summary>
-        德昂族déángzú = -1,
+        德昂族déángzú = 46,
 
         /// <summary>
         /// 基诺族。
@@ -293,11 +293,11 @@ namespace Snail
         /// <summary>
         /// 其他。
         /// </summary>
-        其他 = 57,
+        其他 = 97,
 
         /// <summary>
         /// 外国血统。
         /// </summary>
-        外国血统 = 58
+        外国血统 = 98
     }
 }

@@ -157,6 +157,15 @@ namespace Snail.Generic
                     }
                     else if (markKeyWordType == SeparatedChar.None && character == ',')
                     {
+                        if (markNote || markFn)
+                        {
+                            Position++;
+
+                            keyWord += character;
+
+                            continue;
+                        }
+
                         value = JSON.Get(markKeyWord, false, value == null ? keyWord : value);
 
                         Add(value);

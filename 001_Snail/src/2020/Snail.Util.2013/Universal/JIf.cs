@@ -404,7 +404,7 @@ namespace Snail
         /// </summary>
         /// <param name="value">要输出的变量。</param>
         public T print( object value ){
-           if (_jresult) Console.WriteLine(value);
+           if (_jresult) Console.Write(value);
            return Value;
         }
 
