@@ -40,6 +40,52 @@ namespace Program.Tests.PMSAPI.Print
         }
 
         [Fact]
+        public void ALogoNameWithAFolderIsKeptInTheLogoFolderUnderItsFileName()
+        {
+            string logoName = "logo-" + Guid.NewGuid().ToString("N") + ".bmp";
+            int requests = 0;
+            using (HttpListener listener = ServeLogo(logoName, () => requests++, out string url))
+            {
+                WindowsPrinter printer = new WindowsPrinter { LogoFileUrl = url, LogoFileName = "hotel/" + logoName };
+                string[] known = TestOutput.Pdfs();
+                Assert.Equal(string.Empty, printer.Print("A005", "房号：8808"));
+                TestOutput.WaitForPdf(known);
+                Assert.True(File.Exists(@"C:\PMSLogo\" + logoName));
+                known = TestOutput.Pdfs();
+                Assert.Equal(string.Empty, printer.Print("A006", "房号：8808"));
+                TestOutput.WaitForPdf(known);
+                Assert.Equal(1, requests);
+                File.Delete(@"C:\PMSLogo\" + logoName);
+            }
+        }
+
+        [Fact]
+        public void ThePictureIsSavedOnlyWhenAskedAndAFailedSaveStillPrints()
+        {
+            string picture = @"C:\WindowsPrint.bmp";
+            if (File.Exists(picture))
+                File.Delete(picture);
+            Directory.CreateDirectory(picture);
+            try
+            {
+                WindowsPrinter printer = new WindowsPrinter { LogoFileName = "" };
+                string[] known = TestOutput.Pdfs();
+                Assert.StartsWith("保存图片失败。", printer.Print("A007", "房号：7707"));
+                Assert.Contains("7707", TestOutput.Run("pdftotext", "\"" + TestOutput.WaitForPdf(known) + "\" -"));
+            }
+            finally
+            {
+                Directory.Delete(picture);
+            }
+
+            WindowsPrinter quiet = new WindowsPrinter { LogoFileName = "", IsSavePicture = false };
+            string[] before = TestOutput.Pdfs();
+            Assert.Equal(string.Empty, quiet.Print("A008", "房号：6606"));
+            TestOutput.WaitForPdf(before);
+            Assert.False(File.Exists(picture));
+        }
+
+        [Fact]
         public void AReceiptAfterAQrLockTicketIsTheReceiptWithItsQrCode()
         {
             WindowsPrinter printer = new WindowsPrinter();

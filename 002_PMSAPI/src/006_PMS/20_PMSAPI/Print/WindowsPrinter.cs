@@ -30,7 +30,7 @@ namespace PMSAPI.Print
         public string PrintDate { get; set; }
         private string Serial { get; set; }
         public string PrintLogo { get; set; }
-        public bool IsSavePicture { get; set; }
+        public bool IsSavePicture { get; set; } = true;
 
         public int CardType { get; set; }
 
@@ -159,7 +159,6 @@ namespace PMSAPI.Print
             DrawHead(e.Graphics);
             DrawContent(e.Graphics);
 
-            IsSavePicture = true;
             if (IsSavePicture)
             {
                 BoundsY = 0;
@@ -173,7 +172,14 @@ namespace PMSAPI.Print
                         DrawContent(g);
                     }
                 }
-                ToMonochromeBitmap(bmp, ImageSDK.MonochromeM).Save(@"C:\WindowsPrint.bmp", ImageFormat.Bmp);
+                try
+                {
+                    ToMonochromeBitmap(bmp, ImageSDK.MonochromeM).Save(@"C:\WindowsPrint.bmp", ImageFormat.Bmp);
+                }
+                catch (Exception ex)
+                {
+                    result = "保存图片失败。" + ex.Message;
+                }
             }
             InitPrint();
         }
@@ -204,7 +210,7 @@ namespace PMSAPI.Print
             {
                 string logoFilePath = "";
                 logoFilePath = _logoFileUrl + LogoFileName;
-                string filepath = @"C:\PMSLogo\" + LogoFileName;
+                string filepath = @"C:\PMSLogo\" + Path.GetFileName(LogoFileName);
                 WebClient wc = new WebClient();
                 if (!Directory.Exists(@"C:\PMSLogo"))
                 {
@@ -233,7 +239,7 @@ namespace PMSAPI.Print
                         Image logo;
                         if (!string.IsNullOrEmpty(LogoFileName))
                         {
-                            string logoName = @"C:\PMSLogo\" + LogoFileName;
+                            string logoName = @"C:\PMSLogo\" + Path.GetFileName(LogoFileName);
                             if (System.IO.Directory.Exists(@"C:\PMSLogo") && File.Exists(logoName))
                             {
                                 byte[] bt = File.ReadAllBytes(logoName);
@@ -600,6 +606,7 @@ namespace PMSAPI.Print
             Graphics g = Graphics.FromImage(noirBmp);
             g.DrawImage(image, new Rectangle(0, 0, noirBmp.Width, noirBmp.Height), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, imgAtt);
             g.Dispose();
+            imgAtt.Dispose();
             //color 128,128,128        
             int bwColor = Color.FromArgb(128, 128, 128).ToArgb();
             //补齐 4 byte 即32bit
@@ -637,6 +644,7 @@ namespace PMSAPI.Print
             BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadWrite, bitmap.PixelFormat);
             System.Runtime.InteropServices.Marshal.Copy(data, 0, bitmapData.Scan0, data.Length);
             bitmap.UnlockBits(bitmapData);
+            noirBmp.Dispose();
             return bitmap;
         }
         /// <summary>
