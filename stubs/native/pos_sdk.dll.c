@@ -2,7 +2,8 @@
  * 它的“纸”是一个文本文件（环境变量 POS_SDK_PAPER，默认当前目录的 pos_sdk_paper.txt；以 bFile 打开时是给出的文件），
  * 每次调用把打印的内容或做的动作追加进去：文字原样写入（\r\n 写成 \n），粗体包在 <b>..</b> 中、下划线包在 <u>..</u> 中；
  * 动作各占一行，写在方括号中，如 [open SP-USB1 1002]、[bitmap C:\IMAGES\4010.bmp 560x116 1bpp]、[cut 1 0]、[close]。
- * 返回 0 表示成功；未打开的句柄返回 2001（POS_ES_INVALIDPARA）。A 与 W 函数相同（Mono 下都收到 UTF-8）。 */
+ * 返回 0 表示成功；未打开的句柄返回 2001（POS_ES_INVALIDPARA）。A 函数收到 UTF-8（Mono 下的 Ansi），
+ * W 函数收到 UTF-16（Windows 的 wchar_t），转成 UTF-8 后同 A 函数。 */
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -38,6 +39,26 @@ static void put(port_t *p, const char *text, size_t n)
     }
     if (n > 0) p->at_line_start = text[n - 1] == '\n';
     fclose(f);
+}
+
+/* W 函数的 UTF-16 文字转成 UTF-8（调用者 free） */
+static char *to_utf8(const uint16_t *s)
+{
+    size_t len = 0, n = 0;
+    if (s == NULL) return NULL;
+    while (s[len]) len++;
+    char *out = malloc(len * 3 + 1);
+    for (size_t i = 0; i < len; i++)
+    {
+        uint32_t c = s[i];
+        if (c >= 0xD800 && c < 0xDC00 && i + 1 < len && s[i + 1] >= 0xDC00 && s[i + 1] < 0xE000) { c = 0x10000 + ((c - 0xD800) << 10) + (s[i + 1] - 0xDC00); i++; }
+        if (c < 0x80) out[n++] = (char)c;
+        else if (c < 0x800) { out[n++] = 0xC0 | c >> 6; out[n++] = 0x80 | (c & 0x3F); }
+        else if (c < 0x10000) { out[n++] = 0xE0 | c >> 12; out[n++] = 0x80 | (c >> 6 & 0x3F); out[n++] = 0x80 | (c & 0x3F); }
+        else { out[n++] = 0xF0 | c >> 18; out[n++] = 0x80 | (c >> 12 & 0x3F); out[n++] = 0x80 | (c >> 6 & 0x3F); out[n++] = 0x80 | (c & 0x3F); }
+    }
+    out[n] = 0;
+    return out;
 }
 
 /* 一行动作记录：若纸上当前行未结束，先换行 */
@@ -95,7 +116,14 @@ int POS_Port_OpenA(const char *name, int type, int bFile, const char *path)
     return 0;
 }
 
-int POS_Port_OpenW(const char *name, int type, int bFile, const char *path) { return POS_Port_OpenA(name, type, bFile, path); }
+int POS_Port_OpenW(const uint16_t *name, int type, int bFile, const uint16_t *path)
+{
+    char *n = to_utf8(name), *f = to_utf8(path);
+    int r = POS_Port_OpenA(n, type, bFile, f);
+    free(n);
+    free(f);
+    return r;
+}
 
 int POS_Port_Close(int h)
 {
@@ -171,9 +199,9 @@ static int bitmap(int h, const char *kind, const char *path)
 }
 
 int POS_Control_DownloadBmpToFlashA(int h, const char *path) { return bitmap(h, "flash", path); }
-int POS_Control_DownloadBmpToFlashW(int h, const char *path) { return bitmap(h, "flash", path); }
+int POS_Control_DownloadBmpToFlashW(int h, const uint16_t *path) { char *f = to_utf8(path); int r = bitmap(h, "flash", f); free(f); return r; }
 int POS_Output_PrintBmpDirectA(int h, int type, const char *path) { return bitmap(h, "bitmap", path); }
-int POS_Output_PrintBmpDirectW(int h, int type, const char *path) { return bitmap(h, "bitmap", path); }
+int POS_Output_PrintBmpDirectW(int h, int type, const uint16_t *path) { char *f = to_utf8(path); int r = bitmap(h, "bitmap", f); free(f); return r; }
 
 int POS_Output_PrintBmpInFlash(int h, int number, int type)
 {
@@ -253,7 +281,7 @@ int POS_Output_PrintStringA(int h, const char *s)
     return 0;
 }
 
-int POS_Output_PrintStringW(int h, const char *s) { return POS_Output_PrintStringA(h, s); }
+int POS_Output_PrintStringW(int h, const uint16_t *s) { char *t = to_utf8(s); int r = POS_Output_PrintStringA(h, t); free(t); return r; }
 
 int POS_Output_PrintData(int h, const char *buffer, int length)
 {
@@ -272,9 +300,12 @@ int POS_Output_PrintFontStringA(int h, int font, int thick, int width, int heigh
     return 0;
 }
 
-int POS_Output_PrintFontStringW(int h, int font, int thick, int width, int height, int underline, const char *s)
+int POS_Output_PrintFontStringW(int h, int font, int thick, int width, int height, int underline, const uint16_t *s)
 {
-    return POS_Output_PrintFontStringA(h, font, thick, width, height, underline, s);
+    char *t = to_utf8(s);
+    int r = POS_Output_PrintFontStringA(h, font, thick, width, height, underline, t);
+    free(t);
+    return r;
 }
 
 int POS_Output_SendLocalFileA(int h, const char *path)
@@ -289,7 +320,7 @@ int POS_Output_SendLocalFileA(int h, const char *path)
     return 0;
 }
 
-int POS_Output_SendLocalFileW(int h, const char *path) { return POS_Output_SendLocalFileA(h, path); }
+int POS_Output_SendLocalFileW(int h, const uint16_t *path) { char *f = to_utf8(path); int r = POS_Output_SendLocalFileA(h, f); free(f); return r; }
 
 int POS_Output_PrintBarcodeA(int h, int type, int width, int height, int hri, const char *s)
 {
@@ -299,9 +330,12 @@ int POS_Output_PrintBarcodeA(int h, int type, int width, int height, int hri, co
     return 0;
 }
 
-int POS_Output_PrintBarcodeW(int h, int type, int width, int height, int hri, const char *s)
+int POS_Output_PrintBarcodeW(int h, int type, int width, int height, int hri, const uint16_t *s)
 {
-    return POS_Output_PrintBarcodeA(h, type, width, height, hri, s);
+    char *t = to_utf8(s);
+    int r = POS_Output_PrintBarcodeA(h, type, width, height, hri, t);
+    free(t);
+    return r;
 }
 
 /* 状态：1 在线 */

@@ -170,5 +170,19 @@ namespace Program.Tests.PMSAPI.Print
             }
             Assert.Equal(new[] { "[open SP-USB1 1002]", "<b>早餐券</b>", "房号：8808", "", "", "[cut 0 0]", "[close]" }, Paper());
         }
+
+        [Fact]
+        public void TheWideCharacterFunctionsPrintTheSameAsTheAnsiOnes()
+        {
+            using (TPrinterSDK printer = new TPrinterSDK { PortName = "SP-USB1", PortType = TPrinterPort.POS_PT_USB, UseA = false })
+            {
+                printer.Open();
+                printer.PrintLine("房号：8808");
+                printer.PrintFontString(0, true, 0, 0, false, "押金：500.00\r\n");
+                printer.PrintBarcode(4, 2, 96, 2, "A001");
+                printer.Close();
+            }
+            Assert.Equal(new[] { "[open SP-USB1 1002]", "房号：8808", "<b>押金：500.00</b>", "[barcode A001 4 2]", "[close]" }, Paper());
+        }
     }
 }

@@ -25,7 +25,7 @@ namespace PMSAPI.Print {
     [DllImport( ImportFile )]
     public static extern int POS_Port_OpenA( string lpName, int iPort, bool bFile, string szFilePath );
 
-    [DllImport( ImportFile )]
+    [DllImport( ImportFile, CharSet = CharSet.Unicode )]
     public static extern int POS_Port_OpenW( string lpName, int iPort, bool bFile, string szFilePath );
 
     [DllImport( ImportFile )]
@@ -46,7 +46,7 @@ namespace PMSAPI.Print {
     [DllImport( ImportFile )]
     public static extern int POS_Control_DownloadBmpToFlashA( int iPrinterID, string szFilePath );
 
-    [DllImport( ImportFile )]
+    [DllImport( ImportFile, CharSet = CharSet.Unicode )]
     public static extern int POS_Control_DownloadBmpToFlashW( int iPrinterID, string szFilePath );
 
     [DllImport( ImportFile )]
@@ -85,7 +85,7 @@ namespace PMSAPI.Print {
     [DllImport( ImportFile )]
     public static extern int POS_Output_PrintStringA( int iPrinterID, string lpStr );
 
-    [DllImport( ImportFile )]
+    [DllImport( ImportFile, CharSet = CharSet.Unicode )]
     public static extern int POS_Output_PrintStringW( int iPrinterID, string lpStr );
 
     [DllImport( ImportFile )]
@@ -94,7 +94,7 @@ namespace PMSAPI.Print {
     [DllImport( ImportFile )]
     public static extern int POS_Output_PrintFontStringA( int iPrinterID, int font, bool thick, int width, int height, bool underline, string lpString );
 
-    [DllImport( ImportFile )]
+    [DllImport( ImportFile, CharSet = CharSet.Unicode )]
     public static extern int POS_Output_PrintFontStringW( int iPrinterID, int font, bool thick, int width, int height, bool underline, string lpString );
 
     [DllImport( ImportFile )]
@@ -103,19 +103,19 @@ namespace PMSAPI.Print {
     [DllImport( ImportFile )]
     public static extern int POS_Output_PrintBmpDirectA( int iPrinterID, int iType, string lpFilePath );
 
-    [DllImport( ImportFile )]
+    [DllImport( ImportFile, CharSet = CharSet.Unicode )]
     public static extern int POS_Output_PrintBmpDirectW( int iPrinterID, int iType, string lpFilePath );
 
     [DllImport( ImportFile )]
     public static extern int POS_Output_SendLocalFileA( int iPrinterID, string lpFilePath );
 
-    [DllImport( ImportFile )]
+    [DllImport( ImportFile, CharSet = CharSet.Unicode )]
     public static extern int POS_Output_SendLocalFileW( int iPrinterID, string lpFilePath );
 
     [DllImport( ImportFile )]
     public static extern int POS_Output_PrintBarcodeA( int iPrinterID, int iType, int width, int height, int hri, string lpString );
 
-    [DllImport( ImportFile )]
+    [DllImport( ImportFile, CharSet = CharSet.Unicode )]
     public static extern int POS_Output_PrintBarcodeW( int iPrinterID, int iType, int width, int height, int hri, string lpString );
 
     [DllImport( ImportFile )]
@@ -210,10 +210,10 @@ namespace PMSAPI.Print {
         } else {
           _handle = POS_Port_OpenW( name, (int)port, outFile, outFilePath );
         }
-        if( Handle == 0 ) { throw new Exception( "打印机端口打开失败！" ); }
+        if( _handle <= 0 ) { throw new Exception( "打印机端口打开失败！" ); }
+        PortType = port;
+        PortName = name;
       }
-      PortType = port;
-      PortName = name;
     }
 
     /// <summary>
