@@ -215,10 +215,10 @@ namespace PMSAPI.Print
         }
         protected internal string Print(string serial, bool print, string s)
         {
+            bool hascontext = !Universal.IsNullOrWhiteSpace(s);
             try
             {
                 this.IsPrint = print;
-                bool hascontext = !Universal.IsNullOrWhiteSpace(s);
                 if (hascontext)
                     this.HeadImageFile = HeadImageFile.Substring(0, HeadImageFile.Length - 4) + "_temp.bmp";
                 int borderheight = this.PrintHeadUI.BorderHeight;
@@ -281,7 +281,8 @@ namespace PMSAPI.Print
                     if (!file.Directory.Exists)
                         file.Directory.Create();
                     if (!PrintPlainTextTitle)
-                        this.CreateHeadFile().Save(this.HeadImageFile, ImageFormat.Bmp);
+                        using (Image head = this.CreateHeadFile())
+                            head.Save(this.HeadImageFile, ImageFormat.Bmp);
                     this.PrintHeadUI.BorderHeight = borderheight;
                     this.PrintHeadUI.SubTitleHeight = subtitleheight;
                 }
@@ -307,14 +308,14 @@ namespace PMSAPI.Print
                 }
                 if (this.IsPrint && this.PrintSDK.Opened)
                     this.PrintSDK.Close();
-                if (hascontext)
-                    this.HeadImageFile = HeadImageFile.Substring(0, HeadImageFile.Length - 9) + ".BMP";
                 #endregion
 
                 return this.Cache.ToString();
             }
             finally
             {
+                if (hascontext)
+                    this.HeadImageFile = HeadImageFile.Substring(0, HeadImageFile.Length - 9) + ".BMP";
                 if (this.IsPrint)
                     this.Cache.Length = 0;
             }
@@ -359,9 +360,11 @@ namespace PMSAPI.Print
 
         public virtual Image CreateHeadFile()
         {
-            Bitmap pbm = new Bitmap(this.PrintHeadUI.Width, this.PrintHeadUI.Height);
-            this.PrintHeadUI.DrawToBitmap(pbm, new Rectangle(Point.Empty, pbm.Size));
-            return ImageSDK.ToMonochromeBitmap(pbm, ImageSDK.MonochromeM);
+            using (Bitmap pbm = new Bitmap(this.PrintHeadUI.Width, this.PrintHeadUI.Height))
+            {
+                this.PrintHeadUI.DrawToBitmap(pbm, new Rectangle(Point.Empty, pbm.Size));
+                return ImageSDK.ToMonochromeBitmap(pbm, ImageSDK.MonochromeM);
+            }
         }
 
         private void PrintHead(string serial, bool print)
