@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using PMSAPI.Cardapi;
@@ -43,11 +44,11 @@ namespace Program.Tests.PMSAPI.Cardapi
         /// <summary>
         /// 把一张卡放到阅读器上（整个文件一次换上）
         /// </summary>
-        private void PutCard(string name)
+        private void PutCard(string name, string photo = "photo.bmp")
         {
             string temp = card + ".tmp";
             File.WriteAllText(temp, "name=" + name + "\nsex=男\nnation=汉\nbirthday=19800512\naddress=上海市黄浦区南京东路100号\n"
-                + "cardId=310101198005120011\npolice=上海市公安局黄浦分局\nvalidStart=20200101\nvalidEnd=20400101\nsexCode=1\nnationCode=01\nphoto=photo.bmp\n", new UTF8Encoding(false));
+                + "cardId=310101198005120011\npolice=上海市公安局黄浦分局\nvalidStart=20200101\nvalidEnd=20400101\nsexCode=1\nnationCode=01\nphoto=" + photo + "\n", new UTF8Encoding(false));
             if (File.Exists(card))
                 File.Delete(card);
             File.Move(temp, card);
@@ -84,6 +85,7 @@ namespace Program.Tests.PMSAPI.Cardapi
                     Assert.Equal(new Size(102, 126), photo.Size);
 
                 Assert.False(scanned.TryTake(out _, 800));
+                Assert.Equal(TestOutput.Field(json, "imageBuffer"), reader.GetCardImageBufferText());
             }
             finally
             {
@@ -92,6 +94,29 @@ namespace Program.Tests.PMSAPI.Cardapi
             Thread.Sleep(1000);
             PutCard("李四");
             Assert.False(scanned.TryTake(out _, 800));
+        }
+
+        [Fact]
+        public void AnUnreadablePhotoLeavesTheReaderReadingTheNextCard()
+        {
+            File.WriteAllBytes(Path.Combine(dir, "empty.bmp"), new byte[0]);
+            Cardaip3ActiveX reader = new Cardaip3ActiveX { DirectoryName = dir + "/empty/" };
+            BlockingCollection<string> scanned = new BlockingCollection<string>();
+            reader.OnScanningIDCard += (sender, json, info) => scanned.Add(json);
+            reader.Start();
+            try
+            {
+                PutCard("钱七", "empty.bmp");
+                Assert.False(scanned.TryTake(out _, 1500));
+                PutCard("孙八");
+                Assert.True(scanned.TryTake(out string json, 8000));
+                Assert.Equal("孙八", TestOutput.Field(json, "name"));
+            }
+            finally
+            {
+                reader.Stop();
+            }
+            Thread.Sleep(1000);
         }
 
         [Fact]
@@ -135,6 +160,70 @@ namespace Program.Tests.PMSAPI.Cardapi
             finally
             {
                 next.Stop();
+            }
+        }
+
+        [Fact]
+        public void DisposingOneToolbarOnThePageLeavesTheOtherReading()
+        {
+            Cardaip3ActiveXUI toolbar = new Cardaip3ActiveXUI { DirectoryName = dir + "/page/" };
+            Cardaip3ActiveXUI other = new Cardaip3ActiveXUI();
+            toolbar.Start();
+            try
+            {
+                other.Dispose();
+                Assert.Equal(dir + "/page/", toolbar.DirectoryName);
+                PutCard("周九");
+                string json = null;
+                for (int i = 0; i < 50 && json == null; i++)
+                {
+                    Thread.Sleep(100);
+                    json = toolbar.GetCardInfo();
+                }
+                Assert.Equal("周九", TestOutput.Field(json ?? string.Empty, "name"));
+            }
+            finally
+            {
+                toolbar.Dispose();
+            }
+            Thread.Sleep(1000);
+        }
+
+        [Fact]
+        public void CardsScannedWhileThePageTakesThemAreAllKept()
+        {
+            Cardaip3ActiveXUI toolbar = new Cardaip3ActiveXUI();
+            ScanningIDCardHandler scan = (ScanningIDCardHandler)Delegate.CreateDelegate(typeof(ScanningIDCardHandler), toolbar,
+                typeof(Cardaip3ActiveXUI).GetMethod("Cardaip3_OnScanningIDCard", BindingFlags.NonPublic | BindingFlags.Instance));
+            const int cards = 1000000;
+            Exception error = null;
+            Thread reader = new Thread(() =>
+            {
+                try
+                {
+                    for (int i = 0; i < cards; i++)
+                        scan(toolbar, "{\"cardId\":\"" + i + "\"}", null);
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+            });
+            int taken = 0;
+            try
+            {
+                reader.Start();
+                while (reader.IsAlive)
+                    if (toolbar.GetCardInfo() != null)
+                        taken++;
+                while (toolbar.GetCardInfo() != null)
+                    taken++;
+                Assert.Null(error);
+                Assert.Equal(cards, taken);
+            }
+            finally
+            {
+                toolbar.Dispose();
             }
         }
     }

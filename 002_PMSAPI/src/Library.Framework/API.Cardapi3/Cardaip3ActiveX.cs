@@ -132,13 +132,14 @@ namespace PMSAPI.Cardapi
                             Directory.CreateDirectory(newDirectoryName);
                         }
                         // 重新生成一个文件保存路径
-                        ImageFilePath = newDirectoryName + @"\" + newFileName + ".BMP";
+                        string imageFilePath = newDirectoryName + @"\" + newFileName + ".BMP";
                         Cardapi3.PERSONINFOW personInfo = new Cardapi3.PERSONINFOW();
                         JsonWord json = new JsonWord();
                         // 读取身份证信息
-                        retVal = Cardapi3.GetPersonMsgW(ref personInfo, ImageFilePath);
+                        retVal = Cardapi3.GetPersonMsgW(ref personInfo, imageFilePath);
                         if (retVal == 0)
                         {
+                            ImageFilePath = imageFilePath;
                             if (File.Exists(ImageFilePath))
                             {
                                 // 转换图片格式
@@ -146,6 +147,7 @@ namespace PMSAPI.Cardapi
                                 {
                                     Image img = Image.FromStream(stream);
                                     img.Save(newDirectoryName + @"\" + newFileName + ".jpg", ImageFormat.Jpeg);
+                                    img.Dispose();
                                     stream.Close();
                                 }
                                 // 删除原始文件
@@ -194,9 +196,11 @@ namespace PMSAPI.Cardapi
                     Thread.Sleep(2000);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw ex;
+                // 读卡线程上没有异常处理程序：出错时关闭读卡设备，稍后由 Start 的循环重新打开
+                Cardapi3.CloseCardReader();
+                Thread.Sleep(2000);
             }
         }
         /// <summary>

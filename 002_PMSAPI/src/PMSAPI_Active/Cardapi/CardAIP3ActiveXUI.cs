@@ -21,6 +21,11 @@ namespace PMSAPI.Cardapi
         private static Cardaip3ActiveX Cardaip3;
 
         /// <summary>
+        /// 共用读卡内核的控件数，最后一个控件释放时才释放读卡内核
+        /// </summary>
+        private static int _instances = 0;
+
+        /// <summary>
         /// 状态: true 停止监听状态 false 正在监听
         /// </summary>
         private bool _isStoped = true;
@@ -37,6 +42,7 @@ namespace PMSAPI.Cardapi
             : base()
         {
             if (Cardaip3 == null) Cardaip3 = new Cardaip3ActiveX();
+            _instances++;
             this.Port = 1001;
             this.PortFlag = 0;
             this.RemoveDays = -2;
@@ -45,7 +51,10 @@ namespace PMSAPI.Cardapi
 
         private void Cardaip3_OnScanningIDCard(object sender, string json, object info)
         {
-            this.Queue.Enqueue(json);
+            lock (this.Queue.SyncRoot)
+            {
+                this.Queue.Enqueue(json);
+            }
         }
 
         /// <summary>
@@ -157,9 +166,12 @@ namespace PMSAPI.Cardapi
         override public void Dispose()
         {
             this.Stop();
+            if (!this.Disposed && --_instances == 0)
+            {
+                Cardaip3.Dispose();
+                Cardaip3 = null;
+            }
             base.Dispose();
-            Cardaip3.Dispose();
-            Cardaip3 = null;
         }
 
         /// <summary>
