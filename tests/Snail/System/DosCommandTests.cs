@@ -84,5 +84,44 @@ namespace Program.Tests.SnailSystem
             Assert.Equal("audit done\n", DosCommand.bat(audit));
             Assert.Equal("", DosCommand.Execute(""));
         }
+
+        /// <summary>
+        /// 在限定的时间内等调用结束（卡住的调用不让测试卡住）
+        /// </summary>
+        private static string Within(int seconds, Func<string> call)
+        {
+            var task = System.Threading.Tasks.Task.Run(call);
+            Assert.True(task.Wait(seconds * 1000), "调用没有在 " + seconds + " 秒内结束");
+            return task.Result;
+        }
+
+        [Fact]
+        public void ProgramsThatReadInputGetItsEndAndExecuteStopsWaitingAtItsTime()
+        {
+            var rooms = cmd.Script("rooms.sh", "while read room; do echo room $room clean; done");
+            var ask = cmd.Script("ask-all.sh", "cat; echo asked");
+            var night = cmd.Script("night.bat", "cat; echo night audit");
+            Assert.Equal("room 318 clean\nroom 501 clean\n", Within(20, () => DosCommand.AppCmd(rooms, "318", "501")));
+            Assert.Equal("asked\n", Within(20, () => DosCommand.App(ask)));
+            Assert.Equal("night audit\n", Within(20, () => DosCommand.bat(night)));
+            var watch = Stopwatch.StartNew();
+            Assert.Equal("", Within(20, () => DosCommand.Execute("sleep 8", 500)));
+            Assert.True(watch.Elapsed.TotalSeconds < 5, "等待命令执行的时间过后没有返回");
+        }
+
+        [Fact]
+        public void AppRunsAFileWithoutReadingItsOutput()
+        {
+            var shellMark = Path.Combine(cmd.Directory, "shell.txt");
+            var plainMark = Path.Combine(cmd.Directory, "plain.txt");
+            var shell = cmd.Script("shell.sh", "echo checkout > " + shellMark);
+            var plain = cmd.Script("plain.sh", "echo checkout > " + plainMark);
+            Assert.Equal("", DosCommand.App(shell, true, true));
+            Assert.Equal("", DosCommand.App(plain, true, false, false));
+            for (var i = 0; i < 50 && !(File.Exists(shellMark) && File.Exists(plainMark)); i++)
+                System.Threading.Thread.Sleep(100);
+            Assert.Equal("checkout\n", File.ReadAllText(shellMark));
+            Assert.Equal("checkout\n", File.ReadAllText(plainMark));
+        }
     }
 }

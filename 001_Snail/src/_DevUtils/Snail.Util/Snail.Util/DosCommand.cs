@@ -36,7 +36,7 @@ namespace Snail.DOS
         /// <returns>返回值</returns>
         public static string App(string AppFile, bool CreateNoWindow, bool UseShellExecute)
         {
-            return App(AppFile, CreateNoWindow, UseShellExecute, true);
+            return App(AppFile, CreateNoWindow, UseShellExecute, !UseShellExecute);
         }
         /// <summary>
         /// 调用App程序
@@ -44,7 +44,7 @@ namespace Snail.DOS
         /// <param name="AppFile">程序全路径</param>
         /// <param name="CreateNoWindow">是否不显示Dos窗口</param>
         /// <param name="UseShellExecute">是否启动外壳程序</param>
-        /// <param name="RedirectStandard">是否交换</param>
+        /// <param name="RedirectStandard">是否交换（否则不读取程序的输出，返回空字符串）</param>
         /// <returns>返回值</returns>
         public static string App(string AppFile, bool CreateNoWindow, bool UseShellExecute, bool RedirectStandard)
         {
@@ -59,7 +59,10 @@ namespace Snail.DOS
                 p.StartInfo.RedirectStandardError = RedirectStandard;
                 p.StartInfo.CreateNoWindow = CreateNoWindow;
                 p.Start();
-                retVal = p.StandardOutput.ReadToEnd();
+                if (RedirectStandard)
+                    p.StandardInput.Close();
+                retVal = RedirectStandard ? p.StandardOutput.ReadToEnd() : string.Empty;
+                p.Close();
             }
             return retVal;
         }
@@ -121,6 +124,7 @@ namespace Snail.DOS
                 {
                     p.StandardInput.WriteLine(dom);
                 }
+                p.StandardInput.Close();
                 retVal = p.StandardOutput.ReadToEnd();
                 p.Close();
             }
@@ -144,7 +148,9 @@ namespace Snail.DOS
                 p.StartInfo.RedirectStandardError = true;
                 p.StartInfo.CreateNoWindow = true;
                 p.Start();
+                p.StandardInput.Close();
                 output = p.StandardOutput.ReadToEnd();
+                p.Close();
             }
             return output;
         }
@@ -242,15 +248,18 @@ namespace Snail.DOS
                 {
                     if (process.Start())
                     {
-                        output = process.StandardOutput.ReadToEnd();
+                        var reading = process.StandardOutput.ReadToEndAsync();
                         if (milliseconds == 0)
                             process.WaitForExit();
                         else
                             process.WaitForExit(milliseconds);
+                        if (process.HasExited)
+                            output = reading.Result;
                     }
                 }
                 catch
                 {
+                    throw;
                 }
                 finally
                 {
