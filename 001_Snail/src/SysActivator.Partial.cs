@@ -68,14 +68,22 @@ namespace Snail
             {
                 int length = Convert.ToInt32( typeObj.GetProperty( "Length" ).GetValue( obj, null ) );
                 Type t = typeObj.GetElementType();
-                Array result = Array.CreateInstance( t, length );
+                Array source = obj as Array;
+                int[ ] lengths = new int[ source.Rank ], index = new int[ source.Rank ];
+                for ( int d = 0; d < source.Rank; d++ )
+                    lengths[ d ] = source.GetLength( d );
+                Array result = Array.CreateInstance( t, lengths );
                 for ( int i = 0; i < length; i++ )
-                    result.SetValue( Clone( ( obj as Array ).GetValue( i ) ), i );
+                {
+                    for ( int d = source.Rank - 1, n = i; d >= 0; n /= lengths[ d ], d-- )
+                        index[ d ] = n % lengths[ d ];
+                    result.SetValue( Clone( source.GetValue( index ) ), index );
+                }
 
                 return result;
             }
 
-            if ( typeObj.IsGenericType )
+            if ( obj is IList || obj is IDictionary )
             {
                 object instance = Activator.CreateInstance( typeObj );
 
@@ -99,12 +107,12 @@ namespace Snail
                 }
             }
 
-            IList list;
-            if ( typeObj.IsGenericType )
+            object list;
+            if ( typeObj.IsGenericType && obj is IEnumerable )
             {
-                list = (IList)Activator.CreateInstance( typeObj );
-                foreach ( object o in obj as IList )
-                    list.Add( Clone( o ) );
+                list = Activator.CreateInstance( typeObj );
+                foreach ( object o in obj as IEnumerable )
+                    typeObj.InvokeMember( "Add", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, list, new object[ ] { Clone( o ) } );
 
                 return list;
             }
@@ -114,7 +122,7 @@ namespace Snail
             var propertys = typeObj.GetProperties();
             foreach ( var info in propertys )
             {
-                if ( info.CanWrite ) info.SetValue( newObj, Clone( info.GetValue( obj, null ) ), null );
+                if ( info.CanWrite && info.GetIndexParameters().Length == 0 ) info.SetValue( newObj, Clone( info.GetValue( obj, null ) ), null );
             }
             return newObj;
         }

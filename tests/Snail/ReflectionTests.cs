@@ -53,6 +53,55 @@ namespace Program.Tests.Snail
             Assert.Equal("8302/Friday", clone.Summary);
         }
 
+        public class Stay<T>
+        {
+            public Stay(T guest)
+            {
+                Guest = guest;
+            }
+
+            public T Guest { get; set; }
+            public string Room { get; set; }
+        }
+
+        public class Tag<T>
+        {
+            public T Value { get; set; }
+        }
+
+        public class RoomNotes
+        {
+            private readonly System.Collections.Generic.Dictionary<string, string> notes = new System.Collections.Generic.Dictionary<string, string>();
+            public string this[string room] { get { return notes[room]; } set { notes[room] = value; } }
+            public string Floor { get; set; }
+        }
+
+        [Fact]
+        public void CloneCopiesSetsGenericTypesIndexedTypesAndArraysOfAnyRank()
+        {
+            var rooms = new System.Collections.Generic.HashSet<string> { "8301", "8302" };
+            var roomsCopy = SysActivator.Clone(rooms);
+            Assert.NotSame(rooms, roomsCopy);
+            Assert.True(rooms.SetEquals(roomsCopy));
+
+            var tag = SysActivator.Clone(new Tag<Charge> { Value = new Charge { Amount = 66m } });
+            Assert.Equal(66m, tag.Value.Amount);
+            var stay = SysActivator.Clone(new Stay<string>("张三") { Room = "8301" }, "李四");
+            Assert.Equal("张三", stay.Guest);
+            Assert.Equal("8301", stay.Room);
+
+            var list = SysActivator.Clone(new System.Collections.ArrayList { "8301", 2 });
+            Assert.Equal(new object[] { "8301", 2 }, list.ToArray());
+            var notes = new RoomNotes { Floor = "8F" };
+            notes["8301"] = "加床";
+            Assert.Equal("8F", SysActivator.Clone(notes).Floor);
+
+            var grid = new[,] { { "8301", "8302", "8303" }, { "9301", "9302", "9303" } };
+            var gridCopy = SysActivator.Clone(grid);
+            Assert.NotSame(grid, gridCopy);
+            Assert.Equal(grid, gridCopy);
+        }
+
         [Fact]
         public void MissingMembersAreReported()
         {
