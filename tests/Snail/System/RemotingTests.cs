@@ -12,10 +12,15 @@ using Xunit;
 
 namespace Program.Tests.SnailSystem
 {
+    public interface IRoomCounter
+    {
+        string Next();
+    }
+
     /// <summary>
     /// 远程对象：计数并返回所在应用程序域的名称
     /// </summary>
-    public class RoomCounter : MarshalByRefObject
+    public class RoomCounter : MarshalByRefObject, IRoomCounter
     {
         private int count;
         private readonly string prefix = "";
@@ -211,6 +216,35 @@ namespace Program.Tests.SnailSystem
             {
                 Dispose(channels);
             }
+        }
+
+        [Fact]
+        public void AddMayNameAnInterfaceAndSeveralClientActivatedTypes()
+        {
+            var channel = DataProxyChannel.Configure(Providers(Remoting("PmsRemote", "Remote",
+                Add("Counter.rem", "SingleCall", "Program.Tests.SnailSystem.IRoomCounter, Program.Tests"),
+                Add(null, null, Counter),
+                Add(null, null, "Program.Tests.SnailSystem.BroadcastListener, Program.Tests"))))[0];
+            try
+            {
+                var counter = channel.Create<IRoomCounter>();
+                Assert.True(RemotingServices.IsTransparentProxy(counter));
+                Assert.Equal("pms-server:1", counter.Next());
+                Assert.Equal("pms-server:R501-1", channel.Create<RoomCounter>(string.Empty, "R501-").Next());
+            }
+            finally
+            {
+                channel.Dispose();
+            }
+        }
+
+        [Fact]
+        public void LocalhostFailuresAreReportedNotReturnedAsNull()
+        {
+            var channel = DataProxyChannel.Configure(Providers(Remoting("Desk", "Localhost", Add("DeskCounter.rem", "SingleCall", Counter))))[0];
+            Assert.EndsWith(":R318-1", channel.CreateInstance<RoomCounter>("DeskCounter.rem", "R318-").Next());
+            Assert.ThrowsAny<MissingMethodException>(() => channel.CreateInstance<RoomCounter>("DeskCounter.rem", "R318-", 2));
+            Assert.ThrowsAny<Exception>(() => channel.CreateObject("Lobby.rem"));
         }
 
         [Fact]

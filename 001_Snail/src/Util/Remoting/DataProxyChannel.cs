@@ -63,8 +63,8 @@ namespace Snail.Remoting
                             var types = Universal.XmlExt.Find<string>(xri, "type").Split(',');
                             if (types.Length < 2)
                                 throw new Exception("节点 add.type 配置错误，应配置为注册类型的完整路径及程序集名称，中间用 ',' 号隔开。");
-                            rg.Type = Assembly.Load(types[1]).CreateInstance(types[0]).GetType();
-                            dcpl.MarshalObjGraph.Add(rg.Url, rg);
+                            rg.Type = Assembly.Load(types[1]).GetType(types[0], true);
+                            dcpl.MarshalObjGraph.Add(rg.Url.Equals(string.Empty) ? rg.Type.FullName : rg.Url, rg);
                         }
                         l.Add(dcpl);
                     }
@@ -321,15 +321,17 @@ namespace Snail.Remoting
                         return o;
                     }
                     if (marObject == null)
-                        throw new Exception("无法从本地程序集加载类型 " + type.FullName + " 或从目标类转换成此类型。");
+                        throw new Exception("未定义 Url = \"" + url + "\" 的 remotings.remoting.add 项。");
                     return marObject;
                 }
                 catch
                 {
+                    throw;
                 }
             }
             catch
             {
+                throw;
             }
             return o;
         }
