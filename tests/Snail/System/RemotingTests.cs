@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
@@ -98,6 +99,35 @@ namespace Program.Tests.SnailSystem
             {
                 Heard.Add(e.Data);
             }
+        }
+    }
+
+    /// <summary>
+    /// 已断开的前台：每次回调都抛出异常
+    /// </summary>
+    public class GoneListener : MarshalByRefObject
+    {
+        public void OnBroadcast(object sender, BroadCastCallbackEventArgs e)
+        {
+            throw new InvalidOperationException("前台已断开");
+        }
+    }
+
+    /// <summary>
+    /// 在服务器的应用程序域中创建广播对象（应用程序域卸载时其线程随之结束），记下广播线程是否为后台线程
+    /// </summary>
+    public class BroadcastThreadProbe : MarshalByRefObject
+    {
+        public bool? IsBackground()
+        {
+            var heard = new ManualResetEvent(false);
+            var background = false;
+            new BroadCastCallback().CallbackBroad += (sender, e) =>
+            {
+                background = Thread.CurrentThread.IsBackground;
+                heard.Set();
+            };
+            return heard.WaitOne(10000) ? background : (bool?)null;
         }
     }
 
@@ -279,6 +309,40 @@ namespace Program.Tests.SnailSystem
             {
                 channel.Dispose();
             }
+        }
+
+        [Fact]
+        public void BroadcastGoesOnPastAFailingSubscriberOnABackgroundThread()
+        {
+            var channel = DataProxyChannel.Configure(Providers(Remoting("PmsRemote", "Remote")))[0];
+            channel.TypeFilterLevel = TypeFilterLevel.Full;
+            var gone = new GoneListener();
+            var desk = new BroadcastListener();
+            var broadcast = channel.CreateObject<BroadCastCallback>("Broadcast.rem");
+            try
+            {
+                broadcast.CallbackBroad += gone.OnBroadcast;
+                broadcast.CallbackBroad += desk.OnBroadcast;
+                broadcast.OnCallbackBroad(null, new BroadCastCallbackEventArgs { Data = "501 入住" });
+                Func<string[]> ticks = () =>
+                {
+                    lock (desk.Heard)
+                        return desk.Heard.Where(h => h != "501 入住").ToArray();
+                };
+                for (var i = 0; i < 50 && ticks().Length < 2; i++)
+                    Thread.Sleep(100);
+                Assert.Contains("501 入住", desk.Heard);
+                Assert.True(ticks().Length >= 2, "前台没有收到定时广播");
+                Assert.True(DateTime.Parse(ticks()[1]) > DateTime.Now.AddMinutes(-1));
+            }
+            finally
+            {
+                broadcast.CallbackBroad -= gone.OnBroadcast;
+                broadcast.CallbackBroad -= desk.OnBroadcast;
+                channel.Dispose();
+            }
+            var probe = (BroadcastThreadProbe)server.Domain.CreateInstanceAndUnwrap(typeof(BroadcastThreadProbe).Assembly.FullName, typeof(BroadcastThreadProbe).FullName);
+            Assert.Equal(true, probe.IsBackground());
         }
     }
 }

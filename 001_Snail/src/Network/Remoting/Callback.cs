@@ -37,14 +37,26 @@ namespace Snail.Remoting
 				}
 			};
 			Thread thread = new Thread(ts);
+			thread.IsBackground = true;
 			thread.Start();
 		}
 
 		public void OnCallbackBroad(object sender, BroadCastCallbackEventArgs e)
 		{
-			if (this.cl != null)
+			BroadCastCallbackHandler handler = this.cl;
+			if (handler != null)
 			{
-				this.cl(sender, e);
+				foreach (BroadCastCallbackHandler subscriber in handler.GetInvocationList())
+				{
+					try
+					{
+						subscriber(sender, e);
+					}
+					catch (Exception ex)
+					{
+						Console.WriteLine(ex.Message);
+					}
+				}
 			}
 		}
 	}
