@@ -9,6 +9,9 @@ namespace Snail
 		private byte[] _finishBits;
 		private bool _incomplete;
 		private List<byte> SCB = new List<byte>();
+		private int headIndex;
+		private int finishIndex;
+		private bool isFirst;
 
 		/// <summary>
 		/// 清空缓存的数据。
@@ -27,9 +30,6 @@ namespace Snail
 					throw new Exception( "HeadBits 与 FinishBits 不能同时为 null，且长度不能为 0。" );
 				}
 			}
-			var headIndex = 0;
-			var finishIndex = 0;
-			var isFirst = false;
 			var results = new List<byte[]>();
 			var tempBuffer = new List<byte>();
 			var newBuffer = ToArray();
@@ -134,6 +134,7 @@ namespace Snail
 						tempBuffer.InsertRange( 0, HeadBits );
 						results.Add( tempBuffer.ToArray() );
 						tempBuffer.Clear();
+						isFirst = false;
 					}
 				}
 				return results;

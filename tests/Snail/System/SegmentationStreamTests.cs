@@ -29,6 +29,24 @@ namespace Program.Tests.SnailSystem
         }
 
         [Fact]
+        public void MarksSplitOrEndingBetweenReadsAreRecognized()
+        {
+            var stream = new SegmentationStream { HeadBits = Bytes("\xAA\x55"), FinishBits = Bytes("\r\n") };
+            Assert.Empty(stream.Splitter(Bytes("\xAA\x55R318:OPEN\r")));
+            Assert.Equal(new[] { "\xAA\x55R318:OPEN\r\n" }, Text(stream.Splitter(Bytes("\n\xAA"))));
+            Assert.Equal(new[] { "\xAA\x55R501:CLOSE\r\n" }, Text(stream.Splitter(Bytes("\x55R501:CLOSE\r\n\xAA\x55"))));
+            Assert.Equal(new[] { "\xAA\x55R602:OPEN\r\n" }, Text(stream.Splitter(Bytes("R602:OPEN\r\n"))));
+            var head = new SegmentationStream { HeadBits = Bytes("\xAA\x55") };
+            Assert.Empty(head.Splitter(Bytes("\xAA\x55")));
+            Assert.Empty(head.Splitter(Bytes("CA\xAA")));
+            Assert.Equal(new[] { "\xAA\x55" + "CA", "\xAA\x55" + "RD" }, Text(head.Splitter(Bytes("\x55RD\xAA\x55"))));
+            Assert.Equal(new[] { "\xAA\x55" + "9E" }, Text(head.Splitter(Bytes("9E\xAA\x55"))));
+            var finish = new SegmentationStream { FinishBits = Bytes("\r\n") };
+            Assert.Empty(finish.Splitter(Bytes("WEIGHT 12.5kg\r")));
+            Assert.Equal(new[] { "WEIGHT 12.5kg\r\n", "WEIGHT 3.0kg\r\n" }, Text(finish.Splitter(Bytes("\nWEIGHT 3.0kg\r\n"))));
+        }
+
+        [Fact]
         public void HeadOnlyKeepsTheTailForTheNextReadOrReturnsItIncomplete()
         {
             var stream = new SegmentationStream { HeadBits = Bytes("\xAA\x55") };
