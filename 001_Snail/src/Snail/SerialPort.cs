@@ -97,6 +97,7 @@ namespace Snail
 
 		public virtual new void Close() {
 			base.Close();
+			Universal.ThreadExt.InterruptAbort( TimeoutThread );
 			if ( OnConnectClosed != null ) {
 				OnConnectClosed( this, new EventArgs() );
 			}
@@ -143,7 +144,9 @@ namespace Snail
 
 		private void OnDataReceivedHandler( object sender, SerialDataReceivedEventArgs e ) {
 			SendCount = 0;
-			SendTimeoutEventArgs.Clear();
+			lock ( SendTimeoutEventArgs ) {
+				SendTimeoutEventArgs.Clear();
+			}
 			if ( DataReceived != null ) {
 				DataReceived( sender, e );
 			}
@@ -169,6 +172,7 @@ namespace Snail
 			if ( !IsOpen ) {
 				base.Open();
 				TimeoutThread = new Thread( runTimeoutThread );
+				TimeoutThread.IsBackground = true;
 				TimeoutThread.Start();
 			}
 		}
@@ -185,14 +189,24 @@ namespace Snail
 							SendCount = 0;
 						}
 					}
-					foreach ( var ex in SendTimeoutEventArgs.ToArray() ) {
-						if ( SendTimeoutEventArgs.Contains( ex ) && ReceiveTimeout > 0 && ex.Data != null ) {
+					BasisDataReceived[] sent;
+					lock ( SendTimeoutEventArgs ) {
+						sent = SendTimeoutEventArgs.ToArray();
+					}
+					foreach ( var ex in sent ) {
+						bool pending;
+						lock ( SendTimeoutEventArgs ) {
+							pending = SendTimeoutEventArgs.Contains( ex );
+						}
+						if ( pending && ReceiveTimeout > 0 && ex.Data != null ) {
 							var span = DateTime.Now - ex.LastTime;
 							if ( span.TotalSeconds > ReceiveTimeout ) {
 								if ( OnReceivedTimeout != null ) {
 									OnReceivedTimeout( this, ex );
 								}
-								SendTimeoutEventArgs.Remove( ex );
+								lock ( SendTimeoutEventArgs ) {
+									SendTimeoutEventArgs.Remove( ex );
+								}
 							}
 						}
 					}
@@ -242,7 +256,9 @@ namespace Snail
 			LastTime = DateTime.Now;
 			LastSendBuffer = buffer;
 			SendCount++;
-			SendTimeoutEventArgs.Add( new BasisDataReceived( buffer ) { LastTime = DateTime.Now } );
+			lock ( SendTimeoutEventArgs ) {
+				SendTimeoutEventArgs.Add( new BasisDataReceived( buffer ) { LastTime = DateTime.Now } );
+			}
 		}
 
 		public virtual byte[] SendTo( byte[] buffer ) {
