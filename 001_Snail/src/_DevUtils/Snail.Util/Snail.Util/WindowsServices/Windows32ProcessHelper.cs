@@ -19,6 +19,8 @@ namespace Snail
                 //启动服务
                 if (sc.Status == ServiceControllerStatus.Stopped || sc.Status == ServiceControllerStatus.StopPending)
                 {
+                    if (sc.Status == ServiceControllerStatus.StopPending)
+                        sc.WaitForStatus(ServiceControllerStatus.Stopped);
                     sc.Start();
                 }
             }
@@ -36,6 +38,8 @@ namespace Snail
                 //启动服务
                 if (sc.Status == ServiceControllerStatus.Stopped || sc.Status == ServiceControllerStatus.StopPending)
                 {
+                    if (sc.Status == ServiceControllerStatus.StopPending)
+                        sc.WaitForStatus(ServiceControllerStatus.Stopped);
                     sc.Start();
                 }
             }
@@ -136,6 +140,8 @@ namespace Snail
                 {
                     if (sc.Status != ServiceControllerStatus.Running && sc.Status != ServiceControllerStatus.StartPending)
                     {
+                        if (sc.Status == ServiceControllerStatus.StopPending)
+                            sc.WaitForStatus(ServiceControllerStatus.Stopped);
                         sc.Start();
                     }
                 }
@@ -171,6 +177,8 @@ namespace Snail
                 {
                     if (sc.Status != ServiceControllerStatus.Running && sc.Status != ServiceControllerStatus.StartPending)
                     {
+                        if (sc.Status == ServiceControllerStatus.StopPending)
+                            sc.WaitForStatus(ServiceControllerStatus.Stopped);
                         sc.Start();
                     }
                 }
