@@ -48,7 +48,7 @@ namespace System.Windows.Forms
             this.ResumeLayout(false);
         }
 
-        public Dictionary<string, TreeNodeState> StateListTH
+        public Dictionary<TreeNode, TreeNodeState> StateListTH
         {
             get
             {
@@ -237,7 +237,7 @@ namespace System.Windows.Forms
         private bool IsLoad = false;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private Point Position = new Point(0, 0);
-        internal Dictionary<string, TreeNodeState> NodeStateList = new Dictionary<string, TreeNodeState>();
+        internal Dictionary<TreeNode, TreeNodeState> NodeStateList = new Dictionary<TreeNode, TreeNodeState>();
 
         public TTreeView()
             : base()
@@ -403,7 +403,7 @@ namespace System.Windows.Forms
         {
             get
             {
-                return this.GetTNS(this.SelectedNode);
+                return this.SelectedNode == null ? null : this.GetTNS(this.SelectedNode);
             }
         }
 
@@ -456,16 +456,16 @@ namespace System.Windows.Forms
 
         public void Remove(TreeNode node)
         {
-            if(NodeStateList.ContainsKey(node.FullPath.Replace(PathSeparator, ".")))
-                NodeStateList.Remove(node.FullPath.Replace(PathSeparator, "."));
+            if(NodeStateList.ContainsKey(node))
+                NodeStateList.Remove(node);
             node.Remove();
         }
 
         public TreeNodeState GetTNS(TreeNode node)
         {
-            if (!NodeStateList.ContainsKey(node.FullPath.Replace(PathSeparator, ".")))
-                NodeStateList.Add(node.FullPath.Replace(PathSeparator, "."), new TreeNodeState(this, node));
-            return NodeStateList[node.FullPath.Replace(PathSeparator, ".")];
+            if (!NodeStateList.ContainsKey(node))
+                NodeStateList.Add(node, new TreeNodeState(this, node));
+            return NodeStateList[node];
         }
 
         /// <summary>
@@ -583,13 +583,13 @@ namespace System.Windows.Forms
 
         public void LoadAssemblyView(System.IO.FileInfo file)
         {
+            Type[] types = System.Reflection.Assembly.LoadFile(file.FullName).GetTypes();
             this.BeginLoad();
             TreeNode nStr = new TreeNode(file.Name);
             nStr.Name = file.Name;
             nStr.ImageKey = "Library.png";
             nStr.SelectedImageKey = nStr.ImageKey;
             nStr.ToolTipText = file.FullName;
-            Type[] types = System.Reflection.Assembly.LoadFile(file.FullName).GetTypes();
             foreach (Type type in types)
             {
                 this.LoadAssemblyView(type.FullName, type, nStr);

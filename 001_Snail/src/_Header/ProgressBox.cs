@@ -1182,7 +1182,7 @@ namespace System.Windows.Forms
             {
                 Universal.InvokeSynchronizeFunc(this.Bar, p => this.Bar.Visible = value);
 
-                this.AutoAdjustmentPositionLocation(null, null);
+                Universal.InvokeSynchronizeFunc(this, p => this.AutoAdjustmentPositionLocation(null, null));
             }
         }
 
@@ -1199,7 +1199,7 @@ namespace System.Windows.Forms
             {
                 Universal.InvokeSynchronizeFunc(this.Bar2, p => this.Bar2.Visible = value);
 
-                this.AutoAdjustmentPositionLocation(null, null);
+                Universal.InvokeSynchronizeFunc(this, p => this.AutoAdjustmentPositionLocation(null, null));
             }
         }
 

@@ -77,6 +77,34 @@ namespace Program.Tests.Snail.Controls
         }
 
         [Fact]
+        public void TheEditorShowsTheSelectedRowAfterSortingAndReloading()
+        {
+            using (var form = new Form())
+            {
+                var grid = new DataEditGrid { Dock = DockStyle.Fill };
+                form.Controls.Add(grid);
+                grid.DataSource = Rooms();
+                form.Show();
+                Application.DoEvents();
+
+                // 按房价从高到低排序后选第一行：编辑的是 201 的对象
+                grid.DataGrid.Sort(grid.DataGrid.Columns["Price"], ListSortDirection.Descending);
+                grid.DataGrid.ClearSelection();
+                grid.DataGrid.Rows[0].Selected = true;
+                Assert.Equal("201", TypeDescriptor.GetProperties(grid.EditGrid.SelectedObject)["No"].GetValue(grid.EditGrid.SelectedObject));
+
+                // 重新载入的同名表：编辑的是新数据的对象
+                DataTable reloaded = Rooms();
+                reloaded.Rows[0]["Price"] = 298m;
+                grid.DataSource = reloaded;
+                grid.DataGrid.ClearSelection();
+                grid.DataGrid.Rows.Cast<DataGridViewRow>().First(r => "101".Equals(r.Cells["No"].Value)).Selected = true;
+                Assert.Equal(298m, TypeDescriptor.GetProperties(grid.EditGrid.SelectedObject)["Price"].GetValue(grid.EditGrid.SelectedObject));
+                Assert.Same(reloaded, grid.ObjectTables["Rooms"]);
+            }
+        }
+
+        [Fact]
         public void RowsConvertWithoutAHandler()
         {
             var grid = new DataEditGrid();

@@ -65,6 +65,41 @@ namespace Program.Tests.Snail.Controls
         }
 
         [Fact]
+        public void HidingABarFromTheTaskLaysOutTheBoxOnTheUiThread()
+        {
+            // 控件只许在创建它的线程上摆放：打开检查后，任务线程上的布局会抛出
+            bool check = Control.CheckForIllegalCrossThreadCalls;
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                using (var box = new ProgressBox { AutoAdjustment = false })
+                {
+                    Exception error = null;
+                    box.Run += (s, r) =>
+                    {
+                        try
+                        {
+                            box.InnerVisible2 = false;
+                        }
+                        catch (InvalidOperationException e)
+                        {
+                            error = e;
+                        }
+                    };
+                    Func<bool> timedOut = CloseAfter(box, 5000);
+                    box.ShowDialog();
+                    Assert.False(timedOut());
+                    Assert.Null(error);
+                    Assert.Equal((box.Height - box.Image.Height) / 2, box.Image.Top);
+                }
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = check;
+            }
+        }
+
+        [Fact]
         public void AQuickTaskClosesTheBoxAndIsBackgroundCanBeSetBeforeShowing()
         {
             using (var box = new ProgressBox())

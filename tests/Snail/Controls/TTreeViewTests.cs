@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -147,6 +148,22 @@ namespace Program.Tests.Snail.Controls
                 Assert.Equal("System.Windows.Forms.TTreeView", forms.Nodes["TTreeView"].ToolTipText);
                 Assert.Equal("Enum.png", forms.Nodes["MouseDragMoveStyle"].ImageKey);
                 Assert.Equal("Delegate.png", library.Nodes["Snail"].Nodes["RunDelegate"].ImageKey);
+
+                // 不是程序集的文件：调用抛出，之后勾选照常引发事件
+                string notes = Path.Combine(Path.GetTempPath(), "rooms-notes-" + Guid.NewGuid().ToString("N") + ".txt");
+                File.WriteAllText(notes, "101 已退房");
+                try
+                {
+                    Assert.Throws<BadImageFormatException>(() => tree.LoadAssemblyView(new FileInfo(notes)));
+                }
+                finally
+                {
+                    File.Delete(notes);
+                }
+                var events = new List<string>();
+                tree.AfterCheck += (s, e) => events.Add(e.Node.Text);
+                library.Checked = true;
+                Assert.Equal(new[] { "Snail.Util.dll" }, events);
             }
         }
     }

@@ -187,11 +187,8 @@ namespace System.Data
                         i++;
                         RowIndex++;
                     }
-                    if (!ObjectEntitys.ContainsKey(table.TableName))
-                    {
-                        ObjectTables.Add(table.TableName, table);
-                        ObjectEntitys.Add(table.TableName, objectTable);
-                    }
+                    ObjectTables[table.TableName] = table;
+                    ObjectEntitys[table.TableName] = objectTable;
                 }
             }
         }
@@ -214,8 +211,8 @@ namespace System.Data
                 }
                 else
                 {
-                    field.Value = _table.Rows[dataGrid.SelectedRows[0].Index][column.ColumnName];
-                    field.DefaultValue = _table.Rows[dataGrid.SelectedRows[0].Index][column.ColumnName];
+                    field.Value = ((DataRowView)dataGrid.SelectedRows[0].DataBoundItem).Row[column.ColumnName];
+                    field.DefaultValue = ((DataRowView)dataGrid.SelectedRows[0].DataBoundItem).Row[column.ColumnName];
                 }
                 field.Category = _table.TableName;
                 field.Description = column.ColumnName + " 数据类型 " + column.DataType;
@@ -236,11 +233,13 @@ namespace System.Data
         private void dataGrid_SelectionChanged(object sender, EventArgs e)
         {
             DataTable murdata = Snail.Universal.To<DataTable>(((DataGridView)sender).DataSource);
-            if (dataGrid.SelectedRows.Count > 0 && dataGrid.SelectedRows[0].Index < murdata.Rows.Count)
+            if (dataGrid.SelectedRows.Count > 0 && dataGrid.SelectedRows[0].DataBoundItem is DataRowView)
             {
-                if (ObjectEntitys.ContainsKey(murdata.TableName) && ObjectEntitys[murdata.TableName].ContainsKey(murdata.TableName + "." + dataGrid.SelectedRows[0].Index))
+                // 排序或筛选后表格的行序与表的行序不同，按绑定的行取表中的序号
+                int index = murdata.Rows.IndexOf(((DataRowView)dataGrid.SelectedRows[0].DataBoundItem).Row);
+                if (ObjectEntitys.ContainsKey(murdata.TableName) && ObjectEntitys[murdata.TableName].ContainsKey(murdata.TableName + "." + index))
                 {
-                    editGrid.SelectedObject = ObjectEntitys[murdata.TableName][murdata.TableName + "." + dataGrid.SelectedRows[0].Index];
+                    editGrid.SelectedObject = ObjectEntitys[murdata.TableName][murdata.TableName + "." + index];
                 }
                 else
                 {
@@ -257,7 +256,7 @@ namespace System.Data
                                 object t = Snail.Universal.Clone(ObjectEntitys[murdata.TableName]);
                                 foreach (DataColumn item in murdata.Columns)
                                 {
-                                    object val = murdata.Rows[dataGrid.SelectedRows[0].Index][item.ColumnName];
+                                    object val = murdata.Rows[index][item.ColumnName];
                                     if (val != DBNull.Value)
                                     {
                                         Snail.Universal.SetPropertyValue(t, item.ColumnName, val);
