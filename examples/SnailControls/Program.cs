@@ -110,6 +110,7 @@ namespace SnailControls
             box.End += (s, result) => this.status.Text = "进度框：完成，用时 " + (result.End - result.Start).TotalSeconds.ToString("0.0") + " 秒";
             box.FormClosing += (s, ev) => this.status.Text += "（窗体已关闭）";
             box.ShowDialog(this);
+            box.Dispose();
         }
     }
 }

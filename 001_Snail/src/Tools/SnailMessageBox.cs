@@ -144,7 +144,7 @@ namespace System.Windows.Forms
 		private void run()
 		{
 			string Button11 = "";
-			int TIME = Timeout;
+			int TIME = Timeout - 1;
 			if (DefaultButton == MessageBoxDefaultButton.Button1)
 			{
 				Button11 = 按钮1.Text;
@@ -174,7 +174,7 @@ namespace System.Windows.Forms
 					Snail.Universal.SetSynchronizeProperty(按钮2, "Text", Button11 + "(" + TIME-- + ")");
 				}
 
-				if (DefaultButton == MessageBoxDefaultButton.Button3)
+				if (DefaultButton != MessageBoxDefaultButton.Button1 && DefaultButton != MessageBoxDefaultButton.Button2)
 				{
 					Snail.Universal.SetSynchronizeProperty(按钮3, "Text", Button11 + "(" + TIME-- + ")");
 				}
@@ -189,7 +189,7 @@ namespace System.Windows.Forms
 					{
 						Snail.Universal.InvokeSynchronizeMethod(this, "button2_Click", new object[] { null, EventArgs.Empty });
 					}
-					if (DefaultButton == MessageBoxDefaultButton.Button3)
+					if (DefaultButton != MessageBoxDefaultButton.Button1 && DefaultButton != MessageBoxDefaultButton.Button2)
 					{
 						Snail.Universal.InvokeSynchronizeMethod(this, "button3_Click", new object[] { null, EventArgs.Empty });
 					}
@@ -733,6 +733,10 @@ namespace System.Windows.Forms
 			if (disposing && (components != null))
 			{
 				components.Dispose();
+			}
+			if (disposing && 消息图标.Image != null)
+			{
+				消息图标.Image.Dispose();
 			}
 			base.Dispose(disposing);
 		}

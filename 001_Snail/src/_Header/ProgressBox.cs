@@ -399,6 +399,12 @@ namespace System.Windows.Forms
         // 开始执行过程
         protected virtual void OnRun()
         {
+            // 线程只能启动一次，再次显示窗体时换一个新的过程线程
+            if (this.RunThread.ThreadState != System.Threading.ThreadState.Unstarted)
+            {
+                this.RunThread = new Thread(this.__run);
+            }
+
             // 开始执行
             this.RunThread.Start();
         }

@@ -284,7 +284,7 @@ namespace System.Windows.Forms
         private void run()
         {
             string str = "";
-            int counter = this.Timeout;
+            int counter = this.Timeout - 1;
             if (this.DefaultButton == MessageBoxDefaultButton.Button1)
             {
                 str = this.按钮1.Text;
@@ -312,7 +312,7 @@ namespace System.Windows.Forms
                 {
                     Universal.SetSynchronizeProperty<string>(this.按钮2, "Text", str + "(" + counter-- + ")");
                 }
-                if (this.DefaultButton == MessageBoxDefaultButton.Button3)
+                if (this.DefaultButton != MessageBoxDefaultButton.Button1 && this.DefaultButton != MessageBoxDefaultButton.Button2)
                 {
                     Universal.SetSynchronizeProperty<string>(this.按钮3, "Text", str + "(" + counter-- + ")");
                 }
@@ -325,7 +325,7 @@ namespace System.Windows.Forms
             {
                 Universal.InvokeSynchronizeMethod(this, "button2_Click", new object[] { null, EventArgs.Empty });
             }
-            if (this.DefaultButton == MessageBoxDefaultButton.Button3)
+            if (this.DefaultButton != MessageBoxDefaultButton.Button1 && this.DefaultButton != MessageBoxDefaultButton.Button2)
             {
                 Universal.InvokeSynchronizeMethod(this, "button3_Click", new object[] { null, EventArgs.Empty });
             }
