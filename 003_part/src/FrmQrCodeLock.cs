@@ -41,7 +41,7 @@ namespace TrafficConsole
             txtCardData.Text = cardData;
 
             string url = System.Configuration.ConfigurationManager.AppSettings["QrCodeServerUrl"];
-            string html = url + "?cardType=0&cardData=" + cardData;
+            string html = url + "?cardType=0&cardData=" + Uri.EscapeDataString(cardData);
             //创建一个WebRequest对象
             WebRequest webRequest = WebRequest.Create(html);
 
@@ -59,6 +59,7 @@ namespace TrafficConsole
 
             //获取返回的字符串
             string result = streamReader.ReadToEnd();
+            webResponse.Close();
             int start = result.IndexOf("value") + 8;
             int last = result.LastIndexOf("\"}");
             string data = result.Substring(start, last - start);

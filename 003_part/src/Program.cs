@@ -8,6 +8,7 @@ namespace TrafficConsole
 {
     public class Program
     {
+        [STAThread]
         public static void Main(string[] args)
         {
             Application.EnableVisualStyles();

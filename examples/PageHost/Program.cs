@@ -156,7 +156,7 @@ namespace PageHost
                 {
                     ParameterInfo[] ps = method.GetParameters();
                     for (int i = 0; i < args.Length; i++)
-                        converted[i] = Convert.ChangeType(args[i], ps[i].ParameterType);
+                        converted[i] = ps[i].ParameterType.IsEnum ? Enum.ToObject(ps[i].ParameterType, args[i]) : Convert.ChangeType(args[i], ps[i].ParameterType);
                 }
                 catch (Exception)
                 {

@@ -71,7 +71,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.OperateType = value.Substring(0, 2).ToCharArray();
+                _down.OperateType = value.PadRight(2).Substring(0, 2).ToCharArray();
             }
         }
 
@@ -86,7 +86,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.TransType = value.Substring(0, 2).ToCharArray();
+                _down.TransType = value.PadRight(2).Substring(0, 2).ToCharArray();
             }
         }
 
@@ -101,7 +101,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.CardType = value.Substring(0, 2).ToCharArray();
+                _down.CardType = value.PadRight(2).Substring(0, 2).ToCharArray();
             }
         }
         
@@ -116,7 +116,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.ResponseCode = value.Substring(0, 2).ToCharArray();
+                _down.ResponseCode = value.PadRight(2).Substring(0, 2).ToCharArray();
             }
         }
 
@@ -131,7 +131,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.ResponseMsg = value.Substring(0, 40).ToCharArray();
+                _down.ResponseMsg = value.PadRight(40).Substring(0, 40).ToCharArray();
             }
         }
 
@@ -146,7 +146,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.CashRegNo = value.Substring(0, 6).ToCharArray();
+                _down.CashRegNo = value.PadRight(6).Substring(0, 6).ToCharArray();
             }
         }
 
@@ -161,7 +161,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.CasherNo = value.Substring(0, 6).ToCharArray();
+                _down.CasherNo = value.PadRight(6).Substring(0, 6).ToCharArray();
             }
         }
 
@@ -176,7 +176,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.Amount = value.Substring(0, 12).ToCharArray();
+                _down.Amount = value.PadRight(12).Substring(0, 12).ToCharArray();
             }
         }
 
@@ -191,7 +191,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.SellteNum = value.Substring(0, 6).ToCharArray();
+                _down.SellteNum = value.PadRight(6).Substring(0, 6).ToCharArray();
             }
         }
         
@@ -206,7 +206,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.MerchantID = value.Substring(0, 15).ToCharArray();
+                _down.MerchantID = value.PadRight(15).Substring(0, 15).ToCharArray();
             }
         }
 
@@ -236,7 +236,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.TerminalID = value.Substring(0, 8).ToCharArray();
+                _down.TerminalID = value.PadRight(8).Substring(0, 8).ToCharArray();
             }
         }
 
@@ -251,7 +251,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.CardNo = value.Substring(0, 19).ToCharArray();
+                _down.CardNo = value.PadRight(19).Substring(0, 19).ToCharArray();
             }
         }
 
@@ -266,7 +266,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.Exp_Date = value.Substring(0, 4).ToCharArray();
+                _down.Exp_Date = value.PadRight(4).Substring(0, 4).ToCharArray();
             }
         }
 
@@ -281,7 +281,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.BankNo = value.Substring(0, 6).ToCharArray();
+                _down.BankNo = value.PadRight(6).Substring(0, 6).ToCharArray();
             }
         }
 
@@ -296,7 +296,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.TransDate = value.Substring(0, 8).ToCharArray();
+                _down.TransDate = value.PadRight(8).Substring(0, 8).ToCharArray();
             }
         }
         
@@ -311,7 +311,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.TransTime = value.Substring(0, 6).ToCharArray();
+                _down.TransTime = value.PadRight(6).Substring(0, 6).ToCharArray();
             }
         }
         
@@ -326,7 +326,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.Auth_Code = value.Substring(0, 6).ToCharArray();
+                _down.Auth_Code = value.PadRight(6).Substring(0, 6).ToCharArray();
             }
         }
 
@@ -341,7 +341,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.SysRefNo = value.Substring(0, 12).ToCharArray();
+                _down.SysRefNo = value.PadRight(12).Substring(0, 12).ToCharArray();
             }
         }
 
@@ -356,7 +356,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.CashTraceNo = value.Substring(0, 6).ToCharArray();
+                _down.CashTraceNo = value.PadRight(6).Substring(0, 6).ToCharArray();
             }
         }
 
@@ -371,7 +371,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.OriginTraceNo = value.Substring(0, 6).ToCharArray();
+                _down.OriginTraceNo = value.PadRight(6).Substring(0, 6).ToCharArray();
             }
         }
 
@@ -386,7 +386,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.SysTracdNo = value.Substring(0, 6).ToCharArray();
+                _down.SysTracdNo = value.PadRight(6).Substring(0, 6).ToCharArray();
             }
         }
 
@@ -401,7 +401,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.OriginSysTraceNo = value.Substring(0, 6).ToCharArray();
+                _down.OriginSysTraceNo = value.PadRight(6).Substring(0, 6).ToCharArray();
             }
         }
 
@@ -416,7 +416,7 @@ namespace PMSAPI.Pos
             }
             set 
             {
-                _down.Reserved = value.Substring(0, 48).ToCharArray();
+                _down.Reserved = value.PadRight(48).Substring(0, 48).ToCharArray();
             }
         }
 
@@ -639,8 +639,7 @@ namespace PMSAPI.Pos
                 return Default;
             else
             {
-                b.CardNo = cardNo;
-                return b;
+                return new BankCard { ID = b.ID, Name = b.Name, Info = b.Info, CardNo = cardNo };
             }
         }
     }

@@ -76,12 +76,13 @@ namespace PMSAPI.Pos
                 {
                     if (true == com.ToUpper().StartsWith("COM"))
                     {
-                        COMPort = Convert.ToInt32(com.Substring(3));
+                        int port = Convert.ToInt32(com.Substring(3));
                         PutOut = new OutputDataList { _down = new strTransDown() };
-                        card_trans(COMPort, ref PutIn, ref PutOut._down);
+                        card_trans(port, ref PutIn, ref PutOut._down);
                         //是否成功
                         if (PutOut.ResponseCode != "17" && PutOut.ResponseCode != "D2")
                         {
+                            COMPort = port;
                             break;
                         }
                     }

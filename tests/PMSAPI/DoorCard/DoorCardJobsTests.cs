@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using PMSAPI.IC;
 using Xunit;
 
@@ -194,6 +196,28 @@ namespace Program.Tests.PMSAPI.DoorCard
             Assert.True(bd.Restore());
             bd.CancelCard();
             Assert.Throws<Exception>(() => bd.ReadCard());
+        }
+
+        [Fact]
+        public void DisposeClosesThePortWithoutADialog()
+        {
+            // 宿主释放控件时不弹出对话框（若弹出，由本线程的计时器关掉并记下）
+            bool shown = false;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+                {
+                    shown = true;
+                    form.Close();
+                }
+            };
+            timer.Start();
+            PutBlankCards();
+            new global::PMSAPI.IC.DoorCard().Dispose();
+            new CjDoorCard().Dispose();
+            timer.Dispose();
+            Assert.False(shown);
         }
 
         [Fact]

@@ -39,6 +39,10 @@ namespace Program.Tests.PMSAPI.DoorCard
             Assert.True(parsed.LossCard);
             Assert.Equal(new DateTime(2025, 6, 1, 15, 30, 0), parsed.StartDateTime);
             Assert.Equal("2025-06-03 12:00:00", parsed.GetEndDateTime());
+
+            // 读过一次卡串后再改房号，卡串随之改变
+            built.RoomNumber = 619;
+            Assert.Contains("|R4-6-619|", built.CmdText);
         }
 
         [Theory]

@@ -103,6 +103,13 @@ namespace Program.Tests.PMSAPI.Pos
             Assert.Same(ResponseInfo.Default, output.ResponseInfo);
             Assert.Equal("未知卡类型", CardType.GetCardTypeName("xx"));
             Assert.Equal("6222", BankCard.Find("000105", "6222").CardNo);
+
+            // 比字段短的值也能设置（按终端的格式以空格补足）
+            output.ResponseMsg = "APPROVED";
+            output.CardNo = "6222021001112223";
+            Assert.Equal("APPROVED", output.ResponseMsg.Trim());
+            Assert.Equal(40, output.ResponseMsg.Length);
+            Assert.Equal("6222021001112223", output.CardNo.Trim());
         }
     }
 }

@@ -1005,6 +1005,10 @@ namespace PMSAPI.IC
         public string WriteCardInfo(string cmd)
         {
             ResultCard cardInfo = TWriteCard(cmd);
+            if (cardInfo == null)
+            {
+                return null;
+            }
             JsonWord jw = new JsonWord();
             jw.Add(nameof(cardInfo.CardNO), cardInfo.CardNO);
             jw.Add(nameof(cardInfo.CardType), cardInfo.CardType);
@@ -1285,8 +1289,6 @@ namespace PMSAPI.IC
         /// </summary>
         public override void Dispose()
         {
-            MessageBox.Show("关闭");
-
             try
             {
                 ICDLL.ClosePort(); CheckLastDateTimeForWait200Milliseconds();

@@ -93,7 +93,7 @@ namespace PMSAPI.Pos
             Infos.Add(new ResponseInfo() { ID = "66", Else = "Card Acceptor Call Acquirer's Security Department", Info = "受卡方呼受理方安全保密部门" });
             Infos.Add(new ResponseInfo() { ID = "67", Else = "Hard Capture(Requires That Card Be Picked Up At ATM)", Info = "捕捉(没收卡)" });
 
-            Infos.Add(new ResponseInfo() { ID = "68", Else = "Response Received Too Late\t收到的回答太迟" });
+            Infos.Add(new ResponseInfo() { ID = "68", Else = "Response Received Too Late", Info = "收到的回答太迟" });
             Infos.Add(new ResponseInfo() { ID = "69", Else = "Reserved For ISO Use", Info = "ISO保留使用" });
             Infos.Add(new ResponseInfo() { ID = "70", Else = "Reserved For ISO Use", Info = "ISO保留使用" });
             Infos.Add(new ResponseInfo() { ID = "71", Else = "Reserved For ISO Use", Info = "ISO保留使用" });

@@ -22,7 +22,7 @@ namespace PMSAPI.IC
         public Int32 LockType
         {
             get { return _doorType; }
-            set { _doorType = value; }
+            set { _doorType = value; _doorCard = null; }
         }
 
         private IDoorCard _doorCard = null;

@@ -329,6 +329,7 @@ namespace PMSAPI.IC
                     });
                 }
             }
+            else throw new Exception(GetMessageContext(i));
             OpenRecords[] results = resuls.ToArray();
 
             JsonList jsons = new JsonList();
@@ -485,7 +486,6 @@ namespace PMSAPI.IC
         /// </summary>
         public void Dispose()
         {
-            MessageBox.Show("关闭");
             try
             {
                 ICDLL.ClosePort();

@@ -32,7 +32,7 @@ namespace PMSAPI.IC
             get {
                 if (string.IsNullOrEmpty(_cmdText))
                 {
-                    _cmdText = "T" + (int)this.CardType +
+                    return "T" + (int)this.CardType +
                         "|C" + this.CardNO +
                         "|R" + this.HouseNumber + '-' + this.FloorNumber + '-' + this.RoomNumber +
                         "|S" + this.InnerDoorNumber +
