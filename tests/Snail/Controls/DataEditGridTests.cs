@@ -105,6 +105,26 @@ namespace Program.Tests.Snail.Controls
         }
 
         [Fact]
+        public void ClickingTheNewRowClearsTheEditor()
+        {
+            using (var form = new Form())
+            {
+                var grid = new DataEditGrid { Dock = DockStyle.Fill };
+                form.Controls.Add(grid);
+                grid.DataSource = Rooms();
+                form.Show();
+                Application.DoEvents();
+
+                grid.DataGrid.CurrentCell = grid.DataGrid.Rows[1].Cells[0];
+                Assert.NotNull(grid.EditGrid.SelectedObject);
+                // 点表格末尾的空新行：它还不是表中的行，编辑器清空
+                grid.DataGrid.CurrentCell = grid.DataGrid.Rows[grid.DataGrid.NewRowIndex].Cells[0];
+                Application.DoEvents();
+                Assert.Null(grid.EditGrid.SelectedObject);
+            }
+        }
+
+        [Fact]
         public void RowsConvertWithoutAHandler()
         {
             var grid = new DataEditGrid();

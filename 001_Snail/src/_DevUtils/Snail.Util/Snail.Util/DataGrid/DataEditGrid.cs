@@ -233,7 +233,7 @@ namespace System.Data
         private void dataGrid_SelectionChanged(object sender, EventArgs e)
         {
             DataTable murdata = Snail.Universal.To<DataTable>(((DataGridView)sender).DataSource);
-            if (dataGrid.SelectedRows.Count > 0 && dataGrid.SelectedRows[0].DataBoundItem is DataRowView)
+            if (dataGrid.SelectedRows.Count > 0 && dataGrid.SelectedRows[0].Index < murdata.Rows.Count && dataGrid.SelectedRows[0].DataBoundItem is DataRowView)
             {
                 // 排序或筛选后表格的行序与表的行序不同，按绑定的行取表中的序号
                 int index = murdata.Rows.IndexOf(((DataRowView)dataGrid.SelectedRows[0].DataBoundItem).Row);
