@@ -9,7 +9,7 @@ namespace TrafficConsole
 {
     public partial class FrmQrCodeLock : Form
     {
-        PMSAPI.Print.WindowsPrinter printw = new PMSAPI.Print.WindowsPrinter();
+        PMSAPI.Print.WindowsPrinter printer = new PMSAPI.Print.WindowsPrinter();
         public FrmQrCodeLock()
         {
             InitializeComponent();
@@ -41,9 +41,9 @@ namespace TrafficConsole
             txtCardData.Text = cardData;
 
             string url = System.Configuration.ConfigurationManager.AppSettings["QrCodeServerUrl"];
-            string html = url + "?cardType=0&cardData=" + Uri.EscapeDataString(cardData);
+            string requestUrl = url + "?cardType=0&cardData=" + Uri.EscapeDataString(cardData);
             //创建一个WebRequest对象
-            WebRequest webRequest = WebRequest.Create(html);
+            WebRequest webRequest = WebRequest.Create(requestUrl);
 
             webRequest.Method = "GET";
             //新建一个WebResponse对象
@@ -64,7 +64,7 @@ namespace TrafficConsole
             int last = result.LastIndexOf("\"}");
             string data = result.Substring(start, last - start);
 
-            printw.PrintQrLock(0, txtTitle.Text.Trim(), data);
+            printer.PrintQrLock(0, txtTitle.Text.Trim(), data);
         }
     }
 }

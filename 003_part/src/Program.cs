@@ -17,13 +17,13 @@ namespace TrafficConsole
             Application.Run(new FrmQrCodeLock());
 
             //获取本机IP
-            string hostName = String.Empty;
+            string localIPs = String.Empty;
             IPAddress[] addressList = Dns.GetHostAddresses(Dns.GetHostName()); //会返回所有地址，包括IPv4和IPv6
             foreach (IPAddress ip in addressList)
             {
-                hostName += ip.ToString() + ",";
+                localIPs += ip.ToString() + ",";
             }
-            Console.WriteLine(hostName);
+            Console.WriteLine(localIPs);
         }
 
         private static void card_OnScanningIDCard(object sender, string json, object info)
