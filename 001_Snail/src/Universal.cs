@@ -268,7 +268,7 @@ namespace Snail
 		/// <returns>System . Object: 与此实例具有相同类型的新对象。</returns>
 		public static To Clone<To>(object obj)
 		{
-			return (To)((object)((ICloneable)obj).Clone());
+			return (To)((ICloneable)obj).Clone();
 		}
 
 		/// <summary>克隆一个对象。</summary>
@@ -360,7 +360,7 @@ namespace Snail
 		/// <returns>类型的一个实例。</returns>
 		public static To CreateInstance<To>(Assembly assembly, string typeName)
 		{
-			To to = (To)((object)assembly.CreateInstance(typeName));
+			To to = (To)assembly.CreateInstance(typeName);
 			if (to == null)
 			{
 				throw new Exception("未能从程序集 " + assembly.FullName + " 中加载指定的类型 " + typeName + "。");
@@ -376,7 +376,7 @@ namespace Snail
 		/// <returns>类型的一个实例。</returns>
 		public static To CreateInstance<To>(Assembly assembly, string typeName, bool ignoreCase)
 		{
-			To to = (To)((object)assembly.CreateInstance(typeName, ignoreCase));
+			To to = (To)assembly.CreateInstance(typeName, ignoreCase);
 			if (to == null)
 			{
 				throw new Exception("未能从程序集 " + assembly.FullName + " 中加载指定的类型 " + typeName + "。");
@@ -392,7 +392,7 @@ namespace Snail
 		/// <returns>类型的一个实例。</returns>
 		public static To CreateInstance<To>(Assembly assembly, string typeName, object[] args)
 		{
-			To to = (To)((object)assembly.CreateInstance(typeName, false, BindingFlags.Instance | BindingFlags.Public, null, args, null, null));
+			To to = (To)assembly.CreateInstance(typeName, false, BindingFlags.Instance | BindingFlags.Public, null, args, null, null);
 			if (to == null)
 			{
 				throw new Exception("未能从程序集 " + assembly.FullName + " 中加载指定的类型 " + typeName + "。");
@@ -409,7 +409,7 @@ namespace Snail
 		/// <returns>类型的一个实例。</returns>
 		public static To CreateInstance<To>(Assembly assembly, string typeName, bool ignoreCase, object[] args)
 		{
-			To to = (To)((object)assembly.CreateInstance(typeName, ignoreCase, BindingFlags.Instance | BindingFlags.Public, null, args, null, null));
+			To to = (To)assembly.CreateInstance(typeName, ignoreCase, BindingFlags.Instance | BindingFlags.Public, null, args, null, null);
 			if (to == null)
 			{
 				throw new Exception("未能从程序集 " + assembly.FullName + " 中加载指定的类型 " + typeName + "。");
@@ -430,7 +430,7 @@ namespace Snail
 		/// <returns>类型的一个实例。</returns>
 		public static To CreateInstance<To>(Assembly assembly, string typeName, bool ignoreCase, BindingFlags bindingAttr, Binder binder, object[] args, System.Globalization.CultureInfo culture, object[] activationAttributes)
 		{
-			To to = (To)((object)assembly.CreateInstance(typeName, ignoreCase, bindingAttr, binder, args, culture, activationAttributes));
+			To to = (To)assembly.CreateInstance(typeName, ignoreCase, bindingAttr, binder, args, culture, activationAttributes);
 			if (to == null)
 			{
 				throw new Exception("未能从程序集 " + assembly.FullName + " 中加载指定的类型 " + typeName + "。");
@@ -1309,7 +1309,7 @@ namespace Snail
 			{
 				throw new Exception(typeof(T).FullName + " 非枚举类型。");
 			}
-			return (T)((object)Enum.Parse(typeof(T), s));
+			return (T)Enum.Parse(typeof(T), s);
 		}
 
 		/// <summary>转换成整数。</summary>
@@ -2443,13 +2443,13 @@ namespace Snail
 				long dirlength = Universal.FileExt.GetLength(directory);
 				if (dirlength > 1073741824L)
 				{
-					return Convert.ToString(Math.Round((double)((0.0 + (double)dirlength) / 1.073741824E+09), 2)) + "GB";
+					return Convert.ToString(Math.Round((0.0 + dirlength) / 1.073741824E+09, 2)) + "GB";
 				}
 				if (dirlength > 1048576L)
 				{
-					return Convert.ToString(Math.Round((double)((0.0 + (double)dirlength) / 1.048576E+06), 2)) + "MB";
+					return Convert.ToString(Math.Round((0.0 + dirlength) / 1.048576E+06, 2)) + "MB";
 				}
-				return Convert.ToString(Math.Round((double)((0.0 + (double)dirlength) / 1024), 2)) + "KB";
+				return Convert.ToString(Math.Round((0.0 + dirlength) / 1024, 2)) + "KB";
 			}
 
 			/// <summary>移动目录。</summary>
@@ -2912,13 +2912,13 @@ namespace Snail
 			{
 				if (fileLength > 1073741824L)
 				{
-					return Convert.ToString(Math.Round((double)((0.0 + (double)fileLength) / 1.073741824E+09), 2)) + "GB";
+					return Convert.ToString(Math.Round((0.0 + fileLength) / 1.073741824E+09, 2)) + "GB";
 				}
 				if (fileLength > 1048576L)
 				{
-					return Convert.ToString(Math.Round((double)((0.0 + (double)fileLength) / 1.048576E+06), 2)) + "MB";
+					return Convert.ToString(Math.Round((0.0 + fileLength) / 1.048576E+06, 2)) + "MB";
 				}
-				return Convert.ToString(Math.Round((double)((0.0 + (double)fileLength) / 1024), 2)) + "KB";
+				return Convert.ToString(Math.Round((0.0 + fileLength) / 1024, 2)) + "KB";
 			}
 
 			/// <summary>向文件追加数据。</summary>
@@ -4182,7 +4182,7 @@ namespace Snail
 				byte[] s_ascii = ascii.GetBytes(s);
 				for (int i = 0; i < s_ascii.Length; i++)
 				{
-					if ((int)s_ascii[i] == 63)
+					if (s_ascii[i] == 63)
 					{
 						tempLen += 2;
 					}
@@ -4317,7 +4317,7 @@ namespace Snail
 					byte[] uniCode = Encoding.Default.GetBytes(new char[] { chineseChar });
 					if (uniCode.Length == 2)
 					{
-						int posCode = (int)uniCode[0] * 256 + (int)uniCode[1];
+						int posCode = uniCode[0] * 256 + uniCode[1];
 						if (posCode < 45217)
 						{
 							ch = chineseChar;
@@ -4776,7 +4776,7 @@ namespace Snail
 			private static To Find<To>(XmlNode node, string path, bool returnDefaultValue, object defaultValue)
 			{
 				XmlNode _node = node;
-				object _value = (To)default(To);
+				object _value = default(To);
 				string[] args = path.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
 				for (int i = 0; i < args.Length; i++)
 				{
