@@ -1177,8 +1177,7 @@ namespace Snail
 			List<T> to = new List<T>();
 			foreach (F t in array)
 			{
-				object obj = t;
-				to.Add(Universal.To<T>(obj));
+				to.Add(Universal.To<T>(t));
 			}
 			return to.ToArray();
 		}
@@ -1192,8 +1191,7 @@ namespace Snail
 			List<T> to = new List<T>();
 			foreach (T t in array)
 			{
-				object obj = t;
-				to.Add(Universal.To<T>(obj));
+				to.Add(Universal.To<T>(t));
 			}
 			return to.ToArray();
 		}
@@ -1361,9 +1359,7 @@ namespace Snail
 			string join = string.Empty;
 			foreach (To t in array)
 			{
-				object obj = t;
-				string obj2 = join;
-				join = obj2 + obj + string.Empty + s;
+				join = join + t + string.Empty + s;
 			}
 			if (!string.IsNullOrEmpty(join))
 			{
@@ -2047,7 +2043,6 @@ namespace Snail
 			/// <returns>DataTable.</returns>
 			public static DataTable ToTable(IDataReader reader)
 			{
-				DataTable ret;
 				DataTable tbl = new DataTable();
 				int col;
 				for (col = 0; col < reader.FieldCount; col++)
@@ -2068,8 +2063,7 @@ namespace Snail
 					r = null;
 				}
 				reader.Close();
-				ret = tbl;
-				return ret;
+				return tbl;
 			}
 
 			/// <summary>离线写入CSV(逗号分隔文件)文件。</summary>
