@@ -199,59 +199,59 @@ namespace Snail
 		public static string Chinese(decimal deci, bool first)
 		{
 			bool flag = first;
-			double num2 = (double)((deci < new decimal(0)) ? (new decimal(0) - deci) : (new decimal(0) + deci));
+			double rest = (double)((deci < new decimal(0)) ? (new decimal(0) - deci) : (new decimal(0) + deci));
 			string text = string.Empty;
-			if (num2 >= Math.Pow(10.0, 3.0 * 9.0 + 1.0))
+			if (rest >= Math.Pow(10.0, 3.0 * 9.0 + 1.0))
 			{
-				text = text + Universal.Chinese((decimal)Math.Floor(num2 / Math.Pow(10.0, 3.0 * 9.0 + 1.0)), flag) + "京";
-				num2 %= Math.Pow(10.0, 3.0 * 9.0 + 1.0);
+				text = text + Universal.Chinese((decimal)Math.Floor(rest / Math.Pow(10.0, 3.0 * 9.0 + 1.0)), flag) + "京";
+				rest %= Math.Pow(10.0, 3.0 * 9.0 + 1.0);
 				flag = false;
 			}
-			if (num2 < Math.Pow(10.0, 3.0 * 9.0 + 1.0) && num2 >= Math.Pow(10.0, 16.0))
+			if (rest < Math.Pow(10.0, 3.0 * 9.0 + 1.0) && rest >= Math.Pow(10.0, 16.0))
 			{
-				text = text + Universal.Chinese((decimal)Math.Floor(num2 / Math.Pow(10.0, 16.0)), flag) + "兆";
-				num2 %= Math.Pow(10.0, 16.0);
+				text = text + Universal.Chinese((decimal)Math.Floor(rest / Math.Pow(10.0, 16.0)), flag) + "兆";
+				rest %= Math.Pow(10.0, 16.0);
 				flag = false;
 			}
-			if (num2 < Math.Pow(10.0, 16.0) && num2 >= Math.Pow(10.0, 8.0))
+			if (rest < Math.Pow(10.0, 16.0) && rest >= Math.Pow(10.0, 8.0))
 			{
-				text = text + Universal.Chinese((decimal)Math.Floor(num2 / Math.Pow(10.0, 8.0)), flag) + "亿";
-				num2 %= Math.Pow(10.0, 8.0);
+				text = text + Universal.Chinese((decimal)Math.Floor(rest / Math.Pow(10.0, 8.0)), flag) + "亿";
+				rest %= Math.Pow(10.0, 8.0);
 				flag = false;
 			}
-			if (num2 < Math.Pow(10.0, 8.0) && num2 >= Math.Pow(10.0, 4.0))
+			if (rest < Math.Pow(10.0, 8.0) && rest >= Math.Pow(10.0, 4.0))
 			{
-				text = text + Universal.Chinese((decimal)Math.Floor(num2 / Math.Pow(10.0, 4.0)), flag) + "万";
-				num2 %= Math.Pow(10.0, 4.0);
+				text = text + Universal.Chinese((decimal)Math.Floor(rest / Math.Pow(10.0, 4.0)), flag) + "万";
+				rest %= Math.Pow(10.0, 4.0);
 				flag = false;
 			}
-			if (num2 < Math.Pow(10.0, 4.0))
+			if (rest < Math.Pow(10.0, 4.0))
 			{
-				if (num2 >= Math.Pow(10.0, 3.0) || !flag)
+				if (rest >= Math.Pow(10.0, 3.0) || !flag)
 				{
-					text = text + (int)(num2 / Math.Pow(10.0, 3.0)) + "千";
-					num2 %= Math.Pow(10.0, 3.0);
+					text = text + (int)(rest / Math.Pow(10.0, 3.0)) + "千";
+					rest %= Math.Pow(10.0, 3.0);
 				}
-				if (num2 >= Math.Pow(10.0, 2.0) || text.Length > 0)
+				if (rest >= Math.Pow(10.0, 2.0) || text.Length > 0)
 				{
-					text = text + (int)(num2 / Math.Pow(10.0, 2.0)) + "百";
-					num2 %= Math.Pow(10.0, 2.0);
+					text = text + (int)(rest / Math.Pow(10.0, 2.0)) + "百";
+					rest %= Math.Pow(10.0, 2.0);
 				}
-				if (num2 >= Math.Pow(10.0, 1.0) || text.Length > 0)
+				if (rest >= Math.Pow(10.0, 1.0) || text.Length > 0)
 				{
-					text = text + (int)(num2 / Math.Pow(10.0, 1.0)) + "十";
-					num2 %= Math.Pow(10.0, 1.0);
+					text = text + (int)(rest / Math.Pow(10.0, 1.0)) + "十";
+					rest %= Math.Pow(10.0, 1.0);
 				}
-				if (num2 >= Math.Pow(10.0, 0.0) || text.Length > 0 || !flag)
+				if (rest >= Math.Pow(10.0, 0.0) || text.Length > 0 || !flag)
 				{
-					text = text + (int)(num2 / Math.Pow(10.0, 0.0));
-					num2 %= Math.Pow(10.0, 0.0);
+					text = text + (int)(rest / Math.Pow(10.0, 0.0));
+					rest %= Math.Pow(10.0, 0.0);
 				}
 				text += "个";
-				if (num2 > 0.0 && first)
+				if (rest > 0.0 && first)
 				{
-					string text2 = (Math.Abs(deci) % 1).ToString("0.############################");
-					text = text + "点" + Universal.ToChinese(text2.Substring(2, text2.Length - 2));
+					string fraction = (Math.Abs(deci) % 1).ToString("0.############################");
+					text = text + "点" + Universal.ToChinese(fraction.Substring(2, fraction.Length - 2));
 				}
 				while (text.Contains("00") || text.Contains("0千") || text.Contains("0百") || text.Contains("0十"))
 				{
@@ -314,9 +314,9 @@ namespace Snail
 		public static void Copy(byte[] sourceBytes, byte[] newBytes, int sourceStartIndex, int sourceEndIndex, int newStartIndex)
 		{
 			int index = 0;
-			for (int index2 = sourceStartIndex; index2 <= sourceEndIndex && index2 < sourceBytes.Length; index2++)
+			for (int sourceIndex = sourceStartIndex; sourceIndex <= sourceEndIndex && sourceIndex < sourceBytes.Length; sourceIndex++)
 			{
-				newBytes[newStartIndex + index] = sourceBytes[index2];
+				newBytes[newStartIndex + index] = sourceBytes[sourceIndex];
 				index++;
 			}
 		}
@@ -1103,9 +1103,9 @@ namespace Snail
 		public static void ReserverCopy(byte[] bytes, byte[] newbytes, int sourceStartIndex, int sourceEndIndex, int newStartIndex)
 		{
 			int index = 0;
-			for (int index2 = sourceStartIndex; index2 >= sourceEndIndex && index2 >= 0; index2--)
+			for (int sourceIndex = sourceStartIndex; sourceIndex >= sourceEndIndex && sourceIndex >= 0; sourceIndex--)
 			{
-				newbytes[newStartIndex + index] = bytes[index2];
+				newbytes[newStartIndex + index] = bytes[sourceIndex];
 				index++;
 			}
 		}
@@ -1116,9 +1116,9 @@ namespace Snail
 		public static void SetCloseButtonEnabled(Form form, bool enable)
 		{
 			IntPtr sysMenuHandle = Snail.Winapi.Form.GetSystemMenu(form.Handle, enable);
-			int num = Snail.Winapi.Form.GetMenuItemCount(sysMenuHandle);
-			Snail.Winapi.Form.RemoveMenu(sysMenuHandle, num - 1, 1024);
-			Snail.Winapi.Form.RemoveMenu(sysMenuHandle, num - 2, 1024);
+			int itemCount = Snail.Winapi.Form.GetMenuItemCount(sysMenuHandle);
+			Snail.Winapi.Form.RemoveMenu(sysMenuHandle, itemCount - 1, 1024);
+			Snail.Winapi.Form.RemoveMenu(sysMenuHandle, itemCount - 2, 1024);
 		}
 
 		public static void SetSynchronizeProperty<T>(ISynchronizeInvoke synchronize, string property, T value)
@@ -1317,14 +1317,14 @@ namespace Snail
 		/// <returns>byte[] 转换后的整数。</returns>
 		public static int ToInt32(byte[] bytes, int offset, int size)
 		{
-			int num = 0;
-			int num2 = 8 * (size - 1);
+			int result = 0;
+			int shift = 8 * (size - 1);
 			for (int index = 0; index < size; index++)
 			{
-				num |= (bytes[offset + index] & 255) << num2;
-				num2 -= 8;
+				result |= (bytes[offset + index] & 255) << shift;
+				shift -= 8;
 			}
-			return num;
+			return result;
 		}
 
 		/// <summary>将字符数组中的元素连成一个字符串。</summary>
@@ -2313,9 +2313,9 @@ namespace Snail
 					Universal.FileExt.Copy(file, newFileName, overwrite);
 				}
 				DirectoryInfo[] directories = directory.GetDirectories();
-				foreach (DirectoryInfo info2 in directories)
+				foreach (DirectoryInfo subdirectory in directories)
 				{
-					Universal.FileExt.Copy(info2, newFileName, overwrite);
+					Universal.FileExt.Copy(subdirectory, newFileName, overwrite);
 				}
 			}
 
@@ -2418,9 +2418,9 @@ namespace Snail
 				{
 					dirlength += file.Length;
 				}
-				foreach (DirectoryInfo directory2 in directory.GetDirectories())
+				foreach (DirectoryInfo subdirectory in directory.GetDirectories())
 				{
-					dirlength += Universal.FileExt.GetLength(directory2);
+					dirlength += Universal.FileExt.GetLength(subdirectory);
 				}
 				return dirlength;
 			}
@@ -3003,7 +3003,7 @@ namespace Snail
 			/// <param name="encoding">编码。</param>
 			public static bool WriteForMark(string fullName, string context, int number, Encoding encoding)
 			{
-				bool flag = false;
+				bool found = false;
 				string contents = string.Empty;
 				try
 				{
@@ -3019,7 +3019,7 @@ namespace Snail
 						{
 							if (i == number)
 							{
-								flag = true;
+								found = true;
 								contents = contents + context + "\r\n";
 							}
 							else
@@ -3030,7 +3030,7 @@ namespace Snail
 							i++;
 						}
 						sr.Close();
-						if (!flag)
+						if (!found)
 						{
 							contents = contents + context + "\r\n";
 						}
@@ -3057,7 +3057,7 @@ namespace Snail
 			/// <returns>修改值为true。</returns>
 			public static bool WriteForMark(string fullName, string context, string mark, Encoding encoding)
 			{
-				bool flag = false;
+				bool found = false;
 				string contents = string.Empty;
 				try
 				{
@@ -3072,7 +3072,7 @@ namespace Snail
 						{
 							if (r.IndexOf(mark) == 0)
 							{
-								flag = true;
+								found = true;
 								contents = contents + mark + context + "\r\n";
 							}
 							else
@@ -3081,7 +3081,7 @@ namespace Snail
 							}
 							r = sr.ReadLine();
 						}
-						if (!flag)
+						if (!found)
 						{
 							contents = contents + mark + context + "\r\n";
 						}
@@ -4097,16 +4097,16 @@ namespace Snail
 
 			private static int IndexOf(string s, string[] args, int start)
 			{
-				int num = -1;
+				int first = -1;
 				for (int i = 0; i < args.Length; i++)
 				{
-					int num2 = s.IndexOf(args[i], start);
-					if (num2 > -1)
+					int index = s.IndexOf(args[i], start);
+					if (index > -1)
 					{
-						num = num2 < num || num == -1 ? num2 : num;
+						first = index < first || first == -1 ? index : first;
 					}
 				}
-				return num;
+				return first;
 			}
 
 			/// <summary>在此字符串中定位一个或多个指定 String 数组开始位置字符的第一个匹配项。</summary>
