@@ -95,12 +95,12 @@ namespace Snail
         }
         throw new Exception("编译错误: " + builder.ToString());
       }
-      object obj2 = results.CompiledAssembly.CreateInstance(fullClass);
-      if (obj2 == null)
+      object instance = results.CompiledAssembly.CreateInstance(fullClass);
+      if (instance == null)
       {
         throw new Exception("编译失败，无法创建对象 " + fullClass + "。");
       }
-      return obj2;
+      return instance;
     }
 
     public static T Create<T>(Snail.EvalGuy.EvaluatorClass expreClass)
@@ -204,8 +204,8 @@ namespace Snail
 
     public static object EvalMethod(string classExpre, string fullClass, string name, params object[] parameters)
     {
-      object obj2 = Compilation(new StringBuilder(classExpre), fullClass);
-      return obj2.GetType().GetMethod(name).Invoke(obj2, parameters);
+      object instance = Compilation(new StringBuilder(classExpre), fullClass);
+      return instance.GetType().GetMethod(name).Invoke(instance, parameters);
     }
 
     public static T EvalMethod<T>(string classExpre, string fullClass, string name, params object[] parameters)

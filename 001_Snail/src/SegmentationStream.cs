@@ -8,7 +8,7 @@ namespace Snail
 		private byte[] _headBits;
 		private byte[] _finishBits;
 		private bool _incomplete;
-		private List<byte> SCB = new List<byte>();
+		private List<byte> cache = new List<byte>();
 		private int headIndex;
 		private int finishIndex;
 		private bool isFirst;
@@ -17,7 +17,7 @@ namespace Snail
 		/// 清空缓存的数据。
 		/// </summary>
 		public virtual void FlushCache() {
-			SCB.Clear();
+			cache.Clear();
 		}
 
 		/// <summary>
@@ -36,10 +36,10 @@ namespace Snail
 
 			Clear();
 			if ( HeadBits != null && HeadBits.Length > 0 && FinishBits != null && FinishBits.Length > 0 ) {
-				if ( SCB.Count > 0 ) {
+				if ( cache.Count > 0 ) {
 					isFirst = true;
 				}
-				tempBuffer.AddRange( SCB );
+				tempBuffer.AddRange( cache );
 				FlushCache();
 				foreach ( var b in newBuffer ) {
 					if ( isFirst ) {
@@ -93,10 +93,10 @@ namespace Snail
 				return results;
 			}
 			if ( HeadBits != null && HeadBits.Length > 0 ) {
-				if ( SCB.Count > 0 ) {
+				if ( cache.Count > 0 ) {
 					isFirst = true;
 				}
-				tempBuffer.AddRange( SCB );
+				tempBuffer.AddRange( cache );
 				FlushCache();
 				foreach ( var b in newBuffer ) {
 					if ( isFirst ) {
@@ -141,7 +141,7 @@ namespace Snail
 			}
 			if ( FinishBits != null && FinishBits.Length > 0 ) {
 				isFirst = true;
-				tempBuffer.AddRange( SCB );
+				tempBuffer.AddRange( cache );
 				FlushCache();
 				foreach ( var b in newBuffer ) {
 					tempBuffer.Add( b );
@@ -175,7 +175,7 @@ namespace Snail
 		private void SetCache( List<byte> buffer ) {
 			if ( buffer.Count > 0 ) {
 				FlushCache();
-				SCB.AddRange( buffer );
+				cache.AddRange( buffer );
 				buffer.Clear();
 			}
 		}

@@ -6,14 +6,14 @@ namespace Snail.Remoting
 {
 	public class BroadCastCallback : MarshalByRefObject, IBroadCastCallback
 	{
-		private BroadCastCallbackHandler cl;
+		private BroadCastCallbackHandler callbackBroad;
 
 		public event BroadCastCallbackHandler CallbackBroad
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add{this.cl += value;}
+			add{this.callbackBroad += value;}
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove{this.cl -= value;}
+			remove{this.callbackBroad -= value;}
 		}
 
 		public BroadCastCallback()
@@ -43,7 +43,7 @@ namespace Snail.Remoting
 
 		public void OnCallbackBroad(object sender, BroadCastCallbackEventArgs e)
 		{
-			BroadCastCallbackHandler handler = this.cl;
+			BroadCastCallbackHandler handler = this.callbackBroad;
 			if (handler != null)
 			{
 				foreach (BroadCastCallbackHandler subscriber in handler.GetInvocationList())

@@ -143,40 +143,40 @@ namespace System.Windows.Forms
 		/// </summary>
 		private void run()
 		{
-			string Button11 = "";
+			string buttonText = "";
 			int TIME = Timeout - 1;
 			if (DefaultButton == MessageBoxDefaultButton.Button1)
 			{
-				Button11 = 按钮1.Text;
+				buttonText = 按钮1.Text;
 			}
 			else if (DefaultButton == MessageBoxDefaultButton.Button2)
 			{
-				Button11 = 按钮2.Text;
+				buttonText = 按钮2.Text;
 			}
 			else
 			{
-				Button11 = 按钮3.Text;
+				buttonText = 按钮3.Text;
 			}
-			if (Button11.Contains("&"))
+			if (buttonText.Contains("&"))
 			{
-				Button11 = Button11.Substring(0, Button11.IndexOf("("));
+				buttonText = buttonText.Substring(0, buttonText.IndexOf("("));
 			}
 			while (true)
 			{
 				System.Threading.Thread.Sleep(1000);
 				if (DefaultButton == MessageBoxDefaultButton.Button1)
 				{
-					Snail.Universal.SetSynchronizeProperty(按钮1, "Text", Button11 + "(" + TIME-- + ")");
+					Snail.Universal.SetSynchronizeProperty(按钮1, "Text", buttonText + "(" + TIME-- + ")");
 				}
 
 				if (DefaultButton == MessageBoxDefaultButton.Button2)
 				{
-					Snail.Universal.SetSynchronizeProperty(按钮2, "Text", Button11 + "(" + TIME-- + ")");
+					Snail.Universal.SetSynchronizeProperty(按钮2, "Text", buttonText + "(" + TIME-- + ")");
 				}
 
 				if (DefaultButton != MessageBoxDefaultButton.Button1 && DefaultButton != MessageBoxDefaultButton.Button2)
 				{
-					Snail.Universal.SetSynchronizeProperty(按钮3, "Text", Button11 + "(" + TIME-- + ")");
+					Snail.Universal.SetSynchronizeProperty(按钮3, "Text", buttonText + "(" + TIME-- + ")");
 				}
 
 				if (TIME < 0)
