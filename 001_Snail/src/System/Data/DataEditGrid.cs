@@ -199,10 +199,10 @@ namespace System.Data
             ObjectEntitys.ContainsKey(table.TableName);
         }
 
-        private object CreateObjectsEntity(DataTable _table)
+        private object CreateObjectsEntity(DataTable table)
         {
-            EvaluatorClass evalClass = new EvaluatorClass("TEMP" + _table.TableName);
-            foreach (DataColumn column in _table.Columns)
+            EvaluatorClass evalClass = new EvaluatorClass("TEMP" + table.TableName);
+            foreach (DataColumn column in table.Columns)
             {
                 PropertyField field = new PropertyField(column.DataType, column.ColumnName);
                 if (FastQuick)
@@ -214,7 +214,7 @@ namespace System.Data
                     field.Value = ((DataRowView)dataGrid.SelectedRows[0].DataBoundItem).Row[column.ColumnName];
                     field.DefaultValue = ((DataRowView)dataGrid.SelectedRows[0].DataBoundItem).Row[column.ColumnName];
                 }
-                field.Category = _table.TableName;
+                field.Category = table.TableName;
                 field.Description = column.ColumnName + " 数据类型 " + column.DataType;
                 evalClass.Fields.Add(field);
             }
@@ -232,14 +232,14 @@ namespace System.Data
 
         private void dataGrid_SelectionChanged(object sender, EventArgs e)
         {
-            DataTable murdata = Snail.Universal.To<DataTable>(((DataGridView)sender).DataSource);
-            if (dataGrid.SelectedRows.Count > 0 && dataGrid.SelectedRows[0].Index < murdata.Rows.Count && dataGrid.SelectedRows[0].DataBoundItem is DataRowView)
+            DataTable table = Snail.Universal.To<DataTable>(((DataGridView)sender).DataSource);
+            if (dataGrid.SelectedRows.Count > 0 && dataGrid.SelectedRows[0].Index < table.Rows.Count && dataGrid.SelectedRows[0].DataBoundItem is DataRowView)
             {
                 // 排序或筛选后表格的行序与表的行序不同，按绑定的行取表中的序号
-                int index = murdata.Rows.IndexOf(((DataRowView)dataGrid.SelectedRows[0].DataBoundItem).Row);
-                if (ObjectEntitys.ContainsKey(murdata.TableName) && ObjectEntitys[murdata.TableName].ContainsKey(murdata.TableName + "." + index))
+                int index = table.Rows.IndexOf(((DataRowView)dataGrid.SelectedRows[0].DataBoundItem).Row);
+                if (ObjectEntitys.ContainsKey(table.TableName) && ObjectEntitys[table.TableName].ContainsKey(table.TableName + "." + index))
                 {
-                    editGrid.SelectedObject = ObjectEntitys[murdata.TableName][murdata.TableName + "." + index];
+                    editGrid.SelectedObject = ObjectEntitys[table.TableName][table.TableName + "." + index];
                 }
                 else
                 {
@@ -251,12 +251,12 @@ namespace System.Data
                     {
                         if (FastQuick)
                         {
-                            if (ObjectEntitys.ContainsKey(murdata.TableName))
+                            if (ObjectEntitys.ContainsKey(table.TableName))
                             {
-                                object t = Snail.Universal.Clone(ObjectEntitys[murdata.TableName]);
-                                foreach (DataColumn item in murdata.Columns)
+                                object t = Snail.Universal.Clone(ObjectEntitys[table.TableName]);
+                                foreach (DataColumn item in table.Columns)
                                 {
-                                    object val = murdata.Rows[index][item.ColumnName];
+                                    object val = table.Rows[index][item.ColumnName];
                                     if (val != DBNull.Value)
                                     {
                                         Snail.Universal.SetPropertyValue(t, item.ColumnName, val);
@@ -272,7 +272,7 @@ namespace System.Data
                         }
                         else
                         {
-                            editGrid.SelectedObject = CreateObjectsEntity(murdata);
+                            editGrid.SelectedObject = CreateObjectsEntity(table);
                         }
                         dataGrid.SelectedRows[0].Tag = editGrid.SelectedObject;
                     }

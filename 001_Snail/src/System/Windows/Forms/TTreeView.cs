@@ -281,7 +281,7 @@ namespace System.Windows.Forms
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private TreeNode ParentNode;
+        private TreeNode hoveredNode;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool IsNodeMouseClick = false;
@@ -349,11 +349,11 @@ namespace System.Windows.Forms
                 if (IsLoad)
                     return;
                 TreeNode node = GetMousePositionTreeNode(this);
-                if (ParentNode != null)
-                    SetCheckState(ParentNode, GetCheckState(ParentNode));
+                if (hoveredNode != null)
+                    SetCheckState(hoveredNode, GetCheckState(hoveredNode));
                 if (node != null && this.GetEnabled(node))
                 {
-                    ParentNode = node;
+                    hoveredNode = node;
                     Index = node.StateImageIndex;
                     node.StateImageIndex = node.StateImageIndex % 3 + 3 + (this.GetReadonly(node) ? 9 : 0);
                 }
@@ -546,55 +546,55 @@ namespace System.Windows.Forms
 
         private void LoadAssemblyView(string name, Type type, TreeNode node)
         {
-            TreeNode nStr = null;
+            TreeNode childNode = null;
             string nodeName = name.Contains(".") ? name.Substring(0, name.IndexOf(".")) : name;
             if (!node.Nodes.ContainsKey(nodeName))
             {
-                nStr = new TreeNode(nodeName);
-                nStr.Name = nodeName;
+                childNode = new TreeNode(nodeName);
+                childNode.Name = nodeName;
             }
             else
-                nStr = node.Nodes.Find(nodeName, false)[0];
+                childNode = node.Nodes.Find(nodeName, false)[0];
             if (name.Contains("."))
             {
-                nStr.ImageKey = "Namespace.png";
-                nStr.SelectedImageKey = nStr.ImageKey;
-                this.LoadAssemblyView(name.Substring(name.IndexOf(".") + 1), type, nStr);
+                childNode.ImageKey = "Namespace.png";
+                childNode.SelectedImageKey = childNode.ImageKey;
+                this.LoadAssemblyView(name.Substring(name.IndexOf(".") + 1), type, childNode);
             }
             else
             {
                 if (type.IsInterface)
-                    nStr.ImageKey = "Interface";
+                    childNode.ImageKey = "Interface";
                 if (type.IsClass)
-                    nStr.ImageKey = "Class";
+                    childNode.ImageKey = "Class";
                 if (type.IsEnum)
-                    nStr.ImageKey = "Enum";
+                    childNode.ImageKey = "Enum";
                 if (type.IsGenericType)
-                    nStr.ImageKey = "GenericType";
+                    childNode.ImageKey = "GenericType";
                 if (Snail.Universal.GetTypeIsDelegate(type))
-                    nStr.ImageKey = "Delegate";
-                nStr.ImageKey += ".png";
-                nStr.SelectedImageKey = nStr.ImageKey;
-                nStr.ToolTipText = type.FullName;
+                    childNode.ImageKey = "Delegate";
+                childNode.ImageKey += ".png";
+                childNode.SelectedImageKey = childNode.ImageKey;
+                childNode.ToolTipText = type.FullName;
             }
             if (!node.Nodes.ContainsKey(nodeName))
-                node.Nodes.Add(nStr);
+                node.Nodes.Add(childNode);
         }
 
         public void LoadAssemblyView(System.IO.FileInfo file)
         {
             Type[] types = System.Reflection.Assembly.LoadFile(file.FullName).GetTypes();
             this.BeginLoad();
-            TreeNode nStr = new TreeNode(file.Name);
-            nStr.Name = file.Name;
-            nStr.ImageKey = "Library.png";
-            nStr.SelectedImageKey = nStr.ImageKey;
-            nStr.ToolTipText = file.FullName;
+            TreeNode fileNode = new TreeNode(file.Name);
+            fileNode.Name = file.Name;
+            fileNode.ImageKey = "Library.png";
+            fileNode.SelectedImageKey = fileNode.ImageKey;
+            fileNode.ToolTipText = file.FullName;
             foreach (Type type in types)
             {
-                this.LoadAssemblyView(type.FullName, type, nStr);
+                this.LoadAssemblyView(type.FullName, type, fileNode);
             }
-            this.Nodes.Add(nStr);
+            this.Nodes.Add(fileNode);
             this.EndLoad();
         }
     }
