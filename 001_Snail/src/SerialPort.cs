@@ -193,19 +193,19 @@ namespace Snail
 					lock ( SendTimeoutEventArgs ) {
 						sent = SendTimeoutEventArgs.ToArray();
 					}
-					foreach ( var ex in sent ) {
+					foreach ( var record in sent ) {
 						bool pending;
 						lock ( SendTimeoutEventArgs ) {
-							pending = SendTimeoutEventArgs.Contains( ex );
+							pending = SendTimeoutEventArgs.Contains( record );
 						}
-						if ( pending && ReceiveTimeout > 0 && ex.Data != null ) {
-							var span = DateTime.Now - ex.LastTime;
+						if ( pending && ReceiveTimeout > 0 && record.Data != null ) {
+							var span = DateTime.Now - record.LastTime;
 							if ( span.TotalSeconds > ReceiveTimeout ) {
 								if ( OnReceivedTimeout != null ) {
-									OnReceivedTimeout( this, ex );
+									OnReceivedTimeout( this, record );
 								}
 								lock ( SendTimeoutEventArgs ) {
-									SendTimeoutEventArgs.Remove( ex );
+									SendTimeoutEventArgs.Remove( record );
 								}
 							}
 						}
