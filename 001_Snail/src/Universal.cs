@@ -2385,7 +2385,7 @@ namespace Snail
 			public static Icon GetDirectoryIcon()
 			{
 				SHFILEINFO sfi = new SHFILEINFO();
-				IntPtr retVal = Snail.Winapi.Systeminter.SHGetFileInfo("", 0, ref sfi, (uint)Marshal.SizeOf(sfi), 256u);
+				IntPtr retVal = Snail.Winapi.Systeminter.SHGetFileInfo("", 0, ref sfi, (uint)Marshal.SizeOf(sfi), (uint)SHGFI.SHGFI_ICON);
 				if (retVal.Equals(IntPtr.Zero))
 				{
 					return null;
@@ -2400,7 +2400,7 @@ namespace Snail
 			{  
 				// 定义文件信息为空。   
 				SHFILEINFO sfi = new SHFILEINFO();  
-				IntPtr retVal = Snail.Winapi.Systeminter.SHGetFileInfo(fullName, 0, ref sfi, (uint)Marshal.SizeOf(sfi), 272u);
+				IntPtr retVal = Snail.Winapi.Systeminter.SHGetFileInfo(fullName, 0, ref sfi, (uint)Marshal.SizeOf(sfi), (uint)(SHGFI.SHGFI_ICON | SHGFI.SHGFI_USEFILEATTRIBUTES));
 				if (retVal.Equals(IntPtr.Zero))
 				{
 					return null; 

@@ -17,13 +17,13 @@ namespace System.Windows.Forms
 
         protected override void WndProc(ref Message msg)
         {
-            if (msg.Msg == 0x84)
+            if (msg.Msg == WinForm.WM_NCHITTEST)
             {
                 base.WndProc(ref msg);
-                if (MDMB.MouseDragMove == MouseDragMoveStyle.Arbitrarily && msg.Result == (IntPtr)WinForm.HTCLIENT)
+                if (MDMB.MouseDragMove == MouseDragMoveStyle.Arbitrarily && msg.Result == WinForm.HTCLIENT)
                 {
                     msg.HWnd = this.Handle;
-                    msg.Result = (IntPtr)WinForm.HTCAPTION;
+                    msg.Result = WinForm.HTCAPTION;
                 }
             }
             else
