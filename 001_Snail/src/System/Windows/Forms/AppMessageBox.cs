@@ -283,38 +283,38 @@ namespace System.Windows.Forms
 
         private void run()
         {
-            string str = "";
+            string buttonText = "";
             int counter = this.Timeout - 1;
             if (this.DefaultButton == MessageBoxDefaultButton.Button1)
             {
-                str = this.按钮1.Text;
+                buttonText = this.按钮1.Text;
             }
             else if (this.DefaultButton == MessageBoxDefaultButton.Button2)
             {
-                str = this.按钮2.Text;
+                buttonText = this.按钮2.Text;
             }
             else
             {
-                str = this.按钮3.Text;
+                buttonText = this.按钮3.Text;
             }
-            if (str.Contains("&"))
+            if (buttonText.Contains("&"))
             {
-                str = str.Substring(0, str.IndexOf("("));
+                buttonText = buttonText.Substring(0, buttonText.IndexOf("("));
             }
             while (counter >= 0)
             {
                 Thread.Sleep(0x3e8);
                 if (this.DefaultButton == MessageBoxDefaultButton.Button1)
                 {
-                    Universal.SetSynchronizeProperty<string>(this.按钮1, "Text", str + "(" + counter-- + ")");
+                    Universal.SetSynchronizeProperty<string>(this.按钮1, "Text", buttonText + "(" + counter-- + ")");
                 }
                 if (this.DefaultButton == MessageBoxDefaultButton.Button2)
                 {
-                    Universal.SetSynchronizeProperty<string>(this.按钮2, "Text", str + "(" + counter-- + ")");
+                    Universal.SetSynchronizeProperty<string>(this.按钮2, "Text", buttonText + "(" + counter-- + ")");
                 }
                 if (this.DefaultButton != MessageBoxDefaultButton.Button1 && this.DefaultButton != MessageBoxDefaultButton.Button2)
                 {
-                    Universal.SetSynchronizeProperty<string>(this.按钮3, "Text", str + "(" + counter-- + ")");
+                    Universal.SetSynchronizeProperty<string>(this.按钮3, "Text", buttonText + "(" + counter-- + ")");
                 }
             }
             if (this.DefaultButton == MessageBoxDefaultButton.Button1)
