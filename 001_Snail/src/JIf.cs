@@ -1108,17 +1108,17 @@ namespace Snail
         /// 大于验证。
         /// </summary>
         /// <param name="values"></param>
-        /// <param name="length"></param>
+        /// <param name="index"></param>
         /// <param name="force"></param>
         /// <returns></returns>
-        private bool VerifyGreaterthan( object[] values , int length, bool force)
+        private bool VerifyGreaterthan( object[] values , int index, bool force)
         {
-            VerifyParams( values, "System.Is.Greaterthan" , length );
-            VerfyIs<T>( values[length], force);
+            VerifyParams( values, "System.Is.Greaterthan" , index );
+            VerfyIs<T>( values[index], force);
 
-            VerfyTry( _value.GetType() , values[length] , force );
+            VerfyTry( _value.GetType() , values[index] , force );
 
-            object v = values[length];
+            object v = values[index];
            
             if (Universal.If<byte>(_value) && Universal.To<byte>(_value) > Universal.To<byte>(v)) return true;
             if (Universal.If<char>(_value) && Universal.To<char>(_value) > Universal.To<char>(v)) return true;
@@ -1140,17 +1140,17 @@ namespace Snail
         /// 大于或等于验证。
         /// </summary>
         /// <param name="values"></param>
-        /// <param name="length"></param>
+        /// <param name="index"></param>
         /// <param name="force"></param>
         /// <returns></returns>
-        private bool VerifyGreaterthanOrEqual( object[] values , int length, bool force)
+        private bool VerifyGreaterthanOrEqual( object[] values , int index, bool force)
         {
-            VerifyParams( values, "System.Is.GreaterthanOrEqual" , length );
-            VerfyIs<T>( values[length], force);
+            VerifyParams( values, "System.Is.GreaterthanOrEqual" , index );
+            VerfyIs<T>( values[index], force);
 
-            VerfyTry(_value.GetType(), values[length], force);
+            VerfyTry(_value.GetType(), values[index], force);
 
-            object v = values[length];
+            object v = values[index];
 
             if (Universal.If<byte>(_value) && Universal.To<byte>(_value) >= Universal.To<byte>(v)) return true;
             if (Universal.If<char>(_value) && Universal.To<char>(_value) >= Universal.To<char>(v)) return true;
@@ -1172,17 +1172,17 @@ namespace Snail
         /// 小于验证。
         /// </summary>
         /// <param name="values"></param>
-        /// <param name="length"></param>
+        /// <param name="index"></param>
         /// <param name="force"></param>
         /// <returns></returns>
-        private bool VerifyLessthan( object[] values , int length, bool force)
+        private bool VerifyLessthan( object[] values , int index, bool force)
         {
-            VerifyParams( values, "System.Is.Lessthan" , length );
-            VerfyIs<T>( values[length], force);
+            VerifyParams( values, "System.Is.Lessthan" , index );
+            VerfyIs<T>( values[index], force);
 
-            VerfyTry( _value.GetType() , values[length] , force );
+            VerfyTry( _value.GetType() , values[index] , force );
 
-            object v = values[length];
+            object v = values[index];
 
             if (Universal.If<byte>(_value) && Universal.To<byte>(_value) < Universal.To<byte>(v)) return true;
             if (Universal.If<char>(_value) && Universal.To<char>(_value) < Universal.To<char>(v)) return true;
@@ -1204,17 +1204,17 @@ namespace Snail
         /// 小于或等于验证。
         /// </summary>
         /// <param name="values"></param>
-        /// <param name="length"></param>
+        /// <param name="index"></param>
         /// <param name="force"></param>
         /// <returns></returns>
-        private bool VerifyLessthanOrEqual( object[] values , int length, bool force)
+        private bool VerifyLessthanOrEqual( object[] values , int index, bool force)
         {
-            VerifyParams( values, "System.Is.LessthanOrEqual" , length );
-            VerfyIs<T>( values[length], force);
+            VerifyParams( values, "System.Is.LessthanOrEqual" , index );
+            VerfyIs<T>( values[index], force);
 
-            VerfyTry( _value.GetType() , values[length] , force );
+            VerfyTry( _value.GetType() , values[index] , force );
 
-            object v = values[length];
+            object v = values[index];
 
             if (Universal.If<byte>(_value) && Universal.To<byte>(_value) <= Universal.To<byte>(v)) return true;
             if (Universal.If<char>(_value) && Universal.To<char>(_value) <= Universal.To<char>(v)) return true;
@@ -1237,9 +1237,9 @@ namespace Snail
         /// </summary>
         /// <param name="values"></param>
         /// <param name="enumType"></param>
-        private void VerifyParams(object[] values , string enumType , int length )
+        private void VerifyParams(object[] values , string enumType , int index )
         {
-            if (values == null || values.Length <= length )
+            if (values == null || values.Length <= index )
             {
                 throw new Exception("未对验证枚举类型 " + enumType + " 实例化参数。");
             }
@@ -1250,16 +1250,16 @@ namespace Snail
         /// </summary>
         /// <param name="isNot"></param>
         /// <param name="values"></param>
-        /// <param name="length"></param>
+        /// <param name="index"></param>
         /// <param name="force"></param>
         /// <returns></returns>
-        private bool VerifyContains(bool isNot, object[] values , int length, bool force)
+        private bool VerifyContains(bool isNot, object[] values , int index, bool force)
         {
-            VerifyParams( values, "System.Is.Contains 或 System.Is.NotContains" , length );
+            VerifyParams( values, "System.Is.Contains 或 System.Is.NotContains" , index );
             VerfyIs<string>( _value, force);
-            VerfyIs<string>( values[length], force);
+            VerfyIs<string>( values[index], force);
 
-            if (_value.ToString().Contains(values[length].ToString() ) )
+            if (_value.ToString().Contains(values[index].ToString() ) )
             {
                 return isNot == false;
             }
@@ -1274,16 +1274,16 @@ namespace Snail
         /// </summary>
         /// <param name="isNot"></param>
         /// <param name="values"></param>
-        /// <param name="length"></param>
+        /// <param name="index"></param>
         /// <param name="force"></param>
         /// <returns></returns>
-        private bool VerifyContainsAs(bool isNot, object[] values , int length, bool force)
+        private bool VerifyContainsAs(bool isNot, object[] values , int index, bool force)
         {
-            VerifyParams( values, "System.Is.ContainsAs 或 System.Is.NotContainsAs" , length );
+            VerifyParams( values, "System.Is.ContainsAs 或 System.Is.NotContainsAs" , index );
             VerfyIs<string>( _value, force);
-            VerfyIs<string>( values[length], force);
+            VerfyIs<string>( values[index], force);
 
-            if (values[length].ToString().Contains(_value.ToString() ) )
+            if (values[index].ToString().Contains(_value.ToString() ) )
             {
                 return isNot == false;
             }
@@ -1298,15 +1298,15 @@ namespace Snail
         /// </summary>
         /// <param name="isNot"></param>
         /// <param name="values"></param>
-        /// <param name="length"></param>
+        /// <param name="index"></param>
         /// <param name="force"></param>
         /// <returns></returns>
-        private bool VerifyEqual(bool isNot, object[] values , int length, bool force )
+        private bool VerifyEqual(bool isNot, object[] values , int index, bool force )
         {
-            VerifyParams( values, "System.Is.Equal 或 System.Is.NotEqual" , length );
-            VerfyIs<T>( values[length], force);
+            VerifyParams( values, "System.Is.Equal 或 System.Is.NotEqual" , index );
+            VerfyIs<T>( values[index], force);
             
-            if ( _value.Equals(Universal.To<T>( values[length]) ) )
+            if ( _value.Equals(Universal.To<T>( values[index]) ) )
             {
                 return isNot == false;
             }
@@ -1321,17 +1321,17 @@ namespace Snail
         /// </summary>
         /// <param name="isNot"></param>
         /// <param name="values"></param>
-        /// <param name="length"></param>
+        /// <param name="index"></param>
         /// <param name="force"></param>
         /// <returns></returns>
-        private bool VerifySame(bool isNot, object[] values , int length, bool force)
+        private bool VerifySame(bool isNot, object[] values , int index, bool force)
         {
-            VerifyParams( values, "System.Is.Same 或 System.Is.NotSame" , length );
+            VerifyParams( values, "System.Is.Same 或 System.Is.NotSame" , index );
             
-            object v = values[length];
+            object v = values[index];
             VerfyIs<T>( v , force);
 
-            VerfyTry( _value.GetType() , values[length] , force );
+            VerfyTry( _value.GetType() , values[index] , force );
 
             if (Universal.If<byte>(_value) && Universal.To<byte>(_value) == Universal.To<byte>(v)) return isNot == false;
             if (Universal.If<char>(_value) && Universal.To<char>(_value) == Universal.To<char>(v)) return isNot == false;
