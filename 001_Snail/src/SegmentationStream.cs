@@ -11,7 +11,7 @@ namespace Snail
 		private List<byte> cache = new List<byte>();
 		private int headIndex;
 		private int finishIndex;
-		private bool isFirst;
+		private bool headFound;
 
 		/// <summary>
 		/// 清空缓存的数据。
@@ -37,21 +37,21 @@ namespace Snail
 			Clear();
 			if ( HeadBits != null && HeadBits.Length > 0 && FinishBits != null && FinishBits.Length > 0 ) {
 				if ( cache.Count > 0 ) {
-					isFirst = true;
+					headFound = true;
 				}
 				tempBuffer.AddRange( cache );
 				FlushCache();
 				foreach ( var b in newBuffer ) {
-					if ( isFirst ) {
+					if ( headFound ) {
 						tempBuffer.Add( b );
 					}
-					if ( !isFirst ) {
+					if ( !headFound ) {
 						while ( true ) {
 							if ( HeadBits[ headIndex ] == b ) {
 								headIndex++;
 								if ( headIndex == HeadBits.Length ) {
 									headIndex = 0;
-									isFirst = true;
+									headFound = true;
 									break;
 								}
 							}
@@ -64,7 +64,7 @@ namespace Snail
 							break;
 						}
 					}
-					if ( isFirst ) {
+					if ( headFound ) {
 						while ( true ) {
 							if ( FinishBits[ finishIndex ] == b ) {
 								finishIndex++;
@@ -75,7 +75,7 @@ namespace Snail
 										results.Add( tempBuffer.ToArray() );
 										tempBuffer.Clear();
 									}
-									isFirst = false;
+									headFound = false;
 									break;
 								}
 							}
@@ -94,12 +94,12 @@ namespace Snail
 			}
 			if ( HeadBits != null && HeadBits.Length > 0 ) {
 				if ( cache.Count > 0 ) {
-					isFirst = true;
+					headFound = true;
 				}
 				tempBuffer.AddRange( cache );
 				FlushCache();
 				foreach ( var b in newBuffer ) {
-					if ( isFirst ) {
+					if ( headFound ) {
 						tempBuffer.Add( b );
 					}
 					while ( true ) {
@@ -107,7 +107,7 @@ namespace Snail
 							headIndex++;
 							if ( headIndex == HeadBits.Length ) {
 								headIndex = 0;
-								isFirst = true;
+								headFound = true;
 								if ( tempBuffer.Count > 0 ) {
 									tempBuffer.InsertRange( 0, HeadBits );
 									tempBuffer.RemoveRange( tempBuffer.Count - HeadBits.Length, HeadBits.Length );
@@ -134,13 +134,13 @@ namespace Snail
 						tempBuffer.InsertRange( 0, HeadBits );
 						results.Add( tempBuffer.ToArray() );
 						tempBuffer.Clear();
-						isFirst = false;
+						headFound = false;
 					}
 				}
 				return results;
 			}
 			if ( FinishBits != null && FinishBits.Length > 0 ) {
-				isFirst = true;
+				headFound = true;
 				tempBuffer.AddRange( cache );
 				FlushCache();
 				foreach ( var b in newBuffer ) {
