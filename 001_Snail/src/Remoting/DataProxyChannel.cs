@@ -82,10 +82,10 @@ namespace Snail.Remoting
         public virtual T Create<T>(params object[] args)
         {
             foreach (var dpc in DataChannelProxyList)
-                foreach (var rg0 in dpc.MarshalObjGraph.Values)
-                    if (rg0 != null && rg0.Type.FullName == typeof (T).FullName)
-                        if (rg0.RegisterMode == RegisterMode.SingleCall || rg0.RegisterMode == RegisterMode.Singleton)
-                            return dpc.CreateObject<T>(rg0.Url);
+                foreach (var graph in dpc.MarshalObjGraph.Values)
+                    if (graph != null && graph.Type.FullName == typeof (T).FullName)
+                        if (graph.RegisterMode == RegisterMode.SingleCall || graph.RegisterMode == RegisterMode.Singleton)
+                            return dpc.CreateObject<T>(graph.Url);
                         else return dpc.CreateInstance<T>(args);
             throw new Exception("未定义 System.Type = \"" + typeof (T).FullName + "\" 的 remotings.remoting.add 项。");
         }
@@ -99,9 +99,9 @@ namespace Snail.Remoting
         public virtual T Create<T>(string url, params object[] args)
         {
             foreach (var dpc in DataChannelProxyList)
-                foreach (var rg0 in dpc.MarshalObjGraph.Values)
-                    if (rg0 != null && rg0.Url == url)
-                        if (rg0.RegisterMode == RegisterMode.SingleCall || rg0.RegisterMode == RegisterMode.Singleton)
+                foreach (var graph in dpc.MarshalObjGraph.Values)
+                    if (graph != null && graph.Url == url)
+                        if (graph.RegisterMode == RegisterMode.SingleCall || graph.RegisterMode == RegisterMode.Singleton)
                             return dpc.CreateObject<T>(url);
                         else return dpc.CreateInstance<T>(args);
             throw new Exception("未定义 Url = \"" + url + "\" 的 remotings.remoting.add 项。");
@@ -116,10 +116,10 @@ namespace Snail.Remoting
         public virtual object Create(Type classType, params object[] args)
         {
             foreach (var dpc in DataChannelProxyList)
-                foreach (var rg0 in dpc.MarshalObjGraph.Values)
-                    if (rg0 != null && rg0.Type.FullName == classType.FullName)
-                        if (rg0.RegisterMode == RegisterMode.SingleCall || rg0.RegisterMode == RegisterMode.Singleton)
-                            return dpc.CreateObject(rg0.Url, classType);
+                foreach (var graph in dpc.MarshalObjGraph.Values)
+                    if (graph != null && graph.Type.FullName == classType.FullName)
+                        if (graph.RegisterMode == RegisterMode.SingleCall || graph.RegisterMode == RegisterMode.Singleton)
+                            return dpc.CreateObject(graph.Url, classType);
                         else return dpc.CreateInstance(classType, args);
             throw new Exception("未定义 System.Type = \"" + classType.FullName + "\" 的 remotings.remoting.add 项。");
         }
@@ -133,9 +133,9 @@ namespace Snail.Remoting
         public virtual object Create(string url, Type classType, params object[] args)
         {
             foreach (var dpc in DataChannelProxyList)
-                foreach (var rg0 in dpc.MarshalObjGraph.Values)
-                    if (rg0 != null && rg0.Url == url)
-                        if (rg0.RegisterMode == RegisterMode.SingleCall || rg0.RegisterMode == RegisterMode.Singleton)
+                foreach (var graph in dpc.MarshalObjGraph.Values)
+                    if (graph != null && graph.Url == url)
+                        if (graph.RegisterMode == RegisterMode.SingleCall || graph.RegisterMode == RegisterMode.Singleton)
                             return dpc.CreateObject(url, classType);
                         else return dpc.CreateInstance(classType, args);
             throw new Exception("未定义 Url = \"" + url + "\" 的 remotings.remoting.add 项。");
