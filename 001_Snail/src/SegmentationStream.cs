@@ -8,16 +8,16 @@ namespace Snail
 		private byte[] _headBits;
 		private byte[] _finishBits;
 		private bool _incomplete;
-		private List<byte> SCB = new List<byte>();
+		private List<byte> cache = new List<byte>();
 		private int headIndex;
 		private int finishIndex;
-		private bool isFirst;
+		private bool headFound;
 
 		/// <summary>
 		/// 清空缓存的数据。
 		/// </summary>
 		public virtual void FlushCache() {
-			SCB.Clear();
+			cache.Clear();
 		}
 
 		/// <summary>
@@ -36,22 +36,22 @@ namespace Snail
 
 			Clear();
 			if ( HeadBits != null && HeadBits.Length > 0 && FinishBits != null && FinishBits.Length > 0 ) {
-				if ( SCB.Count > 0 ) {
-					isFirst = true;
+				if ( cache.Count > 0 ) {
+					headFound = true;
 				}
-				tempBuffer.AddRange( SCB );
+				tempBuffer.AddRange( cache );
 				FlushCache();
 				foreach ( var b in newBuffer ) {
-					if ( isFirst ) {
+					if ( headFound ) {
 						tempBuffer.Add( b );
 					}
-					if ( !isFirst ) {
+					if ( !headFound ) {
 						while ( true ) {
 							if ( HeadBits[ headIndex ] == b ) {
 								headIndex++;
 								if ( headIndex == HeadBits.Length ) {
 									headIndex = 0;
-									isFirst = true;
+									headFound = true;
 									break;
 								}
 							}
@@ -64,7 +64,7 @@ namespace Snail
 							break;
 						}
 					}
-					if ( isFirst ) {
+					if ( headFound ) {
 						while ( true ) {
 							if ( FinishBits[ finishIndex ] == b ) {
 								finishIndex++;
@@ -75,7 +75,7 @@ namespace Snail
 										results.Add( tempBuffer.ToArray() );
 										tempBuffer.Clear();
 									}
-									isFirst = false;
+									headFound = false;
 									break;
 								}
 							}
@@ -93,13 +93,13 @@ namespace Snail
 				return results;
 			}
 			if ( HeadBits != null && HeadBits.Length > 0 ) {
-				if ( SCB.Count > 0 ) {
-					isFirst = true;
+				if ( cache.Count > 0 ) {
+					headFound = true;
 				}
-				tempBuffer.AddRange( SCB );
+				tempBuffer.AddRange( cache );
 				FlushCache();
 				foreach ( var b in newBuffer ) {
-					if ( isFirst ) {
+					if ( headFound ) {
 						tempBuffer.Add( b );
 					}
 					while ( true ) {
@@ -107,7 +107,7 @@ namespace Snail
 							headIndex++;
 							if ( headIndex == HeadBits.Length ) {
 								headIndex = 0;
-								isFirst = true;
+								headFound = true;
 								if ( tempBuffer.Count > 0 ) {
 									tempBuffer.InsertRange( 0, HeadBits );
 									tempBuffer.RemoveRange( tempBuffer.Count - HeadBits.Length, HeadBits.Length );
@@ -134,14 +134,14 @@ namespace Snail
 						tempBuffer.InsertRange( 0, HeadBits );
 						results.Add( tempBuffer.ToArray() );
 						tempBuffer.Clear();
-						isFirst = false;
+						headFound = false;
 					}
 				}
 				return results;
 			}
 			if ( FinishBits != null && FinishBits.Length > 0 ) {
-				isFirst = true;
-				tempBuffer.AddRange( SCB );
+				headFound = true;
+				tempBuffer.AddRange( cache );
 				FlushCache();
 				foreach ( var b in newBuffer ) {
 					tempBuffer.Add( b );
@@ -175,7 +175,7 @@ namespace Snail
 		private void SetCache( List<byte> buffer ) {
 			if ( buffer.Count > 0 ) {
 				FlushCache();
-				SCB.AddRange( buffer );
+				cache.AddRange( buffer );
 				buffer.Clear();
 			}
 		}

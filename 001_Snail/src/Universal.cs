@@ -199,59 +199,59 @@ namespace Snail
 		public static string Chinese(decimal deci, bool first)
 		{
 			bool flag = first;
-			double num2 = (double)((deci < new decimal(0)) ? (new decimal(0) - deci) : (new decimal(0) + deci));
+			double rest = (double)((deci < new decimal(0)) ? (new decimal(0) - deci) : (new decimal(0) + deci));
 			string text = string.Empty;
-			if (num2 >= Math.Pow(10.0, 3.0 * 9.0 + 1.0))
+			if (rest >= Math.Pow(10.0, 3.0 * 9.0 + 1.0))
 			{
-				text = text + Universal.Chinese((decimal)Math.Floor(num2 / Math.Pow(10.0, 3.0 * 9.0 + 1.0)), flag) + "京";
-				num2 %= Math.Pow(10.0, 3.0 * 9.0 + 1.0);
+				text = text + Universal.Chinese((decimal)Math.Floor(rest / Math.Pow(10.0, 3.0 * 9.0 + 1.0)), flag) + "京";
+				rest %= Math.Pow(10.0, 3.0 * 9.0 + 1.0);
 				flag = false;
 			}
-			if (num2 < Math.Pow(10.0, 3.0 * 9.0 + 1.0) && num2 >= Math.Pow(10.0, 16.0))
+			if (rest < Math.Pow(10.0, 3.0 * 9.0 + 1.0) && rest >= Math.Pow(10.0, 16.0))
 			{
-				text = text + Universal.Chinese((decimal)Math.Floor(num2 / Math.Pow(10.0, 16.0)), flag) + "兆";
-				num2 %= Math.Pow(10.0, 16.0);
+				text = text + Universal.Chinese((decimal)Math.Floor(rest / Math.Pow(10.0, 16.0)), flag) + "兆";
+				rest %= Math.Pow(10.0, 16.0);
 				flag = false;
 			}
-			if (num2 < Math.Pow(10.0, 16.0) && num2 >= Math.Pow(10.0, 8.0))
+			if (rest < Math.Pow(10.0, 16.0) && rest >= Math.Pow(10.0, 8.0))
 			{
-				text = text + Universal.Chinese((decimal)Math.Floor(num2 / Math.Pow(10.0, 8.0)), flag) + "亿";
-				num2 %= Math.Pow(10.0, 8.0);
+				text = text + Universal.Chinese((decimal)Math.Floor(rest / Math.Pow(10.0, 8.0)), flag) + "亿";
+				rest %= Math.Pow(10.0, 8.0);
 				flag = false;
 			}
-			if (num2 < Math.Pow(10.0, 8.0) && num2 >= Math.Pow(10.0, 4.0))
+			if (rest < Math.Pow(10.0, 8.0) && rest >= Math.Pow(10.0, 4.0))
 			{
-				text = text + Universal.Chinese((decimal)Math.Floor(num2 / Math.Pow(10.0, 4.0)), flag) + "万";
-				num2 %= Math.Pow(10.0, 4.0);
+				text = text + Universal.Chinese((decimal)Math.Floor(rest / Math.Pow(10.0, 4.0)), flag) + "万";
+				rest %= Math.Pow(10.0, 4.0);
 				flag = false;
 			}
-			if (num2 < Math.Pow(10.0, 4.0))
+			if (rest < Math.Pow(10.0, 4.0))
 			{
-				if (num2 >= Math.Pow(10.0, 3.0) || !flag)
+				if (rest >= Math.Pow(10.0, 3.0) || !flag)
 				{
-					text = text + (int)(num2 / Math.Pow(10.0, 3.0)) + "千";
-					num2 %= Math.Pow(10.0, 3.0);
+					text = text + (int)(rest / Math.Pow(10.0, 3.0)) + "千";
+					rest %= Math.Pow(10.0, 3.0);
 				}
-				if (num2 >= Math.Pow(10.0, 2.0) || text.Length > 0)
+				if (rest >= Math.Pow(10.0, 2.0) || text.Length > 0)
 				{
-					text = text + (int)(num2 / Math.Pow(10.0, 2.0)) + "百";
-					num2 %= Math.Pow(10.0, 2.0);
+					text = text + (int)(rest / Math.Pow(10.0, 2.0)) + "百";
+					rest %= Math.Pow(10.0, 2.0);
 				}
-				if (num2 >= Math.Pow(10.0, 1.0) || text.Length > 0)
+				if (rest >= Math.Pow(10.0, 1.0) || text.Length > 0)
 				{
-					text = text + (int)(num2 / Math.Pow(10.0, 1.0)) + "十";
-					num2 %= Math.Pow(10.0, 1.0);
+					text = text + (int)(rest / Math.Pow(10.0, 1.0)) + "十";
+					rest %= Math.Pow(10.0, 1.0);
 				}
-				if (num2 >= Math.Pow(10.0, 0.0) || text.Length > 0 || !flag)
+				if (rest >= Math.Pow(10.0, 0.0) || text.Length > 0 || !flag)
 				{
-					text = text + (int)(num2 / Math.Pow(10.0, 0.0));
-					num2 %= Math.Pow(10.0, 0.0);
+					text = text + (int)(rest / Math.Pow(10.0, 0.0));
+					rest %= Math.Pow(10.0, 0.0);
 				}
 				text += "个";
-				if (num2 > 0.0 && first)
+				if (rest > 0.0 && first)
 				{
-					string text2 = (Math.Abs(deci) % 1).ToString("0.############################");
-					text = text + "点" + Universal.ToChinese(text2.Substring(2, text2.Length - 2));
+					string fraction = (Math.Abs(deci) % 1).ToString("0.############################");
+					text = text + "点" + Universal.ToChinese(fraction.Substring(2, fraction.Length - 2));
 				}
 				while (text.Contains("00") || text.Contains("0千") || text.Contains("0百") || text.Contains("0十"))
 				{
@@ -268,7 +268,7 @@ namespace Snail
 		/// <returns>System . Object: 与此实例具有相同类型的新对象。</returns>
 		public static To Clone<To>(object obj)
 		{
-			return (To)((object)((ICloneable)obj).Clone());
+			return (To)((ICloneable)obj).Clone();
 		}
 
 		/// <summary>克隆一个对象。</summary>
@@ -314,9 +314,9 @@ namespace Snail
 		public static void Copy(byte[] sourceBytes, byte[] newBytes, int sourceStartIndex, int sourceEndIndex, int newStartIndex)
 		{
 			int index = 0;
-			for (int index2 = sourceStartIndex; index2 <= sourceEndIndex && index2 < sourceBytes.Length; index2++)
+			for (int sourceIndex = sourceStartIndex; sourceIndex <= sourceEndIndex && sourceIndex < sourceBytes.Length; sourceIndex++)
 			{
-				newBytes[newStartIndex + index] = sourceBytes[index2];
+				newBytes[newStartIndex + index] = sourceBytes[sourceIndex];
 				index++;
 			}
 		}
@@ -360,7 +360,7 @@ namespace Snail
 		/// <returns>类型的一个实例。</returns>
 		public static To CreateInstance<To>(Assembly assembly, string typeName)
 		{
-			To to = (To)((object)assembly.CreateInstance(typeName));
+			To to = (To)assembly.CreateInstance(typeName);
 			if (to == null)
 			{
 				throw new Exception("未能从程序集 " + assembly.FullName + " 中加载指定的类型 " + typeName + "。");
@@ -376,7 +376,7 @@ namespace Snail
 		/// <returns>类型的一个实例。</returns>
 		public static To CreateInstance<To>(Assembly assembly, string typeName, bool ignoreCase)
 		{
-			To to = (To)((object)assembly.CreateInstance(typeName, ignoreCase));
+			To to = (To)assembly.CreateInstance(typeName, ignoreCase);
 			if (to == null)
 			{
 				throw new Exception("未能从程序集 " + assembly.FullName + " 中加载指定的类型 " + typeName + "。");
@@ -392,7 +392,7 @@ namespace Snail
 		/// <returns>类型的一个实例。</returns>
 		public static To CreateInstance<To>(Assembly assembly, string typeName, object[] args)
 		{
-			To to = (To)((object)assembly.CreateInstance(typeName, false, BindingFlags.Instance | BindingFlags.Public, null, args, null, null));
+			To to = (To)assembly.CreateInstance(typeName, false, BindingFlags.Instance | BindingFlags.Public, null, args, null, null);
 			if (to == null)
 			{
 				throw new Exception("未能从程序集 " + assembly.FullName + " 中加载指定的类型 " + typeName + "。");
@@ -409,7 +409,7 @@ namespace Snail
 		/// <returns>类型的一个实例。</returns>
 		public static To CreateInstance<To>(Assembly assembly, string typeName, bool ignoreCase, object[] args)
 		{
-			To to = (To)((object)assembly.CreateInstance(typeName, ignoreCase, BindingFlags.Instance | BindingFlags.Public, null, args, null, null));
+			To to = (To)assembly.CreateInstance(typeName, ignoreCase, BindingFlags.Instance | BindingFlags.Public, null, args, null, null);
 			if (to == null)
 			{
 				throw new Exception("未能从程序集 " + assembly.FullName + " 中加载指定的类型 " + typeName + "。");
@@ -430,7 +430,7 @@ namespace Snail
 		/// <returns>类型的一个实例。</returns>
 		public static To CreateInstance<To>(Assembly assembly, string typeName, bool ignoreCase, BindingFlags bindingAttr, Binder binder, object[] args, System.Globalization.CultureInfo culture, object[] activationAttributes)
 		{
-			To to = (To)((object)assembly.CreateInstance(typeName, ignoreCase, bindingAttr, binder, args, culture, activationAttributes));
+			To to = (To)assembly.CreateInstance(typeName, ignoreCase, bindingAttr, binder, args, culture, activationAttributes);
 			if (to == null)
 			{
 				throw new Exception("未能从程序集 " + assembly.FullName + " 中加载指定的类型 " + typeName + "。");
@@ -1103,9 +1103,9 @@ namespace Snail
 		public static void ReserverCopy(byte[] bytes, byte[] newbytes, int sourceStartIndex, int sourceEndIndex, int newStartIndex)
 		{
 			int index = 0;
-			for (int index2 = sourceStartIndex; index2 >= sourceEndIndex && index2 >= 0; index2--)
+			for (int sourceIndex = sourceStartIndex; sourceIndex >= sourceEndIndex && sourceIndex >= 0; sourceIndex--)
 			{
-				newbytes[newStartIndex + index] = bytes[index2];
+				newbytes[newStartIndex + index] = bytes[sourceIndex];
 				index++;
 			}
 		}
@@ -1116,9 +1116,9 @@ namespace Snail
 		public static void SetCloseButtonEnabled(Form form, bool enable)
 		{
 			IntPtr sysMenuHandle = Snail.Winapi.Form.GetSystemMenu(form.Handle, enable);
-			int num = Snail.Winapi.Form.GetMenuItemCount(sysMenuHandle);
-			Snail.Winapi.Form.RemoveMenu(sysMenuHandle, num - 1, 1024);
-			Snail.Winapi.Form.RemoveMenu(sysMenuHandle, num - 2, 1024);
+			int itemCount = Snail.Winapi.Form.GetMenuItemCount(sysMenuHandle);
+			Snail.Winapi.Form.RemoveMenu(sysMenuHandle, itemCount - 1, 1024);
+			Snail.Winapi.Form.RemoveMenu(sysMenuHandle, itemCount - 2, 1024);
 		}
 
 		public static void SetSynchronizeProperty<T>(ISynchronizeInvoke synchronize, string property, T value)
@@ -1177,8 +1177,7 @@ namespace Snail
 			List<T> to = new List<T>();
 			foreach (F t in array)
 			{
-				object obj = t;
-				to.Add(Universal.To<T>(obj));
+				to.Add(Universal.To<T>(t));
 			}
 			return to.ToArray();
 		}
@@ -1192,8 +1191,7 @@ namespace Snail
 			List<T> to = new List<T>();
 			foreach (T t in array)
 			{
-				object obj = t;
-				to.Add(Universal.To<T>(obj));
+				to.Add(Universal.To<T>(t));
 			}
 			return to.ToArray();
 		}
@@ -1309,7 +1307,7 @@ namespace Snail
 			{
 				throw new Exception(typeof(T).FullName + " 非枚举类型。");
 			}
-			return (T)((object)Enum.Parse(typeof(T), s));
+			return (T)Enum.Parse(typeof(T), s);
 		}
 
 		/// <summary>转换成整数。</summary>
@@ -1319,14 +1317,14 @@ namespace Snail
 		/// <returns>byte[] 转换后的整数。</returns>
 		public static int ToInt32(byte[] bytes, int offset, int size)
 		{
-			int num = 0;
-			int num2 = 8 * (size - 1);
+			int result = 0;
+			int shift = 8 * (size - 1);
 			for (int index = 0; index < size; index++)
 			{
-				num |= (bytes[offset + index] & 255) << num2;
-				num2 -= 8;
+				result |= (bytes[offset + index] & 255) << shift;
+				shift -= 8;
 			}
-			return num;
+			return result;
 		}
 
 		/// <summary>将字符数组中的元素连成一个字符串。</summary>
@@ -1361,9 +1359,7 @@ namespace Snail
 			string join = string.Empty;
 			foreach (To t in array)
 			{
-				object obj = t;
-				string obj2 = join;
-				join = obj2 + obj + string.Empty + s;
+				join = join + t + string.Empty + s;
 			}
 			if (!string.IsNullOrEmpty(join))
 			{
@@ -2047,7 +2043,6 @@ namespace Snail
 			/// <returns>DataTable.</returns>
 			public static DataTable ToTable(IDataReader reader)
 			{
-				DataTable ret;
 				DataTable tbl = new DataTable();
 				int col;
 				for (col = 0; col < reader.FieldCount; col++)
@@ -2068,8 +2063,7 @@ namespace Snail
 					r = null;
 				}
 				reader.Close();
-				ret = tbl;
-				return ret;
+				return tbl;
 			}
 
 			/// <summary>离线写入CSV(逗号分隔文件)文件。</summary>
@@ -2319,9 +2313,9 @@ namespace Snail
 					Universal.FileExt.Copy(file, newFileName, overwrite);
 				}
 				DirectoryInfo[] directories = directory.GetDirectories();
-				foreach (DirectoryInfo info2 in directories)
+				foreach (DirectoryInfo subdirectory in directories)
 				{
-					Universal.FileExt.Copy(info2, newFileName, overwrite);
+					Universal.FileExt.Copy(subdirectory, newFileName, overwrite);
 				}
 			}
 
@@ -2391,7 +2385,7 @@ namespace Snail
 			public static Icon GetDirectoryIcon()
 			{
 				SHFILEINFO sfi = new SHFILEINFO();
-				IntPtr retVal = Snail.Winapi.Systeminter.SHGetFileInfo("", 0, ref sfi, (uint)Marshal.SizeOf(sfi), 256u);
+				IntPtr retVal = Snail.Winapi.Systeminter.SHGetFileInfo("", 0, ref sfi, (uint)Marshal.SizeOf(sfi), (uint)SHGFI.SHGFI_ICON);
 				if (retVal.Equals(IntPtr.Zero))
 				{
 					return null;
@@ -2406,7 +2400,7 @@ namespace Snail
 			{  
 				// 定义文件信息为空。   
 				SHFILEINFO sfi = new SHFILEINFO();  
-				IntPtr retVal = Snail.Winapi.Systeminter.SHGetFileInfo(fullName, 0, ref sfi, (uint)Marshal.SizeOf(sfi), 272u);
+				IntPtr retVal = Snail.Winapi.Systeminter.SHGetFileInfo(fullName, 0, ref sfi, (uint)Marshal.SizeOf(sfi), (uint)(SHGFI.SHGFI_ICON | SHGFI.SHGFI_USEFILEATTRIBUTES));
 				if (retVal.Equals(IntPtr.Zero))
 				{
 					return null; 
@@ -2424,9 +2418,9 @@ namespace Snail
 				{
 					dirlength += file.Length;
 				}
-				foreach (DirectoryInfo directory2 in directory.GetDirectories())
+				foreach (DirectoryInfo subdirectory in directory.GetDirectories())
 				{
-					dirlength += Universal.FileExt.GetLength(directory2);
+					dirlength += Universal.FileExt.GetLength(subdirectory);
 				}
 				return dirlength;
 			}
@@ -2443,13 +2437,13 @@ namespace Snail
 				long dirlength = Universal.FileExt.GetLength(directory);
 				if (dirlength > 1073741824L)
 				{
-					return Convert.ToString(Math.Round((double)((0.0 + (double)dirlength) / 1.073741824E+09), 2)) + "GB";
+					return Convert.ToString(Math.Round((0.0 + dirlength) / 1.073741824E+09, 2)) + "GB";
 				}
 				if (dirlength > 1048576L)
 				{
-					return Convert.ToString(Math.Round((double)((0.0 + (double)dirlength) / 1.048576E+06), 2)) + "MB";
+					return Convert.ToString(Math.Round((0.0 + dirlength) / 1.048576E+06, 2)) + "MB";
 				}
-				return Convert.ToString(Math.Round((double)((0.0 + (double)dirlength) / 1024), 2)) + "KB";
+				return Convert.ToString(Math.Round((0.0 + dirlength) / 1024, 2)) + "KB";
 			}
 
 			/// <summary>移动目录。</summary>
@@ -2912,13 +2906,13 @@ namespace Snail
 			{
 				if (fileLength > 1073741824L)
 				{
-					return Convert.ToString(Math.Round((double)((0.0 + (double)fileLength) / 1.073741824E+09), 2)) + "GB";
+					return Convert.ToString(Math.Round((0.0 + fileLength) / 1.073741824E+09, 2)) + "GB";
 				}
 				if (fileLength > 1048576L)
 				{
-					return Convert.ToString(Math.Round((double)((0.0 + (double)fileLength) / 1.048576E+06), 2)) + "MB";
+					return Convert.ToString(Math.Round((0.0 + fileLength) / 1.048576E+06, 2)) + "MB";
 				}
-				return Convert.ToString(Math.Round((double)((0.0 + (double)fileLength) / 1024), 2)) + "KB";
+				return Convert.ToString(Math.Round((0.0 + fileLength) / 1024, 2)) + "KB";
 			}
 
 			/// <summary>向文件追加数据。</summary>
@@ -3009,7 +3003,7 @@ namespace Snail
 			/// <param name="encoding">编码。</param>
 			public static bool WriteForMark(string fullName, string context, int number, Encoding encoding)
 			{
-				bool flag = false;
+				bool found = false;
 				string contents = string.Empty;
 				try
 				{
@@ -3025,7 +3019,7 @@ namespace Snail
 						{
 							if (i == number)
 							{
-								flag = true;
+								found = true;
 								contents = contents + context + "\r\n";
 							}
 							else
@@ -3036,7 +3030,7 @@ namespace Snail
 							i++;
 						}
 						sr.Close();
-						if (!flag)
+						if (!found)
 						{
 							contents = contents + context + "\r\n";
 						}
@@ -3063,7 +3057,7 @@ namespace Snail
 			/// <returns>修改值为true。</returns>
 			public static bool WriteForMark(string fullName, string context, string mark, Encoding encoding)
 			{
-				bool flag = false;
+				bool found = false;
 				string contents = string.Empty;
 				try
 				{
@@ -3078,7 +3072,7 @@ namespace Snail
 						{
 							if (r.IndexOf(mark) == 0)
 							{
-								flag = true;
+								found = true;
 								contents = contents + mark + context + "\r\n";
 							}
 							else
@@ -3087,7 +3081,7 @@ namespace Snail
 							}
 							r = sr.ReadLine();
 						}
-						if (!flag)
+						if (!found)
 						{
 							contents = contents + mark + context + "\r\n";
 						}
@@ -4103,16 +4097,16 @@ namespace Snail
 
 			private static int IndexOf(string s, string[] args, int start)
 			{
-				int num = -1;
+				int first = -1;
 				for (int i = 0; i < args.Length; i++)
 				{
-					int num2 = s.IndexOf(args[i], start);
-					if (num2 > -1)
+					int index = s.IndexOf(args[i], start);
+					if (index > -1)
 					{
-						num = num2 < num || num == -1 ? num2 : num;
+						first = index < first || first == -1 ? index : first;
 					}
 				}
-				return num;
+				return first;
 			}
 
 			/// <summary>在此字符串中定位一个或多个指定 String 数组开始位置字符的第一个匹配项。</summary>
@@ -4182,7 +4176,7 @@ namespace Snail
 				byte[] s_ascii = ascii.GetBytes(s);
 				for (int i = 0; i < s_ascii.Length; i++)
 				{
-					if ((int)s_ascii[i] == 63)
+					if (s_ascii[i] == 63)
 					{
 						tempLen += 2;
 					}
@@ -4317,7 +4311,7 @@ namespace Snail
 					byte[] uniCode = Encoding.Default.GetBytes(new char[] { chineseChar });
 					if (uniCode.Length == 2)
 					{
-						int posCode = (int)uniCode[0] * 256 + (int)uniCode[1];
+						int posCode = uniCode[0] * 256 + uniCode[1];
 						if (posCode < 45217)
 						{
 							ch = chineseChar;
@@ -4776,7 +4770,7 @@ namespace Snail
 			private static To Find<To>(XmlNode node, string path, bool returnDefaultValue, object defaultValue)
 			{
 				XmlNode _node = node;
-				object _value = (To)default(To);
+				object _value = default(To);
 				string[] args = path.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
 				for (int i = 0; i < args.Length; i++)
 				{
