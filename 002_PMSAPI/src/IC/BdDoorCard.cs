@@ -30,62 +30,62 @@ namespace PMSAPI.IC
         #region 串Ĩč®¾ç½ļ
 
         #region ComPort
-        private int cc;
+        private int _comPort;
 
         public int ComPort
         {
-            get { return cc; }
-            set { cc = value; }
+            get { return _comPort; }
+            set { _comPort = value; }
         }
         #endregion
 
         #region UserID
-        private string cd;
+        private string _userID;
 
         public string UserID
         {
-            get { return cd; }
-            set { cd = value; }
+            get { return _userID; }
+            set { _userID = value; }
         }
         #endregion
 
         #region Password
-        private string ce;
+        private string _password;
 
         public string Password
         {
-            get { return ce; }
-            set { ce = value; }
+            get { return _password; }
+            set { _password = value; }
         }
         #endregion
 
         #region InitialCatalog
-        private string cf;
+        private string _initialCatalog;
 
         public string InitialCatalog
         {
-            get { return cf; }
-            set { cf = value; }
+            get { return _initialCatalog; }
+            set { _initialCatalog = value; }
         }
         #endregion
 
         #region DataSource
-        private string cg;
+        private string _dataSource;
 
         public string DataSource
         {
-            get { return cg; }
-            set { cg = value; }
+            get { return _dataSource; }
+            set { _dataSource = value; }
         }
         #endregion
 
         #region WorkstationID
-        private string ch;
+        private string _workstationID;
 
         public string WorkstationID
         {
-            get { return ch; }
-            set { ch = value; }
+            get { return _workstationID; }
+            set { _workstationID = value; }
         }
         #endregion
 

@@ -34,7 +34,7 @@ namespace PMSAPI.IC
         /// <summary>
         /// 错误代码
         /// </summary>
-        private int cl;
+        private int _errorCode;
         /// <summary>
         /// 自动检查
         /// </summary>
@@ -73,8 +73,8 @@ namespace PMSAPI.IC
         /// </summary>
         public int ErrorCode
         {
-            get { return cl; }
-            set { cl = value; }
+            get { return _errorCode; }
+            set { _errorCode = value; }
         }
         /// <summary>
         /// 串口号
