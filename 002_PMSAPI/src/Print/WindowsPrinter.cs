@@ -164,7 +164,7 @@ namespace PMSAPI.Print
                 BoundsY = 0;
                 Rectangle r = new Rectangle(0, 0, 315, 12897);
                 Bitmap bmp = new Bitmap(r.Width, r.Height);
-                using (Graphics g = Graphics.FromImage((Image)bmp))
+                using (Graphics g = Graphics.FromImage(bmp))
                 {
                     using (Brush brush = new SolidBrush(Color.WhiteSmoke))
                     {
@@ -408,13 +408,13 @@ namespace PMSAPI.Print
                 var fontStyle = FontStyle.Regular;
                 var currWidth = 0.0f;
                 int currint = 0;
-                int conitue = 0;
+                int skip = 0;
                 foreach (char cont in conts)
                 {
                     currint++;
-                    if (conitue > 0)
+                    if (skip > 0)
                     {
-                        conitue -= 1;
+                        skip -= 1;
                         continue;
                     }
                     fontStyle = heavy ? FontStyle.Bold : FontStyle.Regular;
@@ -440,15 +440,15 @@ namespace PMSAPI.Print
                                     currX = 0;
                                     heavy = false; //粗体结束
                                     high = false;//高字体结束
-                                    conitue = 2;//往后移动两个字符
+                                    skip = 2;//往后移动两个字符
                                     continue;
                                 case 'B':
                                     heavy = true; // 开始粗体
-                                    conitue = 2;
+                                    skip = 2;
                                     continue;
                                 case 'H':
                                     high = true; // 开始高体
-                                    conitue = 2;
+                                    skip = 2;
                                     continue;
                             }
                         }
@@ -457,13 +457,13 @@ namespace PMSAPI.Print
                             if (conts[currint].Equals('^') && conts[currint + 1].Equals('B'))
                             {
                                 heavy = false; // 结束粗体
-                                conitue = 3;
+                                skip = 3;
                                 continue;
                             }
                             else if (conts[currint].Equals('^') && conts[currint + 1].Equals('H'))
                             {
                                 high = false; // 结束高体
-                                conitue = 3;
+                                skip = 3;
                                 continue;
                             }
                         }
