@@ -14,13 +14,13 @@ namespace PMSAPI.Print
         {
             get
             {
-                float[][] xx = new float[5][];
-                xx[0] = new float[5] { 0.4f, 0.4f, 0.4f, 0f, 0f };
-                xx[1] = new float[5] { 0.3f, 0.3f, 0.3f, 0f, 0f };
-                xx[2] = new float[5] { 0.3f, 0.3f, 0.3f, 0f, 0f };
-                xx[3] = new float[5] { 0f, 0f, 0f, 1f, 0f };
-                xx[4] = new float[5] { 0f, 0f, 0f, 0f, 1f };
-                return xx;
+                float[][] matrix = new float[5][];
+                matrix[0] = new float[5] { 0.4f, 0.4f, 0.4f, 0f, 0f };
+                matrix[1] = new float[5] { 0.3f, 0.3f, 0.3f, 0f, 0f };
+                matrix[2] = new float[5] { 0.3f, 0.3f, 0.3f, 0f, 0f };
+                matrix[3] = new float[5] { 0f, 0f, 0f, 1f, 0f };
+                matrix[4] = new float[5] { 0f, 0f, 0f, 0f, 1f };
+                return matrix;
             }
         }
 
