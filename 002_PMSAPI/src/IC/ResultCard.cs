@@ -47,8 +47,8 @@ namespace PMSAPI.IC
             {
                 if (!string.IsNullOrEmpty(value))
                 {
-                    string[] A = value.Split('|');
-                    foreach (string s in A)
+                    string[] fields = value.Split('|');
+                    foreach (string s in fields)
                     {
                         try
                         {
@@ -58,10 +58,10 @@ namespace PMSAPI.IC
                                 {
                                     case 'C':
                                         {
-                                            string C = s.Substring(1);
-                                            if (C.StartsWith("0") && C.Length > 7)
-                                                C = C.Substring(1);
-                                            this.CardNO = C;
+                                            string cardNo = s.Substring(1);
+                                            if (cardNo.StartsWith("0") && cardNo.Length > 7)
+                                                cardNo = cardNo.Substring(1);
+                                            this.CardNO = cardNo;
                                         }
                                         break;
                                     case 'D':
@@ -113,10 +113,10 @@ namespace PMSAPI.IC
                                         }
                                         break;
                                     case 'R':
-                                        string[] RS = s.Substring(1).Split('-');
-                                        this.HouseNumber = Convert.ToInt32(RS[0]);
-                                        this.FloorNumber = Convert.ToInt32(RS[1]);
-                                        this.RoomNumber = Convert.ToInt32(RS[2]);
+                                        string[] room = s.Substring(1).Split('-');
+                                        this.HouseNumber = Convert.ToInt32(room[0]);
+                                        this.FloorNumber = Convert.ToInt32(room[1]);
+                                        this.RoomNumber = Convert.ToInt32(room[2]);
                                         break;
                                     case 'M': break;
                                     case 'N': break;
@@ -156,8 +156,8 @@ namespace PMSAPI.IC
         /// <returns>卡名</returns>
         public static string GetCardTypeName(int cardType)
         {
-            DoorCardType index = (DoorCardType)cardType;
-            switch (index)
+            DoorCardType type = (DoorCardType)cardType;
+            switch (type)
             {
                 case DoorCardType.Alarm: return "报警卡";
                 case DoorCardType.Authorize: return "授权卡";
