@@ -159,12 +159,12 @@ namespace PMSAPI.Pos
 
         public static ResponseInfo Find(string id)
         {
-            var list = Infos.Find(p => p.ID == id);
-            if (list == null)
+            var info = Infos.Find(p => p.ID == id);
+            if (info == null)
             {
                 return ResponseInfo.Default;
             }
-            return list;
+            return info;
         }
     }
 }
