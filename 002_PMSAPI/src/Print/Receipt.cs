@@ -339,12 +339,12 @@ namespace PMSAPI.Print
                 {
                     int begin = s.IndexOf("<bold>");
                     int end = s.IndexOf("</bold>");
-                    string s1 = s.Substring(0, begin);
-                    string s2 = s.Substring(begin + 6, end - begin - 6);
+                    string plain = s.Substring(0, begin);
+                    string bold = s.Substring(begin + 6, end - begin - 6);
                     this.PrintSDK.SetPrintFontE(true, false, false, false, false);
-                    this.PrintSDK.PrintString(s1);
+                    this.PrintSDK.PrintString(plain);
                     this.PrintSDK.SetPrintFontE(true, true, false, false, false);
-                    this.PrintSDK.PrintString(s2);
+                    this.PrintSDK.PrintString(bold);
                     s = s.Substring(end + 7);
                 }
                 if (s.Length > 0)
