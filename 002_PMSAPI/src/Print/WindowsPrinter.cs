@@ -50,10 +50,10 @@ namespace PMSAPI.Print
         string result = "";
         public WindowsPrinter()
         {
-            string _printName = GetPrinter();
-            if (!string.IsNullOrEmpty(_printName))
+            string printerName = GetPrinter();
+            if (!string.IsNullOrEmpty(printerName))
             {
-                pd.PrinterSettings.PrinterName = _printName;
+                pd.PrinterSettings.PrinterName = printerName;
             }
 
             pd.PrinterSettings.DefaultPageSettings.Margins.Top = 10;
@@ -497,10 +497,10 @@ namespace PMSAPI.Print
         {
             try
             {
-                System.Drawing.Printing.PrinterSettings.StringCollection mPrintdName = System.Drawing.Printing.PrinterSettings.InstalledPrinters;
-                if (mPrintdName.Count > 0)
+                System.Drawing.Printing.PrinterSettings.StringCollection printerNames = System.Drawing.Printing.PrinterSettings.InstalledPrinters;
+                if (printerNames.Count > 0)
                 {
-                    foreach (string value in mPrintdName)
+                    foreach (string value in printerNames)
                     {
                         if (value.ToUpper().StartsWith("GP"))
                         {
