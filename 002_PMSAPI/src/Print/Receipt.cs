@@ -243,7 +243,7 @@ namespace PMSAPI.Print
                     if (this.Subtitle != null)
                     {
                         #region 检查内容是否需要两行
-                        int num = 0;
+                        int byteLength = 0;
                         int len = this.GL(this.Subtitle);
                         if (len > 24)
                         {
@@ -268,8 +268,8 @@ namespace PMSAPI.Print
                                 foreach (char item in this.Subtitle)
                                 {
                                     index++;
-                                    num += Encoding.Default.GetBytes(item + string.Empty).Length;
-                                    if (num == 23 || num == 24) break;
+                                    byteLength += Encoding.Default.GetBytes(item + string.Empty).Length;
+                                    if (byteLength == 23 || byteLength == 24) break;
                                 }
                             }
                             this.PrintHeadUI.BorderHeight = 5;
@@ -459,8 +459,8 @@ namespace PMSAPI.Print
             #region
             if (!string.IsNullOrEmpty(this.EndingItems1) && !string.IsNullOrEmpty(this.EndingItems2))
             {
-                int num = (48 - this.GL(this.EndingItems1 + this.EndingItems2)) / 3;
-                this.Context.AppendLine(PadOf(this.EndingItems1 + Pad(num) + this.EndingItems2, 48));
+                int gap = (48 - this.GL(this.EndingItems1 + this.EndingItems2)) / 3;
+                this.Context.AppendLine(PadOf(this.EndingItems1 + Pad(gap) + this.EndingItems2, 48));
             }
             else
             {
